@@ -24,16 +24,16 @@ public class Default2 : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
         ds.ReadXml(Server.MapPath("Downloads") +  "\\in-rbi-rep-2009-01-15_pre.xml");
 
         // An empty table leaves the tree with no nodes rather than failing in the loop.
-        if (ds.Tables[3].Rows.Count == 0)
+        if (ds.Tables[0].Rows.Count == 0)
         {
             return;
         }
 
-        for (int i = 0; i < ds.Tables[3].Rows.Count; i++)
+        for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
         {
             // Rows whose nPid is the text "0" become root nodes. Every other row is reached only
             // through getChildMenu.
-            if (ds.Tables[3].Rows[i]["nPid"].ToString() == "0")
+            if (ds.Tables[0].Rows[i]["nPid"].ToString() == "0")
             {
                 TreeNode tnode = new TreeNode();
                 tnode.SelectAction = TreeNodeSelectAction.None;
