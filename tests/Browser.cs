@@ -43,8 +43,8 @@ public class Browser
         form["__CALLBACKPARAM"] = argument;
         var response = client.PostAsync(FormAction(), new FormUrlEncodedContent(form)).Result;
         string text = response.Content.ReadAsStringAsync().Result;
-        // The answer is "s" (success) followed by the handler's result.
-        return text.StartsWith("s") ? text.Substring(1) : text;
+        // The answer is the handler's result behind a prefix that tells success.
+        return Regex.Replace(text, @"^(s|\d+\|)", "");
     }
 
     Dictionary<string, string> HiddenFields()

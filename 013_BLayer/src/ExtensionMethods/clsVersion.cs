@@ -479,12 +479,13 @@ public class clsVersion
         try
         {
             DataSet dsUpdateVersion = new DataSet();
-            string servicesUri = "http://updates.example/versions.xml";
+            string servicesUri = System.Configuration.ConfigurationManager.AppSettings["UpdateVersionUrl"];
 
             System.Net.HttpWebRequest wrqRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(servicesUri);
             System.Net.HttpWebResponse wrpResponse = (System.Net.HttpWebResponse)wrqRequest.GetResponse();
             System.IO.StreamReader srReader = new System.IO.StreamReader(wrpResponse.GetResponseStream());
             string output = srReader.ReadToEnd();
+            wrpResponse.Close();
 
             System.Xml.XmlTextReader xmlread = new System.Xml.XmlTextReader(new System.IO.StringReader(output));
             xmlread.DtdProcessing = System.Xml.DtdProcessing.Ignore;

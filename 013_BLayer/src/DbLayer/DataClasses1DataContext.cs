@@ -1,0 +1,31 @@
+using System.Configuration;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
+
+namespace DbLayer
+{
+    /// <summary>
+    /// The LINQ to SQL context of the program's database; its connection string is the site's
+    /// "exbaceConnectionString".
+    /// </summary>
+    [Database(Name = "exbace")]
+    public partial class DataClasses1DataContext : DataContext
+    {
+        private static MappingSource mappingSource = new AttributeMappingSource();
+
+        public DataClasses1DataContext()
+            : base(ConfigurationManager.ConnectionStrings["exbaceConnectionString"].ConnectionString, mappingSource)
+        {
+        }
+
+        public Table<tblVersion> tblVersions
+        {
+            get { return GetTable<tblVersion>(); }
+        }
+
+        public Table<tblLastInformation> tblLastInformations
+        {
+            get { return GetTable<tblLastInformation>(); }
+        }
+    }
+}

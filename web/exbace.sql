@@ -1,0 +1,173 @@
+-- The program's database, in MariaDB's dialect. Login.aspx creates the database "exbace" on the
+-- first visit and runs this script against it (through SQLCMD.exe).
+USE exbace;
+
+CREATE TABLE tblVersion (
+  Version varchar(20) NOT NULL PRIMARY KEY,
+  Flag int NULL DEFAULT 0
+);
+
+CREATE TABLE tblCompany (
+  uCompID uuid NOT NULL PRIMARY KEY,
+  sCompanyId varchar(50) NOT NULL UNIQUE,
+  sCompanyName varchar(200),
+  sPhone varchar(50),
+  sMobile varchar(50),
+  sEmail varchar(100),
+  sOfficeNo varchar(50),
+  sBuildingName varchar(200),
+  sBuildingNo varchar(50),
+  sArea varchar(200),
+  nCityID int,
+  nStateID int,
+  nCountryID int,
+  sPIN varchar(20),
+  FID varchar(50),
+  MID varchar(50),
+  CompanyType varchar(50),
+  dCreatedDate datetime
+);
+
+CREATE TABLE tblUser (
+  nUserId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  sLoginId varchar(50) NOT NULL,
+  sPassword varchar(100) NOT NULL,
+  sUserFirstName varchar(100),
+  sUserLastName varchar(100),
+  sEmail varchar(100),
+  sMobile varchar(50),
+  nScrQestionId int,
+  sScrAnswer varchar(200)
+);
+
+CREATE TABLE tblLoginHistory (
+  nLoginHistoryId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nUserID int NOT NULL,
+  sIPAddress varchar(50),
+  dLoginTime datetime,
+  dLogoutTime datetime NULL,
+  sLastPageName varchar(200)
+);
+
+CREATE TABLE tblContactDetails (
+  uCompID uuid NOT NULL,
+  sItemName varchar(50) NOT NULL,
+  sItemValue varchar(500),
+  PRIMARY KEY (uCompID, sItemName)
+);
+
+CREATE TABLE tblLastInformation (
+  nLoginId int NOT NULL PRIMARY KEY,
+  nLastClientId int NULL,
+  sFInYear varchar(20) NULL,
+  nIsConsolidate int NULL,
+  dLastChangeDate datetime NOT NULL
+);
+
+CREATE TABLE tblState (
+  nStateID int NOT NULL PRIMARY KEY,
+  nCountryID int NOT NULL,
+  sStateName varchar(100) NOT NULL
+);
+
+CREATE TABLE tblCity (
+  nCityID int NOT NULL PRIMARY KEY,
+  nStateID int NOT NULL,
+  sCityName varchar(100) NOT NULL
+);
+
+INSERT INTO tblState (nStateID, nCountryID, sStateName) VALUES
+  (1, 1, 'Delhi'), (2, 1, 'Gujarat'), (3, 1, 'Karnataka'), (4, 1, 'Maharashtra'),
+  (5, 1, 'Tamil Nadu'), (6, 1, 'Uttar Pradesh'), (7, 1, 'West Bengal');
+
+INSERT INTO tblCity (nCityID, nStateID, sCityName) VALUES
+  (1, 1, 'New Delhi'),
+  (2, 2, 'Ahmedabad'), (3, 2, 'Surat'), (4, 2, 'Vadodara'),
+  (5, 3, 'Bengaluru'), (6, 3, 'Mysuru'),
+  (7, 4, 'Mumbai'), (8, 4, 'Pune'), (9, 4, 'Nagpur'),
+  (10, 5, 'Chennai'), (11, 5, 'Coimbatore'),
+  (12, 6, 'Lucknow'), (13, 6, 'Kanpur'), (14, 6, 'Noida'),
+  (15, 7, 'Kolkata'), (16, 7, 'Howrah');
+
+DELIMITER //
+
+-- Companies and their logins. Columns are always named through their table's alias, since a
+-- bare name means the parameter of the same name.
+CREATE PROCEDURE spSignUp(
+  Action varchar(50), sCompanyId varchar(50), sCompanyName varchar(200),
+  sUserFirstName varchar(100), sUserLastName varchar(100), sPhone varchar(50),
+  sMobile varchar(50), sEmail varchar(100), sOfficeNo varchar(50), sBuildingName varchar(200),
+  sBuildingNo varchar(50), sArea varchar(200), nCityID int, nStateID int, nCountryID int,
+  sPIN varchar(20), sLoginId varchar(50), sPassword varchar(100), nScrQestionId int,
+  sScrAnswer varchar(200), FID varchar(50), CompanyType varchar(50), MID varchar(50),
+  uCompID uuid, nUserId int)
+BEGIN
+  DECLARE uNewCompID uuid;
+  IF Action = 'CheckAvailability' OR Action = 'GetCompanyId' THEN
+    SELECT c.uCompID FROM tblCompany c WHERE c.sCompanyId = sCompanyId;
+  ELSEIF Action = 'GetUserId' THEN
+    SELECT u.nUserId FROM tblUser u JOIN tblCompany c ON c.uCompID = u.uCompID
+    WHERE c.sCompanyId = sCompanyId AND u.sLoginId = sLoginId;
+  ELSEIF Action = 'CheckValidUser' THEN
+    SELECT u.nUserId FROM tblUser u JOIN tblCompany c ON c.uCompID = u.uCompID
+    WHERE c.sCompanyId = sCompanyId AND u.sLoginId = sLoginId AND u.sPassword = BINARY sPassword;
+  ELSEIF Action = 'GetCompanyName' THEN
+    SELECT c.sCompanyName FROM tblCompany c WHERE c.uCompID = uCompID;
+  ELSEIF Action = 'GetUser' THEN
+    SELECT TRIM(CONCAT(IFNULL(u.sUserFirstName, ''), ' ', IFNULL(u.sUserLastName, '')))
+    FROM tblUser u WHERE u.uCompID = uCompID AND u.nUserId = nUserId;
+  ELSEIF Action = 'Save' THEN
+    SET uNewCompID = UUID();
+    INSERT INTO tblCompany (uCompID, sCompanyId, sCompanyName, sPhone, sMobile, sEmail, sOfficeNo,
+      sBuildingName, sBuildingNo, sArea, nCityID, nStateID, nCountryID, sPIN, FID, MID,
+      CompanyType, dCreatedDate)
+    VALUES (uNewCompID, sCompanyId, sCompanyName, sPhone, sMobile, sEmail, sOfficeNo,
+      sBuildingName, sBuildingNo, sArea, nCityID, nStateID, nCountryID, sPIN, FID, MID,
+      CompanyType, NOW());
+    INSERT INTO tblUser (uCompID, sLoginId, sPassword, sUserFirstName, sUserLastName, sEmail,
+      sMobile, nScrQestionId, sScrAnswer)
+    VALUES (uNewCompID, sLoginId, sPassword, sUserFirstName, sUserLastName, sEmail,
+      sMobile, nScrQestionId, sScrAnswer);
+  END IF;
+END //
+
+-- The company's stored settings, such as its registration key ("RegKey").
+CREATE PROCEDURE spContactDetails(Action varchar(50), uCompID uuid, sItemName varchar(50),
+  sItemValue varchar(500))
+BEGIN
+  IF Action = 'Get' THEN
+    SELECT t.sItemName, t.sItemValue FROM tblContactDetails t
+    WHERE t.uCompID = uCompID AND t.sItemName = sItemName;
+  END IF;
+END //
+
+-- Logins and logouts of the users.
+CREATE PROCEDURE spLoginHistory(Action varchar(50), nUserID int, sIPAddress varchar(50),
+  sLastPageName varchar(200), nLoginHistoryId int)
+BEGIN
+  IF Action = 'Login' THEN
+    INSERT INTO tblLoginHistory (nUserID, sIPAddress, dLoginTime) VALUES (nUserID, sIPAddress, NOW());
+    SELECT LAST_INSERT_ID() AS nLoginHistoryId;
+  ELSEIF Action = 'Logout' OR Action = 'LogoutUserWithUserId' THEN
+    UPDATE tblLoginHistory h SET h.dLogoutTime = NOW()
+    WHERE h.nUserID = nUserID AND h.dLogoutTime IS NULL;
+  ELSEIF Action = 'CheckAlreadyLogin' THEN
+    SELECT h.nLoginHistoryId FROM tblLoginHistory h
+    WHERE h.nUserID = nUserID AND h.dLogoutTime IS NULL;
+  END IF;
+END //
+
+-- The program's lists: states of a country, cities of a state.
+CREATE PROCEDURE spFillControl(Action varchar(50), nCountryID int, nStateID int)
+BEGIN
+  IF Action = 'States' THEN
+    SELECT s.nStateID AS nId, s.sStateName AS sName FROM tblState s
+    WHERE s.nCountryID = nCountryID ORDER BY s.sStateName;
+  ELSEIF Action = 'Cities' THEN
+    SELECT c.nCityID AS nId, c.sCityName AS sName FROM tblCity c
+    WHERE c.nStateID = nStateID ORDER BY c.sCityName;
+  END IF;
+END //
+
+DELIMITER ;
