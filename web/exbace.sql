@@ -90,6 +90,83 @@ INSERT INTO tblCity (nCityID, nStateID, sCityName) VALUES
   (12, 6, 'Lucknow'), (13, 6, 'Kanpur'), (14, 6, 'Noida'),
   (15, 7, 'Kolkata'), (16, 7, 'Howrah');
 
+CREATE TABLE tblClientMaster (
+  nClientId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  sClientCode varchar(50),
+  sCIN varchar(50),
+  sCompanyName varchar(200),
+  sAddress1 varchar(200),
+  sAddress2 varchar(200),
+  nCountryId int NOT NULL DEFAULT 0,
+  nStateId int NOT NULL DEFAULT 0,
+  sCityName varchar(100),
+  nDistrictId int NOT NULL DEFAULT 0,
+  sPinCode varchar(20),
+  sEmailId varchar(100),
+  sPermanentAccountNo varchar(20),
+  nTaxonomyId int NOT NULL DEFAULT 0,
+  nCompanyType int NOT NULL DEFAULT 0,
+  nStatus int NOT NULL DEFAULT 1,
+  nTypeofCompany int NOT NULL DEFAULT 0,
+  nHavingShareCapital int NOT NULL DEFAULT 0,
+  nClassofCompany int NOT NULL DEFAULT 0,
+  dDateofIncorporation datetime NOT NULL DEFAULT '1900-01-01'
+);
+
+CREATE TABLE tblClientDetail (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nPId int NOT NULL,
+  sCinNumber varchar(50),
+  sCompName varchar(200)
+);
+
+CREATE VIEW vwClientMaster AS
+  SELECT nClientId, uCompID, sClientCode, sCIN, sCompanyName, nCompanyType, nStatus FROM tblClientMaster;
+
+-- The program's menu. A page that works on a client (bNeedClient) is disabled while none is
+-- selected.
+CREATE TABLE tblMenu (
+  nMenuId int NOT NULL PRIMARY KEY,
+  nParentId int NULL,
+  sMenuName varchar(100) NOT NULL,
+  sUrlPath varchar(200) NOT NULL DEFAULT '',
+  bNeedClient int NOT NULL DEFAULT 0,
+  nOrder int NOT NULL DEFAULT 0
+);
+
+-- Favourite pages of each user; nUserId 0 marks a favourite of every user.
+CREATE TABLE tblFavorites (
+  nUserId int NOT NULL,
+  nMenuId int NOT NULL,
+  PRIMARY KEY (nUserId, nMenuId)
+);
+
+-- The messages Mesage.aspx shows for each MessageId.
+CREATE TABLE tblMessages (
+  sMessageId varchar(100) NOT NULL PRIMARY KEY,
+  sMessage varchar(500) NOT NULL
+);
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (1, NULL, 'Home', '~/Forms/Home.aspx', 0, 1),
+  (2, NULL, 'Settings', '', 0, 2),
+  (3, 2, 'Change Password', '~/Forms/frmChangePassword.aspx', 0, 1);
+
+INSERT INTO tblFavorites (nUserId, nMenuId) VALUES (0, 1), (0, 3);
+
+INSERT INTO tblMessages (sMessageId, sMessage) VALUES
+  ('Registration', 'This feature is not available in your edition. Please register the product to use it.'),
+  ('AccessPermission', 'The program has no permission to write to its folder. Grant the permission and try again.'),
+  ('NoRights', 'You have no rights for this page.'),
+  ('Insert', 'You have no rights to add records here.'),
+  ('Edit', 'You have no rights to modify records here.'),
+  ('Delete', 'You have no rights to delete records here.'),
+  ('Invalid', 'Invalid request.'),
+  ('companyuse', 'This company is in use and cannot be deleted.'),
+  ('notinsaas', 'This feature is not available in the online edition.'),
+  ('wrong XML file selected or Tag is not valid of this XML!', 'Wrong XML file selected, or a tag of this XML is not valid.');
+
 DELIMITER //
 
 -- Companies and their logins. Columns are always named through their table's alias, since a
@@ -152,6 +229,10 @@ BEGIN
   ELSEIF Action = 'Logout' OR Action = 'LogoutUserWithUserId' THEN
     UPDATE tblLoginHistory h SET h.dLogoutTime = NOW()
     WHERE h.nUserID = nUserID AND h.dLogoutTime IS NULL;
+  ELSEIF Action = 'SetLastPage' THEN
+    UPDATE tblLoginHistory h SET h.sLastPageName = sLastPageName
+    WHERE h.nUserID = nUserID AND (h.nLoginHistoryId = nLoginHistoryId
+      OR (nLoginHistoryId IS NULL AND h.dLogoutTime IS NULL));
   ELSEIF Action = 'CheckAlreadyLogin' THEN
     SELECT h.nLoginHistoryId FROM tblLoginHistory h
     WHERE h.nUserID = nUserID AND h.dLogoutTime IS NULL;
@@ -167,6 +248,40 @@ BEGIN
   ELSEIF Action = 'Cities' THEN
     SELECT c.nCityID AS nId, c.sCityName AS sName FROM tblCity c
     WHERE c.nStateID = nStateID ORDER BY c.sCityName;
+  END IF;
+END //
+
+-- The menu, and the favourites of a user. nDisplayMode is 0 for a page that needs a client
+-- while none is selected (nClientId -1).
+CREATE PROCEDURE spMenu(Action varchar(50), nUserId int, nClientId int)
+BEGIN
+  IF Action = 'Menu' THEN
+    SELECT m.nMenuId, m.nParentId, m.sMenuName, m.sUrlPath,
+      CASE WHEN m.bNeedClient = 1 AND nClientId = -1 THEN 0 ELSE 1 END AS nDisplayMode
+    FROM tblMenu m ORDER BY m.nParentId IS NOT NULL, m.nParentId, m.nOrder;
+  ELSEIF Action = 'Favorites' THEN
+    SELECT DISTINCT m.nMenuId, m.sMenuName, m.sUrlPath, '_self' AS DisplayTarget,
+      CASE WHEN m.bNeedClient = 1 AND nClientId = -1 THEN 0 ELSE 1 END AS nDisplayMode, m.nOrder
+    FROM tblFavorites f JOIN tblMenu m ON m.nMenuId = f.nMenuId
+    WHERE f.nUserId = nUserId OR f.nUserId = 0 ORDER BY m.nOrder, m.nMenuId;
+  END IF;
+END //
+
+CREATE PROCEDURE spMessage(Action varchar(50), sMessageId varchar(100))
+BEGIN
+  IF Action = 'Get' THEN
+    SELECT m.sMessage FROM tblMessages m WHERE m.sMessageId = sMessageId;
+  END IF;
+END //
+
+-- Checks and changes a user's password.
+CREATE PROCEDURE spForgetPassword(Action varchar(50), uCompID uuid, nUserId int, sPassword varchar(100))
+BEGIN
+  IF Action = 'CheckPassword' THEN
+    SELECT u.nUserId FROM tblUser u
+    WHERE u.uCompID = uCompID AND u.nUserId = nUserId AND u.sPassword = BINARY sPassword;
+  ELSEIF Action = 'UpdatePassword' THEN
+    UPDATE tblUser u SET u.sPassword = sPassword WHERE u.uCompID = uCompID AND u.nUserId = nUserId;
   END IF;
 END //
 

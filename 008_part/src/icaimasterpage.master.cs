@@ -9,7 +9,7 @@ using System.Web.Profile;
 using System.Web.Configuration;
 
 
-public partial class MasterPage : System.Web.UI.MasterPage
+public partial class ICAIMasterPage : System.Web.UI.MasterPage
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -10,13 +10,18 @@ public class clsLoginHistory
     {
     }
 
-    private DataTable Run(string sAction, string nUserID, string sIPAddress)
+    private Hashtable Parameters(string sAction, string nUserID, string sIPAddress)
     {
         Hashtable hst = new Hashtable();
         hst.Add("Action", sAction);
         hst.Add("nUserID", nUserID);
         hst.Add("sIPAddress", sIPAddress);
-        return objMain.GetDataTable("spLoginHistory", CommandType.StoredProcedure, hst);
+        return hst;
+    }
+
+    private DataTable Run(string sAction, string nUserID, string sIPAddress)
+    {
+        return objMain.GetDataTable("spLoginHistory", CommandType.StoredProcedure, Parameters(sAction, nUserID, sIPAddress));
     }
 
     /// <summary>Records a login and returns the id of its history row.</summary>
@@ -27,7 +32,21 @@ public class clsLoginHistory
 
     public void setLogout(string nUserID, string sIPAddress)
     {
-        Run("Logout", nUserID, sIPAddress);
+        objMain.ExecuteNonQuery("spLoginHistory", CommandType.StoredProcedure, Parameters("Logout", nUserID, sIPAddress));
+    }
+
+    /// <summary>Records the page the user is on, in the given login or else the user's open one.</summary>
+    public void setLastPageName(string sLastPageName, string nUserID, string sIPAddress, string nLoginHistoryId)
+    {
+        Hashtable hst = Parameters("SetLastPage", nUserID, sIPAddress);
+        hst.Add("sLastPageName", sLastPageName);
+        hst.Add("nLoginHistoryId", nLoginHistoryId);
+        objMain.ExecuteNonQuery("spLoginHistory", CommandType.StoredProcedure, hst);
+    }
+
+    public void setLastPageName(string sLastPageName, string nUserID, string sIPAddress)
+    {
+        setLastPageName(sLastPageName, nUserID, sIPAddress, null);
     }
 
     /// <summary>True while the user has a login that was not logged out.</summary>

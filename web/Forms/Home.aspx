@@ -1,11 +1,5 @@
-<%@ Page Language="C#" Title="Home" %>
+<%@ Page Language="C#" MasterPageFile="~/Forms/MasterPage.master" Title="Home" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>Home</title>
-</head>
-<body>
-    <div id="home">Home</div>
-</body>
-</html>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <div id="home">Welcome. Choose a page from the menu or from your favourites.</div>
+</asp:Content>

@@ -29,5 +29,24 @@ namespace BLayer
         {
             Fill(ddl, "Cities", "nStateID", nStateID);
         }
+
+        /// <summary>The user's favourite pages.</summary>
+        public void fillFavoritesMenu(Repeater rptFavorites, string uCompID, int nUserId)
+        {
+            fillFavoritesMenu(rptFavorites, uCompID, nUserId, null);
+        }
+
+        /// <summary>The user's favourite pages; those that work on a client are disabled while none is selected.</summary>
+        public void fillFavoritesMenu(Repeater rptFavorites, string uCompID, int nUserId, string nClientId)
+        {
+            Hashtable hst = new Hashtable();
+            hst.Add("Action", "Favorites");
+            hst.Add("nUserId", nUserId);
+            hst.Add("nClientId", nClientId);
+            DataTable dt = objMain.GetDataTable("spMenu", CommandType.StoredProcedure, hst);
+            dt.Columns.Add("DisplayMode1", typeof(bool), "nDisplayMode = 1");
+            rptFavorites.DataSource = dt;
+            rptFavorites.DataBind();
+        }
     }
 }

@@ -27,5 +27,20 @@ namespace DbLayer
         {
             get { return GetTable<tblLastInformation>(); }
         }
+
+        public Table<tblClientMaster> tblClientMasters
+        {
+            get { return GetTable<tblClientMaster>(); }
+        }
+
+        public Table<tblClientDetail> tblClientDetails
+        {
+            get { return GetTable<tblClientDetail>(); }
+        }
+
+        public Table<vwClientMaster> vwClientMasters
+        {
+            get { return GetTable<vwClientMaster>(); }
+        }
     }
 }

@@ -24,9 +24,10 @@ namespace ASP {
             this.AppRelativeVirtualPath = "~/Forms/MasterPageNew.master";
             // The resource string is read once, by the first instance, and then shared by every
             // later instance through the static field. Two first requests at the same moment can
-            // both read it before the flag is set.
+            // both read it before the flag is set. The resource is in this class's assembly, which
+            // is not the assembly of the markup class that derives from it.
             if ((global::ASP.forms_masterpagenew_master.__initialized == false)) {
-                global::ASP.forms_masterpagenew_master.__stringResource = this.ReadStringResource();
+                global::ASP.forms_masterpagenew_master.__stringResource = ReadStringResource(typeof(global::ASP.forms_masterpagenew_master));
                 global::ASP.forms_masterpagenew_master.__initialized = true;
             }
             // The placeholder is registered under the name content pages target. It must stay
