@@ -23,7 +23,6 @@
                     CallServer('already' + sep + document.getElementById('<%= txtLoginId.ClientID %>').value + sep + document.getElementById('<%= txtPassword.ClientID %>').value);
                 }
             } else {
-                message.style.display = '';
                 message.innerHTML = 'Invalid login id or password.';
             }
         }
@@ -59,7 +58,7 @@
                 </td>
             </tr>
         </table>
-        <asp:Label ID="lblMessage" runat="server" Visible="false"></asp:Label>
+        <asp:Label ID="lblMessage" runat="server"></asp:Label>
         <asp:HyperLink ID="Registration" runat="server" NavigateUrl="~/Registration.aspx"></asp:HyperLink>
     </div>
     </form>
