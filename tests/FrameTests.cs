@@ -13,7 +13,7 @@ public class FrameTests
         var browser = Site.SignedIn();
         string html = browser.Get("Forms/Home.aspx");
         Assert.Contains("Welcome. Choose a page", html);
-        Assert.Contains("href=\"frmChangePassword.aspx\"", html);
+        Assert.Contains("<a href=\"frmChangePassword.aspx\" class=\"ctl00_MenueXBAce_1\" id=\"ctl00_MenueXBAce_1_0l\">Change Password</a>", html);
         Assert.Contains("href=\"frmChangePassword.aspx\" target=\"_self\">Change Password</a>", html);
         Assert.Equal("~/Forms/Home.aspx", Site.Query("SELECT sLastPageName FROM tblLoginHistory WHERE dLogoutTime IS NULL").Rows[0][0]);
 
@@ -36,7 +36,7 @@ public class FrameTests
         {
             string html = Site.SignedIn().Get("Forms/MasterPageNewTest.aspx");
             Assert.Contains("page content", html);
-            Assert.Contains("<a class=\"level2\" href=\"frmChangePassword.aspx\">Change Password</a>", html);
+            Assert.Contains("id=\"ctl00_MenueXBAce_1_0l\">Change Password</a>", html);
             Assert.Contains("target=\"_self\" style=\"color:#0066CC;\">Change Password</a>", html);
 
             html = new Browser().Get("Forms/MasterPageNewTest.aspx");

@@ -7,7 +7,7 @@
     <script type="text/javascript">
         var sep = '\u251C';
         function CallServer(arg) {
-            <%= Page.ClientScript.GetCallbackEventReference(this, "arg", "showResult", "") %>;
+            <%= Page.ClientScript.GetCallbackEventReference(this, "arg", "showResult", "null") %>;
         }
         function Login() {
             if (typeof (Page_ClientValidate) == 'function' && !Page_ClientValidate()) return false;

@@ -7,7 +7,7 @@
     <script type="text/javascript">
         var sep = '\u251C';
         function CallServer(arg) {
-            <%= Page.ClientScript.GetCallbackEventReference(this, "arg", "showResult", "") %>;
+            <%= Page.ClientScript.GetCallbackEventReference(this, "arg", "showResult", "null") %>;
         }
         function Credentials(step) {
             return step + sep + document.getElementById('<%= txtCompanyId.ClientID %>').value + sep +
