@@ -58,11 +58,10 @@ public static class Site
     /// <summary>A database with the firm registered and nobody logged in.</summary>
     public static void Registered()
     {
-        Welcomed();
+        // With no firm yet, the sign-in page has sent the browser on to UserInfo.aspx.
+        var browser = Welcomed();
         if (Query("SELECT uCompID FROM tblCompany").Rows.Count == 0)
         {
-            var browser = new Browser();
-            browser.Get("UserInfo.aspx");
             Register(browser);
         }
         Query("UPDATE tblLoginHistory SET dLogoutTime = GETDATE() WHERE dLogoutTime IS NULL");
