@@ -286,3 +286,401 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Financial statements: the forms and their figures, the Excel web service, report settings,
+-- validation and exports
+
+-- The lines of each form, in order; the first is the form's title. A line with a FieldName is
+-- that column of the form's table; Abstract 1 marks a heading.
+CREATE TABLE tblMCAStracture (
+  nID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  FormName varchar(20) NOT NULL,
+  TableName varchar(128) NOT NULL,
+  Label varchar(500) NOT NULL,
+  FieldName varchar(128) NOT NULL DEFAULT '',
+  Abstract int NOT NULL DEFAULT 0,
+  DataType varchar(20) NOT NULL DEFAULT 'Monetary',
+  CalculatedField int NOT NULL DEFAULT 0
+);
+
+-- The sheets of the Excel add-in and the table each fills. IsTupple: 0 one row a year, 1 any
+-- number of rows a year, 2 a master table.
+CREATE TABLE tblMCAExcelSheet (
+  ExcelSheetName varchar(50) NOT NULL PRIMARY KEY,
+  FormId varchar(20) NOT NULL,
+  TableName varchar(128) NOT NULL,
+  IsTupple int NOT NULL
+);
+
+CREATE TABLE tblMCAFootNote (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL,
+  FormId varchar(128) NOT NULL, TagName varchar(128) NOT NULL, TagValue text
+);
+
+CREATE TABLE tblMCATextBlock (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL,
+  FormId varchar(20) NOT NULL, TagName varchar(128) NOT NULL, TagValue longtext
+);
+
+-- Options of a client's year; AutoUpdateStates 1 stops the refresh of calculated figures.
+CREATE TABLE tblMCAOption (
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, AutoUpdateStates int NOT NULL DEFAULT 0
+);
+
+-- The forms' tables: one row per client, year and report nature (nIsConsolidate), or any
+-- number of them for the tuple forms.
+CREATE TABLE tblMCA610000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfCompany varchar(200), CorporateIdentityNumber varchar(50), PermanentAccountNumberOfEntity varchar(20),
+  AddressOfRegisteredOfficeOfCompany varchar(500), TypeOfIndustry varchar(100),
+  DateOfStartOfReportingPeriod datetime, DateOfEndOfReportingPeriod datetime,
+  NatureOfReportStandaloneConsolidated varchar(50), TypeofBalancesheet varchar(100),
+  TypeOfIncomeStatement varchar(50), TypeofCashFlowStatement varchar(50),
+  LevelOfRoundingUsedInFinancialStatements varchar(50)
+);
+
+CREATE TABLE tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ProductOrServiceCategoryITCCode varchar(50), DescriptionOfProductOrServiceCategory varchar(500),
+  TurnoverOfProductOrServiceCategory decimal(18,2)
+);
+
+CREATE TABLE tblMCA100000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ShareCapital decimal(18,2), ReservesAndSurplus decimal(18,2), LoanFunds decimal(18,2),
+  TotalSourcesOfFunds decimal(18,2), FixedAssets decimal(18,2), NetCurrentAssets decimal(18,2),
+  TotalApplicationOfFunds decimal(18,2)
+);
+
+CREATE TABLE tblMCA100100_DetailsOfEveryClassOfShareCapital (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ClassOfShareCapital varchar(200), NumberOfSharesAuthorised decimal(18,0),
+  NominalValuePerShare decimal(18,2), ValueOfSharesIssued decimal(18,2)
+);
+
+CREATE TABLE tblMCA200000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  RevenueFromOperations decimal(18,2), OtherIncome decimal(18,2), TotalRevenue decimal(18,2),
+  TotalExpenses decimal(18,2), ProfitBeforeTax decimal(18,2), TaxExpense decimal(18,2),
+  ProfitForPeriod decimal(18,2)
+);
+
+-- Names longer than MariaDB's 64 characters are shortened; the export gives the full ones.
+CREATE TABLE tblMCA401000_DetailsOfRelatedPartyTransactions (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfRelatedParty varchar(200), CINOfRelatedParty varchar(50),
+  CountryOfIncorporationOrResidenceOfRelatedParty varchar(100), PermanentAccountNumberOfRelatedParty varchar(20),
+  DescriptionOfNatureOfRelatedPartyRelationship varchar(500),
+  OutstandingBalancesForRelatedPartyTransaction decimal(18,2),
+  ProvisionsForDoubtfulDebtsOfRelatedPartyTransaction decimal(18,2),
+  ExpenseForBadAndDoubtfulDebtsForRelatedPartyTransaction decimal(18,2),
+  IdentificationNumberOfForeignRelatedParty varchar(100),
+  NatureOfIssuingAuthorityInCountryOfIncorporationOrResidence varchar(200),
+  ExplanationOfTermsOfOutstandingBalancesForRelatedParty varchar(1000),
+  ExplanationOfGuaranteesOfOutstandingBalancesForRelatedParty varchar(1000)
+);
+
+-- The amounts of each related party (nMasterId).
+CREATE TABLE tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nMasterId int NOT NULL, uCompID uuid NOT NULL, nClientId int NOT NULL,
+  DescriptionOfRelatedPartyTransaction varchar(500), AmountOfRelatedPartyTransaction decimal(18,2)
+);
+
+CREATE VIEW vwDetailsofamountandnatureofrelatedpartytransactions AS
+  SELECT a.nId, r.uCompID, r.nClientId, r.sFinYear, r.nIsConsolidate, r.NameOfRelatedParty,
+    a.DescriptionOfRelatedPartyTransaction, a.AmountOfRelatedPartyTransaction
+  FROM tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions a
+  JOIN tblMCA401000_DetailsOfRelatedPartyTransactions r ON r.nId = a.nMasterId;
+
+-- The forms a report can hold (ReportType BS or PL, '' both) and whether they show by default
+-- (Status 1 shows, 0 hides); a client's own choice for a year is kept in tblCustomClientData.
+CREATE TABLE tblCustomMaster (
+  FormId varchar(20) NOT NULL,
+  FormName varchar(200) NOT NULL,
+  TableName varchar(128) NOT NULL,
+  ReportType varchar(5) NOT NULL DEFAULT '',
+  Status varchar(5) NOT NULL DEFAULT '1'
+);
+
+CREATE TABLE tblCustomClientData (
+  nCompId varchar(50) NOT NULL, nClientId int NOT NULL, nFinYear varchar(20) NOT NULL,
+  IsConsolidated int NOT NULL DEFAULT 0,
+  FormId varchar(20) NOT NULL, FormName varchar(200) NOT NULL, TableName varchar(128) NOT NULL,
+  ReportType varchar(5) NOT NULL DEFAULT '', Status varchar(5) NOT NULL DEFAULT '1'
+);
+
+INSERT INTO tblCustomMaster (FormId, FormName, TableName, ReportType, Status) VALUES
+  ('100000', 'Balance sheet', 'tblMCA100000', 'BS', '1'),
+  ('100100', 'Details of every class of share capital', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'BS', '1'),
+  ('200000', 'Statement of profit and loss', 'tblMCA200000', 'PL', '1'),
+  ('401000', 'Related party transactions', 'tblMCA401000_DetailsOfRelatedPartyTransactions', '', '1'),
+  ('401000', 'Related party transactions', 'vwDetailsofamountandnatureofrelatedpartytransactions', '', '1');
+
+INSERT INTO tblMCAExcelSheet (ExcelSheetName, FormId, TableName, IsTupple) VALUES
+  ('610000', '610000', 'tblMCA610000', 0),
+  ('610000P', '610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 1),
+  ('100000', '100000', 'tblMCA100000', 0),
+  ('100100', '100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 1),
+  ('200000', '200000', 'tblMCA200000', 0),
+  ('401000', '401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 1);
+
+INSERT INTO tblMCAStracture (FormName, TableName, Label, FieldName, Abstract, DataType, CalculatedField) VALUES
+  ('610000', 'tblMCA610000', 'General information about financial statements [Abstract]', '', 1, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Name of company', 'NameOfCompany', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Corporate identity number', 'CorporateIdentityNumber', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Date of start of reporting period', 'DateOfStartOfReportingPeriod', 0, 'Date', 0),
+  ('610000', 'tblMCA610000', 'Date of end of reporting period', 'DateOfEndOfReportingPeriod', 0, 'Date', 0),
+  ('610000', 'tblMCA610000', 'Nature of report standalone consolidated', 'NatureOfReportStandaloneConsolidated', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Type of balance sheet', 'TypeofBalancesheet', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Type of income statement', 'TypeOfIncomeStatement', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Type of cash flow statement', 'TypeofCashFlowStatement', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Level of rounding used in financial statements', 'LevelOfRoundingUsedInFinancialStatements', 0, 'Text', 0),
+  ('610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 'Disclosure of principal product or services [Abstract]', '', 1, 'Text', 0),
+  ('610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 'Product or service category (ITC 4 digit) code', 'ProductOrServiceCategoryITCCode', 0, 'Text', 0),
+  ('610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 'Description of product or service category', 'DescriptionOfProductOrServiceCategory', 0, 'Text', 0),
+  ('610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 'Turnover of product or service category', 'TurnoverOfProductOrServiceCategory', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', 'Balance sheet [Abstract]', '', 1, 'Text', 0),
+  ('100000', 'tblMCA100000', 'Sources of funds [Abstract]', '', 1, 'Text', 0),
+  ('100000', 'tblMCA100000', '  Share capital', 'ShareCapital', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', '  Reserves and surplus', 'ReservesAndSurplus', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', '  Loan funds', 'LoanFunds', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', '  Total sources of funds', 'TotalSourcesOfFunds', 0, 'Monetary', 1),
+  ('100000', 'tblMCA100000', 'Application of funds [Abstract]', '', 1, 'Text', 0),
+  ('100000', 'tblMCA100000', '  Fixed assets', 'FixedAssets', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', '  Net current assets', 'NetCurrentAssets', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', '  Total application of funds', 'TotalApplicationOfFunds', 0, 'Monetary', 1),
+  ('100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'Details of every class of share capital [Abstract]', '', 1, 'Text', 0),
+  ('100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'Class of share capital', 'ClassOfShareCapital', 0, 'Text', 0),
+  ('100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'Number of shares authorised', 'NumberOfSharesAuthorised', 0, 'Shares', 0),
+  ('100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'Nominal value per share', 'NominalValuePerShare', 0, 'perShare', 0),
+  ('100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'Value of shares issued', 'ValueOfSharesIssued', 0, 'Monetary', 0),
+  ('200000', 'tblMCA200000', 'Statement of profit and loss [Abstract]', '', 1, 'Text', 0),
+  ('200000', 'tblMCA200000', 'Revenue from operations', 'RevenueFromOperations', 0, 'Monetary', 0),
+  ('200000', 'tblMCA200000', 'Other income', 'OtherIncome', 0, 'Monetary', 0),
+  ('200000', 'tblMCA200000', 'Total revenue', 'TotalRevenue', 0, 'Monetary', 1),
+  ('200000', 'tblMCA200000', 'Total expenses', 'TotalExpenses', 0, 'Monetary', 0),
+  ('200000', 'tblMCA200000', 'Profit before tax', 'ProfitBeforeTax', 0, 'Monetary', 1),
+  ('200000', 'tblMCA200000', 'Tax expense', 'TaxExpense', 0, 'Monetary', 0),
+  ('200000', 'tblMCA200000', 'Profit for the period', 'ProfitForPeriod', 0, 'Monetary', 1),
+  ('401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 'Details of related party transactions [Abstract]', '', 1, 'Text', 0),
+  ('401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 'Name of related party', 'NameOfRelatedParty', 0, 'Text', 0),
+  ('401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 'Country of incorporation or residence of related party', 'CountryOfIncorporationOrResidenceOfRelatedParty', 0, 'Text', 0),
+  ('401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 'Description of nature of related party relationship', 'DescriptionOfNatureOfRelatedPartyRelationship', 0, 'Text', 0),
+  ('401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 'Outstanding balances for related party transaction', 'OutstandingBalancesForRelatedPartyTransaction', 0, 'Monetary', 0),
+  ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Details of amount and nature of related party transactions [Abstract]', '', 1, 'Text', 0),
+  ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Name of related party', 'NameOfRelatedParty', 0, 'Text', 0),
+  ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Description of related party transaction', 'DescriptionOfRelatedPartyTransaction', 0, 'Text', 0),
+  ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Amount of related party transaction', 'AmountOfRelatedPartyTransaction', 0, 'Monetary', 0);
+
+DELIMITER //
+
+-- Runs a T-SQL batch. Its T-SQL body, EXEC(@Query), is in its comment: the SQL Server
+-- stand-in runs the batch.
+CREATE PROCEDURE spRunQuery(Query longtext) COMMENT 'EXEC(@Query)'
+BEGIN
+END //
+
+-- The lines of a form with the figures of a client's year and the year before, their
+-- footnotes and text blocks (the lines in ParentChildList left out; with bFieldsOnly
+-- only the lines with a field).
+CREATE PROCEDURE spMCAFormValues(TableName varchar(128), FormName varchar(20), uCompID uuid,
+  nClientId int, sCYear varchar(20), nIsConsolidate int, ParentChildList varchar(4000), bFieldsOnly int)
+BEGIN
+  SET SESSION group_concat_max_len = 1000000;
+  SET @fvComp = uCompID, @fvClient = nClientId, @fvCons = nIsConsolidate, @fvForm = FormName,
+    @fvFoot = SUBSTRING(TableName, 7), @fvCY = sCYear,
+    @fvPY = CONCAT(SUBSTRING_INDEX(sCYear, '-', 1) - 1, '-', SUBSTRING_INDEX(sCYear, '-', -1) - 1);
+  SELECT GROUP_CONCAT(CONCAT('SELECT ', s.nID, ' AS nID, ', QUOTE(s.Label), ' AS Label',
+      IF(s.FieldName = '', ', NULL AS cYear, NULL AS pYear, NULL AS CFootNote, NULL AS PFootNote, NULL AS CTextBlock, NULL AS PTextBlock', CONCAT(
+        ', (SELECT CAST(`', s.FieldName, '` AS CHAR) FROM `', REPLACE(TableName, '`', '``'), '` t WHERE t.uCompID = @fvComp AND t.nClientId = @fvClient AND t.nIsConsolidate = @fvCons AND t.sFinYear = @fvCY LIMIT 1) AS cYear',
+        ', (SELECT CAST(`', s.FieldName, '` AS CHAR) FROM `', REPLACE(TableName, '`', '``'), '` t WHERE t.uCompID = @fvComp AND t.nClientId = @fvClient AND t.nIsConsolidate = @fvCons AND t.sFinYear = @fvPY LIMIT 1) AS pYear',
+        ', (SELECT f.TagValue FROM tblMCAFootNote f WHERE f.uCompID = @fvComp AND f.nClientId = @fvClient AND f.nIsConsolidate = @fvCons AND f.FormId = @fvFoot AND f.sFinYear = @fvCY AND f.TagName = ', QUOTE(s.FieldName), ' LIMIT 1) AS CFootNote',
+        ', (SELECT f.TagValue FROM tblMCAFootNote f WHERE f.uCompID = @fvComp AND f.nClientId = @fvClient AND f.nIsConsolidate = @fvCons AND f.FormId = @fvFoot AND f.sFinYear = @fvPY AND f.TagName = ', QUOTE(s.FieldName), ' LIMIT 1) AS PFootNote',
+        ', (SELECT b.TagValue FROM tblMCATextBlock b WHERE b.uCompID = @fvComp AND b.nClientId = @fvClient AND b.nIsConsolidate = @fvCons AND b.FormId = @fvForm AND b.sFinYear = @fvCY AND b.TagName = ', QUOTE(s.FieldName), ' LIMIT 1) AS CTextBlock',
+        ', (SELECT b.TagValue FROM tblMCATextBlock b WHERE b.uCompID = @fvComp AND b.nClientId = @fvClient AND b.nIsConsolidate = @fvCons AND b.FormId = @fvForm AND b.sFinYear = @fvPY AND b.TagName = ', QUOTE(s.FieldName), ' LIMIT 1) AS PTextBlock')),
+      ', ', QUOTE(s.FieldName), ' AS FieldName, ', QUOTE(s.DataType), ' AS DataType, ', s.CalculatedField, ' AS CalculatedField')
+    ORDER BY s.nID SEPARATOR ' UNION ALL ') INTO @fvQuery
+  FROM tblMCAStracture s
+  WHERE s.FormName = FormName AND s.TableName = TableName
+    AND FIND_IN_SET(s.nID, IFNULL(ParentChildList, '')) = 0 AND (bFieldsOnly = 0 OR s.FieldName <> '');
+  SET @fvQuery = CONCAT('SELECT Label, cYear, pYear, CFootNote, PFootNote, CTextBlock, PTextBlock, FieldName, DataType, CalculatedField FROM (',
+    IFNULL(@fvQuery, 'SELECT 0 AS nID, NULL AS Label, NULL AS cYear, NULL AS pYear, NULL AS CFootNote, NULL AS PFootNote, NULL AS CTextBlock, NULL AS PTextBlock, NULL AS FieldName, NULL AS DataType, NULL AS CalculatedField FROM DUAL WHERE 1 = 0'),
+    ') x ORDER BY nID');
+  PREPARE fvStmt FROM @fvQuery;
+  EXECUTE fvStmt;
+  DEALLOCATE PREPARE fvStmt;
+END //
+
+-- What the Excel add-in's web service reads and writes.
+CREATE PROCEDURE spExcelImportServices(Action varchar(50), SheetName varchar(50), uCompID uuid,
+  nClientId int, nIsConsolidate int, TableName varchar(128), sCYear varchar(20),
+  COLUMNNAME varchar(128), FormName varchar(20), TagName varchar(128), TagValue longtext, InsertId int)
+BEGIN
+  DECLARE sTable varchar(260) DEFAULT CONCAT('`', REPLACE(IFNULL(TableName, ''), '`', '``'), '`');
+  DECLARE sPYear varchar(20) DEFAULT CONCAT(SUBSTRING_INDEX(sCYear, '-', 1) - 1, '-', SUBSTRING_INDEX(sCYear, '-', -1) - 1);
+  IF Action = 'GetCompanysId' THEN
+    SELECT c.sCompanyId FROM tblCompany c ORDER BY c.dCreatedDate LIMIT 1;
+  ELSEIF Action = 'GetTablesName' THEN
+    SELECT e.ExcelSheetName, e.TableName, e.IsTupple, e.FormId FROM tblMCAExcelSheet e
+    WHERE SheetName = 'ALL' OR e.ExcelSheetName = SheetName;
+  ELSEIF Action = 'RemoveRecord' THEN
+    SET @esQuery = CONCAT('DELETE FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ? AND nIsConsolidate = ?');
+    PREPARE esStmt FROM @esQuery;
+    EXECUTE esStmt USING uCompID, nClientId, nIsConsolidate;
+  ELSEIF Action = 'GetAnyRecord' AND COLUMNNAME IS NOT NULL THEN
+    SET @esQuery = CONCAT('SELECT nId FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ? AND nIsConsolidate = ? AND sFinYear = ? LIMIT 1');
+    PREPARE esStmt FROM @esQuery;
+    EXECUTE esStmt USING uCompID, nClientId, nIsConsolidate, sCYear;
+  ELSEIF Action = 'GetAnyRecord' AND nClientId IS NULL THEN
+    SET @esQuery = CONCAT('SELECT * FROM ', sTable, ' WHERE uCompID = ?');
+    PREPARE esStmt FROM @esQuery;
+    EXECUTE esStmt USING uCompID;
+  ELSEIF Action = 'GetAnyRecord' THEN
+    SET @esQuery = CONCAT('SELECT * FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ?');
+    PREPARE esStmt FROM @esQuery;
+    EXECUTE esStmt USING uCompID, nClientId;
+  ELSEIF Action = 'GetRecord' THEN
+    CALL spMCAFormValues(TableName, FormName, uCompID, nClientId, sCYear, nIsConsolidate, '', 1);
+  ELSEIF Action = 'GettuppleRecord' THEN
+    SET @esQuery = CONCAT('SELECT * FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ? AND nIsConsolidate = ? AND sFinYear IN (?, ?) ORDER BY sFinYear DESC, nId');
+    PREPARE esStmt FROM @esQuery;
+    EXECUTE esStmt USING uCompID, nClientId, nIsConsolidate, sCYear, sPYear;
+  ELSEIF Action = 'GettuppleRecordWithNasted' THEN
+    -- the amounts of each party as "description|amount!description|amount"
+    SELECT r.nId, r.uCompID, r.nClientId, r.sFinYear, r.nIsConsolidate, r.uInsertBy, r.dInsertDate,
+      r.NameOfRelatedParty, r.CINOfRelatedParty, r.CountryOfIncorporationOrResidenceOfRelatedParty,
+      r.PermanentAccountNumberOfRelatedParty, r.DescriptionOfNatureOfRelatedPartyRelationship,
+      r.OutstandingBalancesForRelatedPartyTransaction,
+      r.ProvisionsForDoubtfulDebtsOfRelatedPartyTransaction AS ProvisionsForDoubtfulDebtsRelatedToOutstandingBalancesOfRelatedPartyTransaction,
+      r.ExpenseForBadAndDoubtfulDebtsForRelatedPartyTransaction AS ExpenseRecognisedDuringPeriodForBadAndDoubtfulDebtsForRelatedPartyTransaction,
+      r.IdentificationNumberOfForeignRelatedParty AS IdentificationNumberOfForeignRelatedPartyInCountryOfIncorporationOrResidence,
+      r.ExplanationOfTermsOfOutstandingBalancesForRelatedParty AS ExplanationOfTermsAndConditionsOfOutstandingBalancesForRelatedPartyTransaction,
+      r.ExplanationOfGuaranteesOfOutstandingBalancesForRelatedParty AS ExplanationOfDetailsOfGuaranteesGivenOrReceivedOfOutstandingBalancesForRelatedPartyTransaction,
+      r.NatureOfIssuingAuthorityInCountryOfIncorporationOrResidence,
+      (SELECT GROUP_CONCAT(CONCAT(a.DescriptionOfRelatedPartyTransaction, '|', a.AmountOfRelatedPartyTransaction) ORDER BY a.nId SEPARATOR '!')
+      FROM tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions a WHERE a.nMasterId = r.nId) AS NestedValue
+    FROM tblMCA401000_DetailsOfRelatedPartyTransactions r
+    WHERE r.uCompID = uCompID AND r.nClientId = nClientId AND r.nIsConsolidate = nIsConsolidate AND r.sFinYear IN (sCYear, sPYear)
+    ORDER BY r.sFinYear DESC, r.nId;
+  ELSEIF Action = 'GetTextBlcok' THEN
+    SELECT DISTINCT e.FormId FROM tblMCAExcelSheet e WHERE SheetName = 'ALL' OR e.ExcelSheetName = SheetName OR e.FormId = SheetName;
+    SELECT b.FormId, b.sFinYear, b.TagName, b.TagValue FROM tblMCATextBlock b
+    WHERE b.uCompID = uCompID AND b.nClientId = nClientId AND b.nIsConsolidate = nIsConsolidate ORDER BY b.nId;
+  ELSEIF Action = 'SaveTextBlock' THEN
+    DELETE b FROM tblMCATextBlock b WHERE b.uCompID = uCompID AND b.nClientId = nClientId
+      AND b.nIsConsolidate = nIsConsolidate AND b.sFinYear = sCYear AND b.FormId = FormName AND b.TagName = TagName;
+    INSERT INTO tblMCATextBlock (uCompID, nClientId, sFinYear, nIsConsolidate, uInsertBy, FormId, TagName, TagValue)
+    VALUES (uCompID, nClientId, sCYear, nIsConsolidate, InsertId, FormName, TagName, TagValue);
+  END IF;
+END //
+
+-- The related-party amounts of a client, before its related parties are imported again.
+CREATE PROCEDURE spImportXML(Action varchar(50), uCompID uuid, nClientId int, IsConsolidated int)
+BEGIN
+  IF Action = 'DeleteRelatedPartyTuppleRecord' THEN
+    DELETE a FROM tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions a
+      JOIN tblMCA401000_DetailsOfRelatedPartyTransactions r ON r.nId = a.nMasterId
+    WHERE r.uCompID = uCompID AND r.nClientId = nClientId AND r.nIsConsolidate = IsConsolidated;
+  END IF;
+END //
+
+-- The forms of a report of the client's year: its own choice where it made one, else the
+-- default.
+CREATE PROCEDURE spCustomReportlist(ReportType varchar(5), CompId uuid, ClientId int,
+  FinYear varchar(20), IsConsolidated int)
+BEGIN
+  SELECT m.TableName, m.FormId AS FormID FROM tblCustomMaster m
+  LEFT JOIN tblCustomClientData c ON c.FormId = m.FormId AND c.TableName = m.TableName
+    AND c.nCompId = CompId AND c.nClientId = ClientId AND c.nFinYear = FinYear AND c.IsConsolidated = IsConsolidated
+  WHERE (m.ReportType = ReportType OR m.ReportType = '') AND IFNULL(c.Status, m.Status) = '1'
+  ORDER BY m.FormId, m.TableName;
+END //
+
+-- The lines of the forms a report leaves out: those that are neither a heading nor a field.
+CREATE PROCEDURE spMCAPreChildExe(Action varchar(50), CompID uuid, ClientId int, FinYear varchar(20),
+  nIsConsolidate int)
+BEGIN
+  IF Action = 'Report' THEN
+    SELECT IFNULL(GROUP_CONCAT(s.nID), '') AS ParentChildList FROM tblMCAStracture s
+    WHERE s.Abstract = 0 AND s.FieldName = '';
+  END IF;
+END //
+
+-- A form of a report: its title, then a line per row of its structure.
+CREATE PROCEDURE spDocExport(uCompID uuid, nClientId int, sCYear varchar(20), ParentChildList varchar(4000),
+  nIsConsolidate int, FormName varchar(20), Tablename varchar(128))
+BEGIN
+  CALL spMCAFormValues(Tablename, FormName, uCompID, nClientId, sCYear, nIsConsolidate, ParentChildList, 0);
+END //
+
+-- Refreshes the calculated figures of a client's year.
+CREATE PROCEDURE spAutoUpdate(uCompID uuid, nClientId int, sFinYear varchar(20), nIsConsolidate int,
+  uInsertBy int, ReportType varchar(5))
+BEGIN
+  UPDATE tblMCA100000 t SET
+    t.TotalSourcesOfFunds = IFNULL(t.ShareCapital, 0) + IFNULL(t.ReservesAndSurplus, 0) + IFNULL(t.LoanFunds, 0),
+    t.TotalApplicationOfFunds = IFNULL(t.FixedAssets, 0) + IFNULL(t.NetCurrentAssets, 0), t.uInsertBy = uInsertBy
+  WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sFinYear AND t.nIsConsolidate = nIsConsolidate;
+  UPDATE tblMCA200000 t SET
+    t.TotalRevenue = IFNULL(t.RevenueFromOperations, 0) + IFNULL(t.OtherIncome, 0),
+    t.ProfitBeforeTax = IFNULL(t.RevenueFromOperations, 0) + IFNULL(t.OtherIncome, 0) - IFNULL(t.TotalExpenses, 0),
+    t.ProfitForPeriod = IFNULL(t.RevenueFromOperations, 0) + IFNULL(t.OtherIncome, 0) - IFNULL(t.TotalExpenses, 0) - IFNULL(t.TaxExpense, 0),
+    t.uInsertBy = uInsertBy
+  WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sFinYear AND t.nIsConsolidate = nIsConsolidate;
+END //
+
+CREATE PROCEDURE spMCAOption(Action varchar(50), uCompID uuid, nClientId int, sFinYear varchar(20),
+  nIsConsolidate int, ReportType varchar(5))
+BEGIN
+  IF Action = 'AutoUpdateStates' THEN
+    SELECT o.AutoUpdateStates FROM tblMCAOption o WHERE o.uCompID = uCompID AND o.nClientId = nClientId
+      AND o.sFinYear = sFinYear AND o.nIsConsolidate = nIsConsolidate;
+  END IF;
+END //
+
+-- The forms a report needs that hold no figures for the year.
+CREATE PROCEDURE spValidationCheckForms(uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, ReportType varchar(5))
+BEGIN
+  SELECT '610000' AS FormId, 'General information about financial statements has no figures for the year' AS ErrorMessage
+  FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblMCA610000 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear)
+  UNION ALL
+  SELECT '100000', 'Balance sheet has no figures for the year' FROM DUAL WHERE ReportType = 'BS'
+    AND NOT EXISTS (SELECT 1 FROM tblMCA100000 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear AND t.nIsConsolidate = nIsConsolidate)
+  UNION ALL
+  SELECT '200000', 'Statement of profit and loss has no figures for the year' FROM DUAL WHERE ReportType = 'PL'
+    AND NOT EXISTS (SELECT 1 FROM tblMCA200000 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear AND t.nIsConsolidate = nIsConsolidate);
+END //
+
+-- The figures of the year that break a rule of their form.
+CREATE PROCEDURE spValidationError(uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, ReportType varchar(5))
+BEGIN
+  SELECT '100000' AS FormId, 'Total sources of funds do not equal total application of funds' AS ErrorMessage
+  FROM tblMCA100000 t WHERE ReportType = 'BS' AND t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear
+    AND t.nIsConsolidate = nIsConsolidate AND IFNULL(t.TotalSourcesOfFunds, 0) <> IFNULL(t.TotalApplicationOfFunds, 0)
+  UNION ALL
+  SELECT '200000', 'Total expenses are negative'
+  FROM tblMCA200000 t WHERE ReportType = 'PL' AND t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear
+    AND t.nIsConsolidate = nIsConsolidate AND t.TotalExpenses < 0;
+END //
+
+DELIMITER ;

@@ -744,7 +744,7 @@ public class clsPDFExport
         contents = contents.Replace("<a ", "<PA");
         contents = contents.Replace("</A>", "</PA>");
         contents = contents.Replace("</a>", "</PA>");
-        List<IElement> MyCon = HTMLWorker.ParseToList(new StringReader(contents), null);
+        List<IElement> MyCon = HtmlWorker.ParseToList(new StringReader(contents), null);
         foreach (var item in MyCon)
         {
             PdfPTable pdftable = item as PdfPTable;
@@ -851,7 +851,7 @@ public class clsPDFExport
     {
 
         htmltext = HtmlText(htmltext, true);
-        List<IElement> MyCon = HTMLWorker.ParseToList(new StringReader(htmltext), null);
+        List<IElement> MyCon = HtmlWorker.ParseToList(new StringReader(htmltext), null);
         foreach (var item in MyCon)
         {
             PdfPTable pdftable = item as PdfPTable;

@@ -1283,7 +1283,7 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
             // Line breaks are swapped for a marker character before parsing so they survive the
             // HTML parser. They are split back into separate paragraphs below.
             contents = contents.Replace("\r\n" , "ÿ");
-            List <iTextSharp .text .IElement > parsedtags = iTextSharp.text.html.simpleparser.HTMLWorker.ParseToList(new StringReader(contents), null);
+            List <iTextSharp .text .IElement > parsedtags = iTextSharp.text.html.simpleparser.HtmlWorker.ParseToList(new StringReader(contents), null);
 
             foreach (iTextSharp.text.IElement tag  in parsedtags )
             {

@@ -42,5 +42,15 @@ namespace DbLayer
         {
             get { return GetTable<vwClientMaster>(); }
         }
+
+        public Table<tblMCA401000_DetailsOfRelatedPartyTransaction> tblMCA401000_DetailsOfRelatedPartyTransactions
+        {
+            get { return GetTable<tblMCA401000_DetailsOfRelatedPartyTransaction>(); }
+        }
+
+        public Table<tblMCA401000_Detailsofamountandnatureofrelatedpartytransaction> tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions
+        {
+            get { return GetTable<tblMCA401000_Detailsofamountandnatureofrelatedpartytransaction>(); }
+        }
     }
 }
