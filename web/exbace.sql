@@ -490,6 +490,11 @@ INSERT INTO tblMCAStracture (FormName, TableName, Label, FieldName, Abstract, Da
   ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Description of related party transaction', 'DescriptionOfRelatedPartyTransaction', 0, 'Text', 0),
   ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Amount of related party transaction', 'AmountOfRelatedPartyTransaction', 0, 'Monetary', 0);
 
+-- Their pages in the menu.
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (1201, 2, 'Custom Report Settings', '~/Forms/CustomUserMaster.aspx', 1, 12),
+  (1202, 2, 'Export (example)', '~/Forms/frmExportExample.aspx', 1, 13);
+
 DELIMITER //
 
 -- Runs a T-SQL batch. Its T-SQL body, EXEC(@Query), is in its comment: the SQL Server
@@ -529,7 +534,8 @@ BEGIN
   DEALLOCATE PREPARE fvStmt;
 END //
 
--- What the Excel add-in's web service reads and writes.
+-- What the Excel add-in's web service reads and writes. (A uuid is given to EXECUTE as text: MariaDB
+-- matches nothing with the uuid itself.)
 CREATE PROCEDURE spExcelImportServices(Action varchar(50), SheetName varchar(50), uCompID uuid,
   nClientId int, nIsConsolidate int, TableName varchar(128), sCYear varchar(20),
   COLUMNNAME varchar(128), FormName varchar(20), TagName varchar(128), TagValue longtext, InsertId int)
@@ -544,25 +550,25 @@ BEGIN
   ELSEIF Action = 'RemoveRecord' THEN
     SET @esQuery = CONCAT('DELETE FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ? AND nIsConsolidate = ?');
     PREPARE esStmt FROM @esQuery;
-    EXECUTE esStmt USING uCompID, nClientId, nIsConsolidate;
+    EXECUTE esStmt USING CAST(uCompID AS CHAR), nClientId, nIsConsolidate;
   ELSEIF Action = 'GetAnyRecord' AND COLUMNNAME IS NOT NULL THEN
     SET @esQuery = CONCAT('SELECT nId FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ? AND nIsConsolidate = ? AND sFinYear = ? LIMIT 1');
     PREPARE esStmt FROM @esQuery;
-    EXECUTE esStmt USING uCompID, nClientId, nIsConsolidate, sCYear;
+    EXECUTE esStmt USING CAST(uCompID AS CHAR), nClientId, nIsConsolidate, sCYear;
   ELSEIF Action = 'GetAnyRecord' AND nClientId IS NULL THEN
     SET @esQuery = CONCAT('SELECT * FROM ', sTable, ' WHERE uCompID = ?');
     PREPARE esStmt FROM @esQuery;
-    EXECUTE esStmt USING uCompID;
+    EXECUTE esStmt USING CAST(uCompID AS CHAR);
   ELSEIF Action = 'GetAnyRecord' THEN
     SET @esQuery = CONCAT('SELECT * FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ?');
     PREPARE esStmt FROM @esQuery;
-    EXECUTE esStmt USING uCompID, nClientId;
+    EXECUTE esStmt USING CAST(uCompID AS CHAR), nClientId;
   ELSEIF Action = 'GetRecord' THEN
     CALL spMCAFormValues(TableName, FormName, uCompID, nClientId, sCYear, nIsConsolidate, '', 1);
   ELSEIF Action = 'GettuppleRecord' THEN
     SET @esQuery = CONCAT('SELECT * FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ? AND nIsConsolidate = ? AND sFinYear IN (?, ?) ORDER BY sFinYear DESC, nId');
     PREPARE esStmt FROM @esQuery;
-    EXECUTE esStmt USING uCompID, nClientId, nIsConsolidate, sCYear, sPYear;
+    EXECUTE esStmt USING CAST(uCompID AS CHAR), nClientId, nIsConsolidate, sCYear, sPYear;
   ELSEIF Action = 'GettuppleRecordWithNasted' THEN
     -- the amounts of each party as "description|amount!description|amount"
     SELECT r.nId, r.uCompID, r.nClientId, r.sFinYear, r.nIsConsolidate, r.uInsertBy, r.dInsertDate,

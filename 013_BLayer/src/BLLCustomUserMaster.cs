@@ -32,12 +32,12 @@ public class BLLCustomUserMaster
 
     public DataTable CustomForms()
     {
-        return objMain.GetDataTable("SELECT FormId, FormName, Status FROM tblCustomMaster ORDER BY FormId", CommandType.Text, null);
+        return objMain.GetDataTable("SELECT DISTINCT FormId, FormName, Status FROM tblCustomMaster ORDER BY FormId", CommandType.Text, null);
     }
 
     public DataTable CustomFormsUpdated()
     {
-        return objMain.GetDataTable("SELECT FormId, FormName, Status FROM tblCustomClientData" + ScopeWhere + " ORDER BY FormId", CommandType.Text, Scope());
+        return objMain.GetDataTable("SELECT DISTINCT FormId, FormName, Status FROM tblCustomClientData" + ScopeWhere + " ORDER BY FormId", CommandType.Text, Scope());
     }
 
     /// <summary>Sets the chosen status of each form (arrays aligned by index).</summary>
