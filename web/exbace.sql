@@ -286,3 +286,155 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Users, groups and their rights
+-- A group's users, its rights (nAllow 1 allowed, 0 refused; no row: not set), the clients it
+-- may work on (nClientId 0: all) and its access to the pages that work on a client (nAccess 1
+-- read, 2 edit). tblAdminMenuClient: the administration menu rows of each admin user.
+CREATE TABLE tblGroup (
+  nGroupId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  sGroupName varchar(100) NOT NULL,
+  sGroupDesc varchar(500)
+);
+
+CREATE TABLE tblUserGroup (
+  nUserId int NOT NULL,
+  nGroupId int NOT NULL,
+  PRIMARY KEY (nUserId, nGroupId)
+);
+
+CREATE TABLE tblRights (
+  nRightId int NOT NULL PRIMARY KEY,
+  sRightName varchar(100) NOT NULL
+);
+
+CREATE TABLE tblGroupRights (
+  nGroupId int NOT NULL,
+  nRightId int NOT NULL,
+  nAllow int NOT NULL,
+  PRIMARY KEY (nGroupId, nRightId)
+);
+
+CREATE TABLE tblGroupClient (
+  nGroupId int NOT NULL,
+  nClientId int NOT NULL,
+  PRIMARY KEY (nGroupId, nClientId)
+);
+
+CREATE TABLE tblGroupMenu (
+  nGroupId int NOT NULL,
+  nMenuId int NOT NULL,
+  nAccess int NOT NULL,
+  PRIMARY KEY (nGroupId, nMenuId)
+);
+
+CREATE TABLE tblAdminMenuClient (
+  nUserID int NOT NULL,
+  nMenuId int NOT NULL,
+  PRIMARY KEY (nUserID, nMenuId)
+);
+
+INSERT INTO tblRights (nRightId, sRightName) VALUES
+  (1, 'Create User'), (2, 'Modify User'), (3, 'Delete User'), (4, 'Create Group'),
+  (5, 'Create Company'), (6, 'Modify Company'), (7, 'Delete Company'),
+  (8, 'Data Import from other Company');
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (901, 2, 'Users', '~/Forms/frmViewUsers.aspx', 0, 901),
+  (902, 2, 'Add User', '~/Forms/frmAddNewUser.aspx', 0, 902);
+
+DELIMITER //
+
+-- The logins of a company and the groups each belongs to.
+CREATE PROCEDURE spUser(Action varchar(50), uCompID uuid, nUserId int, sLoginId varchar(50),
+  sPassword varchar(100), sUserFirstName varchar(100), sUserLastName varchar(100),
+  sGroupName varchar(100))
+BEGIN
+  IF Action = 'CheckAvailability' THEN
+    SELECT u.nUserId FROM tblUser u WHERE u.uCompID = uCompID AND u.sLoginId = sLoginId;
+  ELSEIF Action = 'Save' THEN
+    INSERT INTO tblUser (uCompID, sLoginId, sPassword, sUserFirstName, sUserLastName)
+    VALUES (uCompID, sLoginId, sPassword, sUserFirstName, sUserLastName);
+    SELECT LAST_INSERT_ID() AS nUserId;
+  ELSEIF Action = 'Update' THEN
+    UPDATE tblUser u SET u.sLoginId = sLoginId, u.sPassword = sPassword,
+      u.sUserFirstName = sUserFirstName, u.sUserLastName = sUserLastName
+    WHERE u.uCompID = uCompID AND u.nUserId = nUserId;
+    DELETE FROM tblUserGroup WHERE tblUserGroup.nUserId = nUserId;
+  ELSEIF Action = 'AddGroup' THEN
+    INSERT INTO tblUserGroup (nUserId, nGroupId)
+    SELECT nUserId, g.nGroupId FROM tblGroup g WHERE g.uCompID = uCompID AND g.sGroupName = sGroupName;
+  ELSEIF Action = 'Get' THEN
+    SELECT u.sLoginId, u.sPassword, u.sUserFirstName, u.sUserLastName FROM tblUser u
+    WHERE u.nUserId = nUserId AND (uCompID IS NULL OR u.uCompID = uCompID);
+  ELSEIF Action = 'List' THEN
+    SELECT u.nUserId, u.sLoginId, u.sUserFirstName, u.sUserLastName FROM tblUser u
+    WHERE u.uCompID = uCompID ORDER BY u.sLoginId;
+  ELSEIF Action = 'Delete' THEN
+    DELETE FROM tblUserGroup WHERE tblUserGroup.nUserId = nUserId;
+    DELETE FROM tblUser WHERE tblUser.nUserId = nUserId;
+  END IF;
+END //
+
+-- Groups, their users and permissions; a user's rights.
+CREATE PROCEDURE spGroupPermission(Action varchar(50), uCompID uuid, nGroupId int, nUserId int,
+  sGroupName varchar(100), sGroupDesc varchar(500), sLoginId varchar(50), sRightName varchar(100),
+  nId int, nValue int)
+BEGIN
+  IF Action = 'UserRights' THEN
+    SELECT MAX(gr.nAllow) AS nAllow FROM tblUserGroup ug
+    JOIN tblGroupRights gr ON gr.nGroupId = ug.nGroupId
+    JOIN tblRights r ON r.nRightId = gr.nRightId
+    WHERE ug.nUserId = nUserId AND r.sRightName = sRightName;
+  ELSEIF Action = 'GroupExist' THEN
+    SELECT g.nGroupId FROM tblGroup g WHERE g.uCompID = uCompID AND g.sGroupName = sGroupName
+      AND (nGroupId IS NULL OR g.nGroupId <> nGroupId);
+  ELSEIF Action = 'Get' THEN
+    SELECT g.sGroupName, g.sGroupDesc FROM tblGroup g WHERE g.uCompID = uCompID AND g.nGroupId = nGroupId;
+  ELSEIF Action = 'Save' THEN
+    INSERT INTO tblGroup (uCompID, sGroupName, sGroupDesc) VALUES (uCompID, sGroupName, sGroupDesc);
+    SELECT LAST_INSERT_ID() AS nGroupId;
+  ELSEIF Action = 'Update' THEN
+    UPDATE tblGroup g SET g.sGroupName = sGroupName, g.sGroupDesc = sGroupDesc
+    WHERE g.uCompID = uCompID AND g.nGroupId = nGroupId;
+    DELETE FROM tblUserGroup WHERE tblUserGroup.nGroupId = nGroupId;
+    DELETE FROM tblGroupRights WHERE tblGroupRights.nGroupId = nGroupId;
+    DELETE FROM tblGroupClient WHERE tblGroupClient.nGroupId = nGroupId;
+    DELETE FROM tblGroupMenu WHERE tblGroupMenu.nGroupId = nGroupId;
+  ELSEIF Action = 'AddUser' THEN
+    INSERT INTO tblUserGroup (nUserId, nGroupId)
+    SELECT u.nUserId, nGroupId FROM tblUser u WHERE u.uCompID = uCompID AND u.sLoginId = sLoginId;
+  ELSEIF Action = 'AddRight' THEN
+    INSERT INTO tblGroupRights (nGroupId, nRightId, nAllow) VALUES (nGroupId, nId, nValue);
+  ELSEIF Action = 'AddClient' THEN
+    INSERT INTO tblGroupClient (nGroupId, nClientId) VALUES (nGroupId, nId);
+  ELSEIF Action = 'AddMenu' THEN
+    INSERT INTO tblGroupMenu (nGroupId, nMenuId, nAccess) VALUES (nGroupId, nId, nValue);
+  ELSEIF Action = 'Groups' THEN
+    SELECT g.nGroupId, g.sGroupName FROM tblGroup g WHERE g.uCompID = uCompID
+      AND (nUserId IS NULL OR g.nGroupId IN (SELECT ug.nGroupId FROM tblUserGroup ug WHERE ug.nUserId = nUserId))
+    ORDER BY g.sGroupName;
+  ELSEIF Action = 'Users' THEN
+    SELECT u.nUserId, u.sLoginId FROM tblUser u WHERE u.uCompID = uCompID
+      AND (nGroupId IS NULL OR u.nUserId IN (SELECT ug.nUserId FROM tblUserGroup ug WHERE ug.nGroupId = nGroupId))
+    ORDER BY u.sLoginId;
+  ELSEIF Action = 'Rights' THEN
+    SELECT r.nRightId, r.sRightName, IFNULL(gr.nAllow = 1, 0) AS bAllow, IFNULL(gr.nAllow = 0, 0) AS bDeny
+    FROM tblRights r LEFT JOIN tblGroupRights gr ON gr.nRightId = r.nRightId AND gr.nGroupId = nGroupId
+    ORDER BY r.nRightId;
+  ELSEIF Action = 'Clients' THEN
+    SELECT c.nClientId, c.sClientCode, c.sCompanyName, c.sCIN,
+      EXISTS (SELECT 1 FROM tblGroupClient gc WHERE gc.nGroupId = nGroupId AND gc.nClientId = c.nClientId) AS bCheck
+    FROM (SELECT 0 AS nClientId, '' AS sClientCode, '' AS sCompanyName, '' AS sCIN
+      UNION ALL SELECT m.nClientId, m.sClientCode, m.sCompanyName, m.sCIN FROM tblClientMaster m
+      WHERE m.uCompID = uCompID AND m.nStatus = 1) c
+    ORDER BY c.nClientId;
+  ELSEIF Action = 'Menus' THEN
+    SELECT m.nMenuId, m.sMenuName, IFNULL(gm.nAccess = 1, 0) AS bRead, IFNULL(gm.nAccess = 2, 0) AS bEdit
+    FROM tblMenu m LEFT JOIN tblGroupMenu gm ON gm.nMenuId = m.nMenuId AND gm.nGroupId = nGroupId
+    WHERE m.bNeedClient = 1 ORDER BY m.nOrder;
+  END IF;
+END //
+
+DELIMITER ;

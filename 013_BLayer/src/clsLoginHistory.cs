@@ -54,4 +54,12 @@ public class clsLoginHistory
     {
         return Run("CheckAlreadyLogin", nUserID, "").Rows.Count > 0;
     }
+
+    /// <summary>The logins of every company's users, latest first.</summary>
+    public DataTable getLoginDetail()
+    {
+        return objMain.GetDataSet("SELECT c.sCompanyName, u.sLoginId, h.sIPAddress, h.dLoginTime, h.dLogoutTime, h.sLastPageName"
+            + " FROM tblLoginHistory h JOIN tblUser u ON u.nUserId = h.nUserID JOIN tblCompany c ON c.uCompID = u.uCompID"
+            + " ORDER BY h.dLoginTime DESC").Tables[0];
+    }
 }

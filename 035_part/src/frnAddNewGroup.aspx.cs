@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 using BLayer;
-using DLayer;
+using DbLayer;
 
 
 public partial class Forms_frnAddNewGroup : System.Web.UI.Page

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Data;
 using System.Web.UI.WebControls;
@@ -47,6 +48,84 @@ namespace BLayer
             dt.Columns.Add("DisplayMode1", typeof(bool), "nDisplayMode = 1");
             rptFavorites.DataSource = dt;
             rptFavorites.DataBind();
+        }
+
+        private DataTable GroupList(string sAction, string uCompID, string nGroupId, string nUserId)
+        {
+            Hashtable hst = new Hashtable();
+            hst.Add("Action", sAction);
+            hst.Add("uCompID", uCompID);
+            hst.Add("nGroupId", nGroupId);
+            hst.Add("nUserId", nUserId);
+            return objMain.GetDataTable("spGroupPermission", CommandType.StoredProcedure, hst);
+        }
+
+        private void Fill(ListBox lst, DataTable dt, string sTextField, string sValueField)
+        {
+            lst.DataSource = dt;
+            lst.DataTextField = sTextField;
+            lst.DataValueField = sValueField;
+            lst.DataBind();
+        }
+
+        /// <summary>The groups of the company.</summary>
+        public void fillGroupListBox(ListBox lst, string uCompID)
+        {
+            fillGroupListBox(lst, uCompID, null);
+        }
+
+        /// <summary>The groups of the company the user belongs to.</summary>
+        public void fillGroupListBox(ListBox lst, string uCompID, string nUserId)
+        {
+            Fill(lst, GroupList("Groups", uCompID, null, nUserId), "sGroupName", "nGroupId");
+        }
+
+        /// <summary>The logins of the company.</summary>
+        public void fillUserListBox(ListBox lst, string uCompID)
+        {
+            fillUserListBox(lst, uCompID, null);
+        }
+
+        /// <summary>The logins of the company in the group.</summary>
+        public void fillUserListBox(ListBox lst, string uCompID, string nGroupId)
+        {
+            Fill(lst, GroupList("Users", uCompID, nGroupId, null), "sLoginId", "nUserId");
+        }
+
+        /// <summary>The rights, none allowed or denied.</summary>
+        public DataTable fillGroupRepeater()
+        {
+            return fillGroupRepeater(null);
+        }
+
+        /// <summary>The rights, as the group allows or denies them.</summary>
+        public DataTable fillGroupRepeater(string nGroupId)
+        {
+            return GroupList("Rights", null, nGroupId, null);
+        }
+
+        /// <summary>"All" (client 0) and the company's clients, none given.</summary>
+        public DataTable fillClientMasterRepeater(Guid uCompID)
+        {
+            return fillClientMasterRepeater(uCompID, null);
+        }
+
+        /// <summary>"All" (client 0) and the company's clients, checked when given to the group.</summary>
+        public DataTable fillClientMasterRepeater(Guid uCompID, string nGroupId)
+        {
+            return GroupList("Clients", uCompID.ToString(), nGroupId, null);
+        }
+
+        /// <summary>The pages that work on a client, with no access.</summary>
+        public DataTable fillClientPermissionRepeater()
+        {
+            return GroupList("Menus", null, null, null);
+        }
+
+        /// <summary>The pages that work on a client, with the group's read or edit access.</summary>
+        public DataTable fillClientPermissionRepeater(string nGroupId, Guid uCompID)
+        {
+            return GroupList("Menus", uCompID.ToString(), nGroupId, null);
         }
     }
 }

@@ -42,5 +42,10 @@ namespace DbLayer
         {
             get { return GetTable<vwClientMaster>(); }
         }
+
+        public Table<tblAdminMenuClient> tblAdminMenuClients
+        {
+            get { return GetTable<tblAdminMenuClient>(); }
+        }
     }
 }
