@@ -43,6 +43,11 @@ namespace DbLayer
             get { return GetTable<vwClientMaster>(); }
         }
 
+        public Table<tblAdminMenuClient> tblAdminMenuClients
+        {
+            get { return GetTable<tblAdminMenuClient>(); }
+        }
+
         public Table<tblMCA401000_DetailsOfRelatedPartyTransaction> tblMCA401000_DetailsOfRelatedPartyTransactions
         {
             get { return GetTable<tblMCA401000_DetailsOfRelatedPartyTransaction>(); }
