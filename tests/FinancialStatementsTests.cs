@@ -61,10 +61,10 @@ public class FinancialStatementsTests
         Assert.Equal(2, rows.Rows.Count);
         Assert.Equal("2010-2011 90.00 2011-2012 120.00", rows.Rows[0][0] + " " + rows.Rows[0][1] + " " + rows.Rows[1][0] + " " + rows.Rows[1][1]);
 
-        Save("<Forms><s100100><CurrentYear><ClassOfShareCapital>Equity</ClassOfShareCapital><NumberOfSharesAuthorised>1000</NumberOfSharesAuthorised></CurrentYear>"
-            + "<CurrentYear><ClassOfShareCapital>Preference</ClassOfShareCapital></CurrentYear></s100100></Forms>");
-        Assert.StartsWith("<msgbox>Save Record", Save("<Forms><s401000><CurrentYear><NameOfRelatedParty>Rao Traders</NameOfRelatedParty>"
-            + "<OutstandingBalancesForRelatedPartyTransaction>25</OutstandingBalancesForRelatedPartyTransaction><NestedValue>Sale of goods|40!Rent|5</NestedValue></CurrentYear></s401000></Forms>"));
+        Save("<Forms><s100100_DetailsOfEveryClassOfShareCapital><CurrentYear><ClassOfShareCapital>Equity</ClassOfShareCapital><NumberOfSharesAuthorised>1000</NumberOfSharesAuthorised></CurrentYear>"
+            + "<CurrentYear><ClassOfShareCapital>Preference</ClassOfShareCapital></CurrentYear></s100100_DetailsOfEveryClassOfShareCapital></Forms>");
+        Assert.StartsWith("<msgbox>Save Record", Save("<Forms><s401000_DetailsOfRelatedPartyTransactions><CurrentYear><NameOfRelatedParty>Rao Traders</NameOfRelatedParty>"
+            + "<OutstandingBalancesForRelatedPartyTransaction>25</OutstandingBalancesForRelatedPartyTransaction><NestedValue>Sale of goods|40!Rent|5</NestedValue></CurrentYear></s401000_DetailsOfRelatedPartyTransactions></Forms>"));
         Assert.Equal(2, Site.Query("SELECT a.nId FROM tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions a JOIN tblMCA401000_DetailsOfRelatedPartyTransactions r ON r.nId = a.nMasterId WHERE r.NameOfRelatedParty = 'Rao Traders' AND r.nClientId = " + client).Rows.Count);
 
         var forms = new XmlDocument();
@@ -72,8 +72,8 @@ public class FinancialStatementsTests
         Assert.Equal("120.00", forms.SelectSingleNode("/Forms/s100000/CurrentYear/ShareCapital").InnerText);
         Assert.Equal("fully paid", forms.SelectSingleNode("/Forms/s100000/CurrentYear/ShareCapital/@FootNote").Value);
         Assert.Equal("90.00", forms.SelectSingleNode("/Forms/s100000/PreviousYear/ShareCapital").InnerText);
-        Assert.Equal("Equity,Preference", string.Join(",", new[] { forms.SelectNodes("/Forms/s100100/CurrentYear/classofsharecapital")[0].InnerText, forms.SelectNodes("/Forms/s100100/CurrentYear/classofsharecapital")[1].InnerText }));
-        Assert.Equal("Sale of goods|40.00!Rent|5.00", forms.SelectSingleNode("/Forms/s401000/CurrentYear/nestedvalue").InnerText);
+        Assert.Equal("Equity,Preference", string.Join(",", new[] { forms.SelectNodes("/Forms/s100100_DetailsOfEveryClassOfShareCapital/CurrentYear/classofsharecapital")[0].InnerText, forms.SelectNodes("/Forms/s100100_DetailsOfEveryClassOfShareCapital/CurrentYear/classofsharecapital")[1].InnerText }));
+        Assert.Equal("Sale of goods|40.00!Rent|5.00", forms.SelectSingleNode("/Forms/s401000_DetailsOfRelatedPartyTransactions/CurrentYear/nestedvalue").InnerText);
     }
 
     [Fact]

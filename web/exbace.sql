@@ -287,6 +287,158 @@ END //
 
 DELIMITER ;
 
+-- Users, groups and their rights
+-- A group's users, its rights (nAllow 1 allowed, 0 refused; no row: not set), the clients it
+-- may work on (nClientId 0: all) and its access to the pages that work on a client (nAccess 1
+-- read, 2 edit). tblAdminMenuClient: the administration menu rows of each admin user.
+CREATE TABLE tblGroup (
+  nGroupId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  sGroupName varchar(100) NOT NULL,
+  sGroupDesc varchar(500)
+);
+
+CREATE TABLE tblUserGroup (
+  nUserId int NOT NULL,
+  nGroupId int NOT NULL,
+  PRIMARY KEY (nUserId, nGroupId)
+);
+
+CREATE TABLE tblRights (
+  nRightId int NOT NULL PRIMARY KEY,
+  sRightName varchar(100) NOT NULL
+);
+
+CREATE TABLE tblGroupRights (
+  nGroupId int NOT NULL,
+  nRightId int NOT NULL,
+  nAllow int NOT NULL,
+  PRIMARY KEY (nGroupId, nRightId)
+);
+
+CREATE TABLE tblGroupClient (
+  nGroupId int NOT NULL,
+  nClientId int NOT NULL,
+  PRIMARY KEY (nGroupId, nClientId)
+);
+
+CREATE TABLE tblGroupMenu (
+  nGroupId int NOT NULL,
+  nMenuId int NOT NULL,
+  nAccess int NOT NULL,
+  PRIMARY KEY (nGroupId, nMenuId)
+);
+
+CREATE TABLE tblAdminMenuClient (
+  nUserID int NOT NULL,
+  nMenuId int NOT NULL,
+  PRIMARY KEY (nUserID, nMenuId)
+);
+
+INSERT INTO tblRights (nRightId, sRightName) VALUES
+  (1, 'Create User'), (2, 'Modify User'), (3, 'Delete User'), (4, 'Create Group'),
+  (5, 'Create Company'), (6, 'Modify Company'), (7, 'Delete Company'),
+  (8, 'Data Import from other Company');
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (901, 2, 'Users', '~/Forms/frmViewUsers.aspx', 0, 901),
+  (902, 2, 'Add User', '~/Forms/frmAddNewUser.aspx', 0, 902);
+
+DELIMITER //
+
+-- The logins of a company and the groups each belongs to.
+CREATE PROCEDURE spUser(Action varchar(50), uCompID uuid, nUserId int, sLoginId varchar(50),
+  sPassword varchar(100), sUserFirstName varchar(100), sUserLastName varchar(100),
+  sGroupName varchar(100))
+BEGIN
+  IF Action = 'CheckAvailability' THEN
+    SELECT u.nUserId FROM tblUser u WHERE u.uCompID = uCompID AND u.sLoginId = sLoginId;
+  ELSEIF Action = 'Save' THEN
+    INSERT INTO tblUser (uCompID, sLoginId, sPassword, sUserFirstName, sUserLastName)
+    VALUES (uCompID, sLoginId, sPassword, sUserFirstName, sUserLastName);
+    SELECT LAST_INSERT_ID() AS nUserId;
+  ELSEIF Action = 'Update' THEN
+    UPDATE tblUser u SET u.sLoginId = sLoginId, u.sPassword = sPassword,
+      u.sUserFirstName = sUserFirstName, u.sUserLastName = sUserLastName
+    WHERE u.uCompID = uCompID AND u.nUserId = nUserId;
+    DELETE FROM tblUserGroup WHERE tblUserGroup.nUserId = nUserId;
+  ELSEIF Action = 'AddGroup' THEN
+    INSERT INTO tblUserGroup (nUserId, nGroupId)
+    SELECT nUserId, g.nGroupId FROM tblGroup g WHERE g.uCompID = uCompID AND g.sGroupName = sGroupName;
+  ELSEIF Action = 'Get' THEN
+    SELECT u.sLoginId, u.sPassword, u.sUserFirstName, u.sUserLastName FROM tblUser u
+    WHERE u.nUserId = nUserId AND (uCompID IS NULL OR u.uCompID = uCompID);
+  ELSEIF Action = 'List' THEN
+    SELECT u.nUserId, u.sLoginId, u.sUserFirstName, u.sUserLastName FROM tblUser u
+    WHERE u.uCompID = uCompID ORDER BY u.sLoginId;
+  ELSEIF Action = 'Delete' THEN
+    DELETE FROM tblUserGroup WHERE tblUserGroup.nUserId = nUserId;
+    DELETE FROM tblUser WHERE tblUser.nUserId = nUserId;
+  END IF;
+END //
+
+-- Groups, their users and permissions; a user's rights.
+CREATE PROCEDURE spGroupPermission(Action varchar(50), uCompID uuid, nGroupId int, nUserId int,
+  sGroupName varchar(100), sGroupDesc varchar(500), sLoginId varchar(50), sRightName varchar(100),
+  nId int, nValue int)
+BEGIN
+  IF Action = 'UserRights' THEN
+    SELECT MAX(gr.nAllow) AS nAllow FROM tblUserGroup ug
+    JOIN tblGroupRights gr ON gr.nGroupId = ug.nGroupId
+    JOIN tblRights r ON r.nRightId = gr.nRightId
+    WHERE ug.nUserId = nUserId AND r.sRightName = sRightName;
+  ELSEIF Action = 'GroupExist' THEN
+    SELECT g.nGroupId FROM tblGroup g WHERE g.uCompID = uCompID AND g.sGroupName = sGroupName
+      AND (nGroupId IS NULL OR g.nGroupId <> nGroupId);
+  ELSEIF Action = 'Get' THEN
+    SELECT g.sGroupName, g.sGroupDesc FROM tblGroup g WHERE g.uCompID = uCompID AND g.nGroupId = nGroupId;
+  ELSEIF Action = 'Save' THEN
+    INSERT INTO tblGroup (uCompID, sGroupName, sGroupDesc) VALUES (uCompID, sGroupName, sGroupDesc);
+    SELECT LAST_INSERT_ID() AS nGroupId;
+  ELSEIF Action = 'Update' THEN
+    UPDATE tblGroup g SET g.sGroupName = sGroupName, g.sGroupDesc = sGroupDesc
+    WHERE g.uCompID = uCompID AND g.nGroupId = nGroupId;
+    DELETE FROM tblUserGroup WHERE tblUserGroup.nGroupId = nGroupId;
+    DELETE FROM tblGroupRights WHERE tblGroupRights.nGroupId = nGroupId;
+    DELETE FROM tblGroupClient WHERE tblGroupClient.nGroupId = nGroupId;
+    DELETE FROM tblGroupMenu WHERE tblGroupMenu.nGroupId = nGroupId;
+  ELSEIF Action = 'AddUser' THEN
+    INSERT INTO tblUserGroup (nUserId, nGroupId)
+    SELECT u.nUserId, nGroupId FROM tblUser u WHERE u.uCompID = uCompID AND u.sLoginId = sLoginId;
+  ELSEIF Action = 'AddRight' THEN
+    INSERT INTO tblGroupRights (nGroupId, nRightId, nAllow) VALUES (nGroupId, nId, nValue);
+  ELSEIF Action = 'AddClient' THEN
+    INSERT INTO tblGroupClient (nGroupId, nClientId) VALUES (nGroupId, nId);
+  ELSEIF Action = 'AddMenu' THEN
+    INSERT INTO tblGroupMenu (nGroupId, nMenuId, nAccess) VALUES (nGroupId, nId, nValue);
+  ELSEIF Action = 'Groups' THEN
+    SELECT g.nGroupId, g.sGroupName FROM tblGroup g WHERE g.uCompID = uCompID
+      AND (nUserId IS NULL OR g.nGroupId IN (SELECT ug.nGroupId FROM tblUserGroup ug WHERE ug.nUserId = nUserId))
+    ORDER BY g.sGroupName;
+  ELSEIF Action = 'Users' THEN
+    SELECT u.nUserId, u.sLoginId FROM tblUser u WHERE u.uCompID = uCompID
+      AND (nGroupId IS NULL OR u.nUserId IN (SELECT ug.nUserId FROM tblUserGroup ug WHERE ug.nGroupId = nGroupId))
+    ORDER BY u.sLoginId;
+  ELSEIF Action = 'Rights' THEN
+    SELECT r.nRightId, r.sRightName, IFNULL(gr.nAllow = 1, 0) AS bAllow, IFNULL(gr.nAllow = 0, 0) AS bDeny
+    FROM tblRights r LEFT JOIN tblGroupRights gr ON gr.nRightId = r.nRightId AND gr.nGroupId = nGroupId
+    ORDER BY r.nRightId;
+  ELSEIF Action = 'Clients' THEN
+    SELECT c.nClientId, c.sClientCode, c.sCompanyName, c.sCIN,
+      EXISTS (SELECT 1 FROM tblGroupClient gc WHERE gc.nGroupId = nGroupId AND gc.nClientId = c.nClientId) AS bCheck
+    FROM (SELECT 0 AS nClientId, '' AS sClientCode, '' AS sCompanyName, '' AS sCIN
+      UNION ALL SELECT m.nClientId, m.sClientCode, m.sCompanyName, m.sCIN FROM tblClientMaster m
+      WHERE m.uCompID = uCompID AND m.nStatus = 1) c
+    ORDER BY c.nClientId;
+  ELSEIF Action = 'Menus' THEN
+    SELECT m.nMenuId, m.sMenuName, IFNULL(gm.nAccess = 1, 0) AS bRead, IFNULL(gm.nAccess = 2, 0) AS bEdit
+    FROM tblMenu m LEFT JOIN tblGroupMenu gm ON gm.nMenuId = m.nMenuId AND gm.nGroupId = nGroupId
+    WHERE m.bNeedClient = 1 ORDER BY m.nOrder;
+  END IF;
+END //
+
+DELIMITER ;
+
 -- Financial statements: the forms and their figures, the Excel web service, report settings,
 -- validation and exports
 
@@ -306,7 +458,7 @@ CREATE TABLE tblMCAStracture (
 -- The sheets of the Excel add-in and the table each fills. IsTupple: 0 one row a year, 1 any
 -- number of rows a year, 2 a master table.
 CREATE TABLE tblMCAExcelSheet (
-  ExcelSheetName varchar(50) NOT NULL PRIMARY KEY,
+  ExcelSheetName varchar(100) NOT NULL PRIMARY KEY,
   FormId varchar(20) NOT NULL,
   TableName varchar(128) NOT NULL,
   IsTupple int NOT NULL
@@ -436,11 +588,11 @@ INSERT INTO tblCustomMaster (FormId, FormName, TableName, ReportType, Status) VA
 
 INSERT INTO tblMCAExcelSheet (ExcelSheetName, FormId, TableName, IsTupple) VALUES
   ('610000', '610000', 'tblMCA610000', 0),
-  ('610000P', '610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 1),
+  ('610000_DisclosureOfPrincipalProductOrServicesAbstract', '610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 1),
   ('100000', '100000', 'tblMCA100000', 0),
-  ('100100', '100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 1),
+  ('100100_DetailsOfEveryClassOfShareCapital', '100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 1),
   ('200000', '200000', 'tblMCA200000', 0),
-  ('401000', '401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 1);
+  ('401000_DetailsOfRelatedPartyTransactions', '401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 1);
 
 INSERT INTO tblMCAStracture (FormName, TableName, Label, FieldName, Abstract, DataType, CalculatedField) VALUES
   ('610000', 'tblMCA610000', 'General information about financial statements [Abstract]', '', 1, 'Text', 0),
@@ -490,6 +642,204 @@ INSERT INTO tblMCAStracture (FormName, TableName, Label, FieldName, Abstract, Da
   ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Description of related party transaction', 'DescriptionOfRelatedPartyTransaction', 0, 'Text', 0),
   ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Amount of related party transaction', 'AmountOfRelatedPartyTransaction', 0, 'Monetary', 0);
 
+-- The other forms of the reports, a few fields each.
+CREATE TABLE tblMCA100010 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ShareCapital decimal(18,2), ReservesAndSurplus decimal(18,2), CurrentLiabilities decimal(18,2), EquityAndLiabilities decimal(18,2), FixedAssets decimal(18,2), CurrentAssets decimal(18,2), Assets decimal(18,2)
+);
+CREATE TABLE tblMCA200010 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  Revenue decimal(18,2), Expenses decimal(18,2), ProfitLoss decimal(18,2)
+);
+CREATE TABLE tblMCA300000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  CashFlowsFromOperatingActivities decimal(18,2), CashFlowsFromInvestingActivities decimal(18,2), CashFlowsFromFinancingActivities decimal(18,2)
+);
+CREATE TABLE tblMCA300010 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ReceiptsFromCustomers decimal(18,2), PaymentsToSuppliersAndEmployees decimal(18,2), CashFlowsFromOperatingActivities decimal(18,2)
+);
+CREATE TABLE tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ClassOfShareCapital varchar(200), NumberOfSharesIssued decimal(18,0)
+);
+CREATE TABLE tblMCA101600_DetailsOfEveryClassOfDebenture (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ClassOfDebenture varchar(200), ValueOfDebentures decimal(18,2)
+);
+CREATE TABLE tblMCA200300_DetailsOfGoods (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DescriptionOfGoods varchar(200), ValueOfGoodsSold decimal(18,2)
+);
+CREATE TABLE tblMCA200300_DetailsOfRawMaterialsConsumed (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DescriptionOfRawMaterial varchar(200), ValueOfRawMaterialsConsumed decimal(18,2)
+);
+CREATE TABLE tblMCA400700_DetailsOfAmalgamation (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfTransferorCompany varchar(200), DateOfAmalgamation datetime
+);
+CREATE TABLE tblMCA400900_DetailsOfPrimarySegments (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfSegment varchar(200), SegmentRevenue decimal(18,2)
+);
+CREATE TABLE tblMCA400900_DetailsOfSecondarySegments (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfSegment varchar(200), SegmentRevenue decimal(18,2)
+);
+CREATE TABLE tblMCA401300_DetailsOfSubsidiaries (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfSubsidiary varchar(200), CINOfSubsidiary varchar(200), ShareholdingInSubsidiary decimal(9,2)
+);
+CREATE TABLE tblMCA401500_DetailsOfInvestmentsInAssociates (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfAssociate varchar(200), InvestmentInAssociate decimal(18,2)
+);
+CREATE TABLE tblMCA401600_DetailsOfInvestmentsInJointVentures (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfJointVenture varchar(200), InvestmentInJointVenture decimal(18,2)
+);
+CREATE TABLE tblMCA402100_DetailsOfBalancesWithForeignBanks (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfForeignBank varchar(200), BalanceWithForeignBank decimal(18,2)
+);
+CREATE TABLE tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfEnterprise varchar(200), AmountDue decimal(18,2)
+);
+CREATE TABLE tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DescriptionOfInvestment varchar(200), ValueOfAcquisition decimal(18,2), ValueOfDisposal decimal(18,2)
+);
+CREATE TABLE tblMCA640000_DetailsOfManagerSigningBalanceSheet (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfManager varchar(200), DateOfSigningOfBalanceSheetByManager datetime
+);
+
+INSERT INTO tblCustomMaster (FormId, FormName, TableName, ReportType, Status) VALUES
+  ('100010', 'Balance sheet', 'tblMCA100010', 'BS', '1'),
+  ('200010', 'Statement of profit and loss', 'tblMCA200010', 'PL', '1'),
+  ('300000', 'Cash flow statement, indirect method', 'tblMCA300000', 'BS', '1'),
+  ('300010', 'Cash flow statement, direct method', 'tblMCA300010', 'BS', '1'),
+  ('101600', 'Details of every class of share capital issued during period', 'tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', 'BS', '1'),
+  ('101600', 'Details of every class of debenture', 'tblMCA101600_DetailsOfEveryClassOfDebenture', 'BS', '1'),
+  ('200300', 'Details of goods', 'tblMCA200300_DetailsOfGoods', 'PL', '1'),
+  ('200300', 'Details of raw materials consumed', 'tblMCA200300_DetailsOfRawMaterialsConsumed', 'PL', '1'),
+  ('400700', 'Details of amalgamation', 'tblMCA400700_DetailsOfAmalgamation', '', '1'),
+  ('400900', 'Details of primary segments', 'tblMCA400900_DetailsOfPrimarySegments', '', '1'),
+  ('400900', 'Details of secondary segments', 'tblMCA400900_DetailsOfSecondarySegments', '', '1'),
+  ('401300', 'Details of subsidiaries', 'tblMCA401300_DetailsOfSubsidiaries', '', '1'),
+  ('401500', 'Details of investments in associates', 'tblMCA401500_DetailsOfInvestmentsInAssociates', '', '1'),
+  ('401600', 'Details of investments in joint ventures', 'tblMCA401600_DetailsOfInvestmentsInJointVentures', '', '1'),
+  ('402100', 'Details of balances with foreign banks', 'tblMCA402100_DetailsOfBalancesWithForeignBanks', '', '1'),
+  ('402200', 'Details of amounts due to micro, small and medium enterprises', 'tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', '', '1'),
+  ('402500', 'Acquisition and disposal of current investments', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', '', '1'),
+  ('640000', 'Details of manager signing balance sheet', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', '', '1');
+
+INSERT INTO tblMCAExcelSheet (ExcelSheetName, FormId, TableName, IsTupple) VALUES
+  ('100010', '100010', 'tblMCA100010', 0),
+  ('200010', '200010', 'tblMCA200010', 0),
+  ('300000', '300000', 'tblMCA300000', 0),
+  ('300010', '300010', 'tblMCA300010', 0),
+  ('101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', '101600', 'tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', 1),
+  ('101600_DetailsOfEveryClassOfDebenture', '101600', 'tblMCA101600_DetailsOfEveryClassOfDebenture', 1),
+  ('200300_DetailsOfGoods', '200300', 'tblMCA200300_DetailsOfGoods', 1),
+  ('200300_DetailsOfRawMaterialsConsumed', '200300', 'tblMCA200300_DetailsOfRawMaterialsConsumed', 1),
+  ('400700_DetailsOfAmalgamation', '400700', 'tblMCA400700_DetailsOfAmalgamation', 1),
+  ('400900_DetailsOfPrimarySegments', '400900', 'tblMCA400900_DetailsOfPrimarySegments', 1),
+  ('400900_DetailsOfSecondarySegments', '400900', 'tblMCA400900_DetailsOfSecondarySegments', 1),
+  ('401300_DetailsOfSubsidiaries', '401300', 'tblMCA401300_DetailsOfSubsidiaries', 1),
+  ('401500_DetailsOfInvestmentsInAssociates', '401500', 'tblMCA401500_DetailsOfInvestmentsInAssociates', 1),
+  ('401600_DetailsOfInvestmentsInJointVentures', '401600', 'tblMCA401600_DetailsOfInvestmentsInJointVentures', 1),
+  ('402100_DetailsOfBalancesWithForeignBanks', '402100', 'tblMCA402100_DetailsOfBalancesWithForeignBanks', 1),
+  ('402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', '402200', 'tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', 1),
+  ('402500_AcquisitionAndDisposalOfCurrentInvestments', '402500', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', 1),
+  ('640000_DetailsOfManagerSigningBalanceSheet', '640000', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', 1);
+
+INSERT INTO tblMCAStracture (FormName, TableName, Label, FieldName, Abstract, DataType, CalculatedField) VALUES
+  ('100010', 'tblMCA100010', 'Balance sheet [Abstract]', '', 1, 'Text', 0),
+  ('100010', 'tblMCA100010', 'Share capital', 'ShareCapital', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Reserves and surplus', 'ReservesAndSurplus', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Current liabilities', 'CurrentLiabilities', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Total equity and liabilities', 'EquityAndLiabilities', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Fixed assets', 'FixedAssets', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Current assets', 'CurrentAssets', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Total assets', 'Assets', 0, 'Monetary', 0),
+  ('200010', 'tblMCA200010', 'Statement of profit and loss [Abstract]', '', 1, 'Text', 0),
+  ('200010', 'tblMCA200010', 'Revenue', 'Revenue', 0, 'Monetary', 0),
+  ('200010', 'tblMCA200010', 'Expenses', 'Expenses', 0, 'Monetary', 0),
+  ('200010', 'tblMCA200010', 'Profit or loss for the period', 'ProfitLoss', 0, 'Monetary', 0),
+  ('300000', 'tblMCA300000', 'Cash flow statement, indirect method [Abstract]', '', 1, 'Text', 0),
+  ('300000', 'tblMCA300000', 'Net cash flows from operating activities', 'CashFlowsFromOperatingActivities', 0, 'Monetary', 0),
+  ('300000', 'tblMCA300000', 'Net cash flows from investing activities', 'CashFlowsFromInvestingActivities', 0, 'Monetary', 0),
+  ('300000', 'tblMCA300000', 'Net cash flows from financing activities', 'CashFlowsFromFinancingActivities', 0, 'Monetary', 0),
+  ('300010', 'tblMCA300010', 'Cash flow statement, direct method [Abstract]', '', 1, 'Text', 0),
+  ('300010', 'tblMCA300010', 'Receipts from customers', 'ReceiptsFromCustomers', 0, 'Monetary', 0),
+  ('300010', 'tblMCA300010', 'Payments to suppliers and employees', 'PaymentsToSuppliersAndEmployees', 0, 'Monetary', 0),
+  ('300010', 'tblMCA300010', 'Net cash flows from operating activities', 'CashFlowsFromOperatingActivities', 0, 'Monetary', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', 'Details of every class of share capital issued during period [Abstract]', '', 1, 'Text', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', 'Class of share capital', 'ClassOfShareCapital', 0, 'Text', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', 'Number of shares issued', 'NumberOfSharesIssued', 0, 'Shares', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfDebenture', 'Details of every class of debenture [Abstract]', '', 1, 'Text', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfDebenture', 'Class of debenture', 'ClassOfDebenture', 0, 'Text', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfDebenture', 'Value of debentures', 'ValueOfDebentures', 0, 'Monetary', 0),
+  ('200300', 'tblMCA200300_DetailsOfGoods', 'Details of goods [Abstract]', '', 1, 'Text', 0),
+  ('200300', 'tblMCA200300_DetailsOfGoods', 'Description of goods', 'DescriptionOfGoods', 0, 'Text', 0),
+  ('200300', 'tblMCA200300_DetailsOfGoods', 'Value of goods sold', 'ValueOfGoodsSold', 0, 'Monetary', 0),
+  ('200300', 'tblMCA200300_DetailsOfRawMaterialsConsumed', 'Details of raw materials consumed [Abstract]', '', 1, 'Text', 0),
+  ('200300', 'tblMCA200300_DetailsOfRawMaterialsConsumed', 'Description of raw material', 'DescriptionOfRawMaterial', 0, 'Text', 0),
+  ('200300', 'tblMCA200300_DetailsOfRawMaterialsConsumed', 'Value of raw materials consumed', 'ValueOfRawMaterialsConsumed', 0, 'Monetary', 0),
+  ('400700', 'tblMCA400700_DetailsOfAmalgamation', 'Details of amalgamation [Abstract]', '', 1, 'Text', 0),
+  ('400700', 'tblMCA400700_DetailsOfAmalgamation', 'Name of transferor company', 'NameOfTransferorCompany', 0, 'Text', 0),
+  ('400700', 'tblMCA400700_DetailsOfAmalgamation', 'Date of amalgamation', 'DateOfAmalgamation', 0, 'Date', 0),
+  ('400900', 'tblMCA400900_DetailsOfPrimarySegments', 'Details of primary segments [Abstract]', '', 1, 'Text', 0),
+  ('400900', 'tblMCA400900_DetailsOfPrimarySegments', 'Name of segment', 'NameOfSegment', 0, 'Text', 0),
+  ('400900', 'tblMCA400900_DetailsOfPrimarySegments', 'Segment revenue', 'SegmentRevenue', 0, 'Monetary', 0),
+  ('400900', 'tblMCA400900_DetailsOfSecondarySegments', 'Details of secondary segments [Abstract]', '', 1, 'Text', 0),
+  ('400900', 'tblMCA400900_DetailsOfSecondarySegments', 'Name of segment', 'NameOfSegment', 0, 'Text', 0),
+  ('400900', 'tblMCA400900_DetailsOfSecondarySegments', 'Segment revenue', 'SegmentRevenue', 0, 'Monetary', 0),
+  ('401300', 'tblMCA401300_DetailsOfSubsidiaries', 'Details of subsidiaries [Abstract]', '', 1, 'Text', 0),
+  ('401300', 'tblMCA401300_DetailsOfSubsidiaries', 'Name of subsidiary', 'NameOfSubsidiary', 0, 'Text', 0),
+  ('401300', 'tblMCA401300_DetailsOfSubsidiaries', 'CIN of subsidiary', 'CINOfSubsidiary', 0, 'Text', 0),
+  ('401300', 'tblMCA401300_DetailsOfSubsidiaries', 'Percentage of shareholding in subsidiary', 'ShareholdingInSubsidiary', 0, 'Pure', 0),
+  ('401500', 'tblMCA401500_DetailsOfInvestmentsInAssociates', 'Details of investments in associates [Abstract]', '', 1, 'Text', 0),
+  ('401500', 'tblMCA401500_DetailsOfInvestmentsInAssociates', 'Name of associate', 'NameOfAssociate', 0, 'Text', 0),
+  ('401500', 'tblMCA401500_DetailsOfInvestmentsInAssociates', 'Investment in associate', 'InvestmentInAssociate', 0, 'Monetary', 0),
+  ('401600', 'tblMCA401600_DetailsOfInvestmentsInJointVentures', 'Details of investments in joint ventures [Abstract]', '', 1, 'Text', 0),
+  ('401600', 'tblMCA401600_DetailsOfInvestmentsInJointVentures', 'Name of joint venture', 'NameOfJointVenture', 0, 'Text', 0),
+  ('401600', 'tblMCA401600_DetailsOfInvestmentsInJointVentures', 'Investment in joint venture', 'InvestmentInJointVenture', 0, 'Monetary', 0),
+  ('402100', 'tblMCA402100_DetailsOfBalancesWithForeignBanks', 'Details of balances with foreign banks [Abstract]', '', 1, 'Text', 0),
+  ('402100', 'tblMCA402100_DetailsOfBalancesWithForeignBanks', 'Name of foreign bank', 'NameOfForeignBank', 0, 'Text', 0),
+  ('402100', 'tblMCA402100_DetailsOfBalancesWithForeignBanks', 'Balance with foreign bank', 'BalanceWithForeignBank', 0, 'Monetary', 0),
+  ('402200', 'tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', 'Details of amounts due to micro, small and medium enterprises [Abstract]', '', 1, 'Text', 0),
+  ('402200', 'tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', 'Name of enterprise', 'NameOfEnterprise', 0, 'Text', 0),
+  ('402200', 'tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', 'Amount due', 'AmountDue', 0, 'Monetary', 0),
+  ('402500', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', 'Acquisition and disposal of current investments [Abstract]', '', 1, 'Text', 0),
+  ('402500', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', 'Description of investment', 'DescriptionOfInvestment', 0, 'Text', 0),
+  ('402500', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', 'Value of acquisition', 'ValueOfAcquisition', 0, 'Monetary', 0),
+  ('402500', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', 'Value of disposal', 'ValueOfDisposal', 0, 'Monetary', 0),
+  ('640000', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', 'Details of manager signing balance sheet [Abstract]', '', 1, 'Text', 0),
+  ('640000', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', 'Name of manager', 'NameOfManager', 0, 'Text', 0),
+  ('640000', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', 'Date of signing of balance sheet by manager', 'DateOfSigningOfBalanceSheetByManager', 0, 'Date', 0);
+
 -- Their pages in the menu.
 INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
   (1201, 2, 'Custom Report Settings', '~/Forms/CustomUserMaster.aspx', 1, 12),
@@ -536,7 +886,7 @@ END //
 
 -- What the Excel add-in's web service reads and writes. (A uuid is given to EXECUTE as text: MariaDB
 -- matches nothing with the uuid itself.)
-CREATE PROCEDURE spExcelImportServices(Action varchar(50), SheetName varchar(50), uCompID uuid,
+CREATE PROCEDURE spExcelImportServices(Action varchar(50), SheetName varchar(100), uCompID uuid,
   nClientId int, nIsConsolidate int, TableName varchar(128), sCYear varchar(20),
   COLUMNNAME varchar(128), FormName varchar(20), TagName varchar(128), TagValue longtext, InsertId int)
 BEGIN
@@ -687,156 +1037,6 @@ BEGIN
   SELECT '200000', 'Total expenses are negative'
   FROM tblMCA200000 t WHERE ReportType = 'PL' AND t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear
     AND t.nIsConsolidate = nIsConsolidate AND t.TotalExpenses < 0;
-END //
-
--- Users, groups and their rights
--- A group's users, its rights (nAllow 1 allowed, 0 refused; no row: not set), the clients it
--- may work on (nClientId 0: all) and its access to the pages that work on a client (nAccess 1
--- read, 2 edit). tblAdminMenuClient: the administration menu rows of each admin user.
-CREATE TABLE tblGroup (
-  nGroupId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  uCompID uuid NOT NULL,
-  sGroupName varchar(100) NOT NULL,
-  sGroupDesc varchar(500)
-);
-
-CREATE TABLE tblUserGroup (
-  nUserId int NOT NULL,
-  nGroupId int NOT NULL,
-  PRIMARY KEY (nUserId, nGroupId)
-);
-
-CREATE TABLE tblRights (
-  nRightId int NOT NULL PRIMARY KEY,
-  sRightName varchar(100) NOT NULL
-);
-
-CREATE TABLE tblGroupRights (
-  nGroupId int NOT NULL,
-  nRightId int NOT NULL,
-  nAllow int NOT NULL,
-  PRIMARY KEY (nGroupId, nRightId)
-);
-
-CREATE TABLE tblGroupClient (
-  nGroupId int NOT NULL,
-  nClientId int NOT NULL,
-  PRIMARY KEY (nGroupId, nClientId)
-);
-
-CREATE TABLE tblGroupMenu (
-  nGroupId int NOT NULL,
-  nMenuId int NOT NULL,
-  nAccess int NOT NULL,
-  PRIMARY KEY (nGroupId, nMenuId)
-);
-
-CREATE TABLE tblAdminMenuClient (
-  nUserID int NOT NULL,
-  nMenuId int NOT NULL,
-  PRIMARY KEY (nUserID, nMenuId)
-);
-
-INSERT INTO tblRights (nRightId, sRightName) VALUES
-  (1, 'Create User'), (2, 'Modify User'), (3, 'Delete User'), (4, 'Create Group'),
-  (5, 'Create Company'), (6, 'Modify Company'), (7, 'Delete Company'),
-  (8, 'Data Import from other Company');
-
-INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
-  (901, 2, 'Users', '~/Forms/frmViewUsers.aspx', 0, 901),
-  (902, 2, 'Add User', '~/Forms/frmAddNewUser.aspx', 0, 902);
-
-DELIMITER //
-
--- The logins of a company and the groups each belongs to.
-CREATE PROCEDURE spUser(Action varchar(50), uCompID uuid, nUserId int, sLoginId varchar(50),
-  sPassword varchar(100), sUserFirstName varchar(100), sUserLastName varchar(100),
-  sGroupName varchar(100))
-BEGIN
-  IF Action = 'CheckAvailability' THEN
-    SELECT u.nUserId FROM tblUser u WHERE u.uCompID = uCompID AND u.sLoginId = sLoginId;
-  ELSEIF Action = 'Save' THEN
-    INSERT INTO tblUser (uCompID, sLoginId, sPassword, sUserFirstName, sUserLastName)
-    VALUES (uCompID, sLoginId, sPassword, sUserFirstName, sUserLastName);
-    SELECT LAST_INSERT_ID() AS nUserId;
-  ELSEIF Action = 'Update' THEN
-    UPDATE tblUser u SET u.sLoginId = sLoginId, u.sPassword = sPassword,
-      u.sUserFirstName = sUserFirstName, u.sUserLastName = sUserLastName
-    WHERE u.uCompID = uCompID AND u.nUserId = nUserId;
-    DELETE FROM tblUserGroup WHERE tblUserGroup.nUserId = nUserId;
-  ELSEIF Action = 'AddGroup' THEN
-    INSERT INTO tblUserGroup (nUserId, nGroupId)
-    SELECT nUserId, g.nGroupId FROM tblGroup g WHERE g.uCompID = uCompID AND g.sGroupName = sGroupName;
-  ELSEIF Action = 'Get' THEN
-    SELECT u.sLoginId, u.sPassword, u.sUserFirstName, u.sUserLastName FROM tblUser u
-    WHERE u.nUserId = nUserId AND (uCompID IS NULL OR u.uCompID = uCompID);
-  ELSEIF Action = 'List' THEN
-    SELECT u.nUserId, u.sLoginId, u.sUserFirstName, u.sUserLastName FROM tblUser u
-    WHERE u.uCompID = uCompID ORDER BY u.sLoginId;
-  ELSEIF Action = 'Delete' THEN
-    DELETE FROM tblUserGroup WHERE tblUserGroup.nUserId = nUserId;
-    DELETE FROM tblUser WHERE tblUser.nUserId = nUserId;
-  END IF;
-END //
-
--- Groups, their users and permissions; a user's rights.
-CREATE PROCEDURE spGroupPermission(Action varchar(50), uCompID uuid, nGroupId int, nUserId int,
-  sGroupName varchar(100), sGroupDesc varchar(500), sLoginId varchar(50), sRightName varchar(100),
-  nId int, nValue int)
-BEGIN
-  IF Action = 'UserRights' THEN
-    SELECT MAX(gr.nAllow) AS nAllow FROM tblUserGroup ug
-    JOIN tblGroupRights gr ON gr.nGroupId = ug.nGroupId
-    JOIN tblRights r ON r.nRightId = gr.nRightId
-    WHERE ug.nUserId = nUserId AND r.sRightName = sRightName;
-  ELSEIF Action = 'GroupExist' THEN
-    SELECT g.nGroupId FROM tblGroup g WHERE g.uCompID = uCompID AND g.sGroupName = sGroupName
-      AND (nGroupId IS NULL OR g.nGroupId <> nGroupId);
-  ELSEIF Action = 'Get' THEN
-    SELECT g.sGroupName, g.sGroupDesc FROM tblGroup g WHERE g.uCompID = uCompID AND g.nGroupId = nGroupId;
-  ELSEIF Action = 'Save' THEN
-    INSERT INTO tblGroup (uCompID, sGroupName, sGroupDesc) VALUES (uCompID, sGroupName, sGroupDesc);
-    SELECT LAST_INSERT_ID() AS nGroupId;
-  ELSEIF Action = 'Update' THEN
-    UPDATE tblGroup g SET g.sGroupName = sGroupName, g.sGroupDesc = sGroupDesc
-    WHERE g.uCompID = uCompID AND g.nGroupId = nGroupId;
-    DELETE FROM tblUserGroup WHERE tblUserGroup.nGroupId = nGroupId;
-    DELETE FROM tblGroupRights WHERE tblGroupRights.nGroupId = nGroupId;
-    DELETE FROM tblGroupClient WHERE tblGroupClient.nGroupId = nGroupId;
-    DELETE FROM tblGroupMenu WHERE tblGroupMenu.nGroupId = nGroupId;
-  ELSEIF Action = 'AddUser' THEN
-    INSERT INTO tblUserGroup (nUserId, nGroupId)
-    SELECT u.nUserId, nGroupId FROM tblUser u WHERE u.uCompID = uCompID AND u.sLoginId = sLoginId;
-  ELSEIF Action = 'AddRight' THEN
-    INSERT INTO tblGroupRights (nGroupId, nRightId, nAllow) VALUES (nGroupId, nId, nValue);
-  ELSEIF Action = 'AddClient' THEN
-    INSERT INTO tblGroupClient (nGroupId, nClientId) VALUES (nGroupId, nId);
-  ELSEIF Action = 'AddMenu' THEN
-    INSERT INTO tblGroupMenu (nGroupId, nMenuId, nAccess) VALUES (nGroupId, nId, nValue);
-  ELSEIF Action = 'Groups' THEN
-    SELECT g.nGroupId, g.sGroupName FROM tblGroup g WHERE g.uCompID = uCompID
-      AND (nUserId IS NULL OR g.nGroupId IN (SELECT ug.nGroupId FROM tblUserGroup ug WHERE ug.nUserId = nUserId))
-    ORDER BY g.sGroupName;
-  ELSEIF Action = 'Users' THEN
-    SELECT u.nUserId, u.sLoginId FROM tblUser u WHERE u.uCompID = uCompID
-      AND (nGroupId IS NULL OR u.nUserId IN (SELECT ug.nUserId FROM tblUserGroup ug WHERE ug.nGroupId = nGroupId))
-    ORDER BY u.sLoginId;
-  ELSEIF Action = 'Rights' THEN
-    SELECT r.nRightId, r.sRightName, IFNULL(gr.nAllow = 1, 0) AS bAllow, IFNULL(gr.nAllow = 0, 0) AS bDeny
-    FROM tblRights r LEFT JOIN tblGroupRights gr ON gr.nRightId = r.nRightId AND gr.nGroupId = nGroupId
-    ORDER BY r.nRightId;
-  ELSEIF Action = 'Clients' THEN
-    SELECT c.nClientId, c.sClientCode, c.sCompanyName, c.sCIN,
-      EXISTS (SELECT 1 FROM tblGroupClient gc WHERE gc.nGroupId = nGroupId AND gc.nClientId = c.nClientId) AS bCheck
-    FROM (SELECT 0 AS nClientId, '' AS sClientCode, '' AS sCompanyName, '' AS sCIN
-      UNION ALL SELECT m.nClientId, m.sClientCode, m.sCompanyName, m.sCIN FROM tblClientMaster m
-      WHERE m.uCompID = uCompID AND m.nStatus = 1) c
-    ORDER BY c.nClientId;
-  ELSEIF Action = 'Menus' THEN
-    SELECT m.nMenuId, m.sMenuName, IFNULL(gm.nAccess = 1, 0) AS bRead, IFNULL(gm.nAccess = 2, 0) AS bEdit
-    FROM tblMenu m LEFT JOIN tblGroupMenu gm ON gm.nMenuId = m.nMenuId AND gm.nGroupId = nGroupId
-    WHERE m.bNeedClient = 1 ORDER BY m.nOrder;
-  END IF;
 END //
 
 DELIMITER ;
