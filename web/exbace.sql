@@ -286,3 +286,102 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Backup and restore, mail configurations, the admin frame, the company sign-up and the CMS pages
+CREATE TABLE tblCountry (
+  nCountryID int NOT NULL PRIMARY KEY,
+  sCountryName varchar(100) NOT NULL
+);
+
+INSERT INTO tblCountry (nCountryID, sCountryName) VALUES (1, 'India');
+
+CREATE TABLE tblSecretQuestion (
+  nScrQestionId int NOT NULL PRIMARY KEY,
+  sQuestion varchar(200) NOT NULL
+);
+
+INSERT INTO tblSecretQuestion (nScrQestionId, sQuestion) VALUES
+  (1, 'What is your mother''s maiden name?'), (2, 'What was the name of your first school?'),
+  (3, 'What is the name of your first pet?');
+
+-- The mail servers a company sends its mail through.
+CREATE TABLE tblMailConfig (
+  nMailConfigId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  sSmtpServer varchar(100),
+  nPort int,
+  sFromEmail varchar(100),
+  sUserName varchar(100),
+  sPassword varchar(100)
+);
+
+-- Advertisement images of the companies (the files are in ~/CMS/Image/).
+CREATE TABLE tblAdvertise (
+  nAdvertiseId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  sCompanyId varchar(50),
+  sImageName varchar(200),
+  sImageDes varchar(200)
+);
+
+-- The administration's pages, and those each of its users may open.
+CREATE TABLE tblAdminMenu (
+  nMenuId int NOT NULL PRIMARY KEY,
+  sUrlPath varchar(200) NOT NULL
+);
+
+CREATE TABLE tblAdminMenuClient (
+  nMenuId int NOT NULL,
+  nUserID int NOT NULL,
+  PRIMARY KEY (nMenuId, nUserID)
+);
+
+DELIMITER //
+
+CREATE PROCEDURE spMailConfig(Action varchar(50), uCompID uuid, nMailConfigId int)
+BEGIN
+  IF Action = 'GetByCompany' THEN
+    SELECT m.nMailConfigId, m.sSmtpServer, m.nPort, m.sFromEmail, m.sUserName FROM tblMailConfig m
+    WHERE m.uCompID = uCompID ORDER BY m.nMailConfigId;
+  ELSEIF Action = 'Delete' THEN
+    DELETE FROM tblMailConfig WHERE tblMailConfig.nMailConfigId = nMailConfigId;
+  END IF;
+END //
+
+-- Companies added in the CMS: by the ids of their city, state and country ('Save'), or by
+-- their names, answering 1 when added and -1 when the company id is taken ('Insert').
+CREATE PROCEDURE spNewCompany(Action varchar(50), sCompanyId varchar(50), sCompanyName varchar(200),
+  sOfficeNo varchar(50), sBuildingName varchar(200), sBuildingNo varchar(50), sArea varchar(200),
+  nCityID int, nStateID int, nCountryID int, sCountry varchar(100), sState varchar(100),
+  sCity varchar(100), sPIN varchar(20), sCreatedBy varchar(50))
+BEGIN
+  IF Action = 'Save' THEN
+    INSERT INTO tblCompany (uCompID, sCompanyId, sCompanyName, sBuildingName, sBuildingNo, sArea,
+      nCityID, nStateID, nCountryID, sPIN, dCreatedDate)
+    VALUES (UUID(), sCompanyId, sCompanyName, sBuildingName, sBuildingNo, sArea,
+      nCityID, nStateID, nCountryID, sPIN, NOW());
+  ELSEIF Action = 'Insert' THEN
+    IF EXISTS (SELECT 1 FROM tblCompany c WHERE c.sCompanyId = sCompanyId) THEN
+      SELECT -1;
+    ELSE
+      INSERT INTO tblCompany (uCompID, sCompanyId, sCompanyName, sOfficeNo, sBuildingName,
+        sBuildingNo, sArea, nCityID, nStateID, nCountryID, sPIN, dCreatedDate)
+      VALUES (UUID(), sCompanyId, sCompanyName, sOfficeNo, sBuildingName, sBuildingNo, sArea,
+        (SELECT t.nCityID FROM tblCity t WHERE t.sCityName = sCity LIMIT 1),
+        (SELECT t.nStateID FROM tblState t WHERE t.sStateName = sState LIMIT 1),
+        (SELECT t.nCountryID FROM tblCountry t WHERE t.sCountryName = sCountry LIMIT 1),
+        sPIN, NOW());
+      SELECT 1;
+    END IF;
+  END IF;
+END //
+
+-- The administration's check of a page for one of its users.
+CREATE PROCEDURE spAdminLogin(Action varchar(50), sUrlPath varchar(200), nUserID int)
+BEGIN
+  IF Action = 'CheckPermission' THEN
+    SELECT EXISTS (SELECT 1 FROM tblAdminMenuClient c JOIN tblAdminMenu m ON m.nMenuId = c.nMenuId
+      WHERE c.nUserID = nUserID AND m.sUrlPath = sUrlPath) AS IsCheck;
+  END IF;
+END //
+
+DELIMITER ;

@@ -16,15 +16,11 @@ public partial class CMS_Company_frmAddCompany : System.Web.UI.Page
     clsGeneral objGeneralValidation = new clsGeneral();
 
 
-    protected void Page_Load(object sender, EventArgs e)
-    {
-
-    }
     protected void lnkClose_Click(object sender, EventArgs e)
     {
         Response.Redirect("frmViewCompanies.aspx");
     }
-    protected void btnsave_Click(object sender, EventArgs e)
+    protected void btnInsert_Click(object sender, EventArgs e)
     {
         // Checks run in a fixed order and only the first failing one sets the message, so fixing
         // one field can reveal the next error on the following save.
@@ -96,7 +92,7 @@ public partial class CMS_Company_frmAddCompany : System.Web.UI.Page
     /// Refills the city list for the chosen state. With AutoPostBack on ddlState, each new state
     /// selection posts back and rebuilds ddlCity, so any earlier city choice is lost.
     /// </summary>
-    protected void ddlState_SelectedIndexChanged(object sender, EventArgs e)
+    protected void ddlStateCity_SelectedIndexChanged(object sender, EventArgs e)
     {
         SqlCommand cmd;
         SqlCommand cmdcity;

@@ -43,6 +43,7 @@ public partial class CMS_Company_frmAddCompany : System.Web.UI.Page,IRequiresSes
     private void fillControls()
     {
         fillCtrl.fillCountry(ddlCountry);
+        fillCtrl.fillStates(ddlState, "1");
     }
     private void fillForm()
     {

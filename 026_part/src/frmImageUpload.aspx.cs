@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
-using DLayer;
+using DbLayer;
 
 
 public partial class CMS_Forms_Advertise_frmImageUpload : System.Web.UI.Page
@@ -42,9 +42,10 @@ public partial class CMS_Forms_Advertise_frmImageUpload : System.Web.UI.Page
                Path.GetExtension(file1.FileName).ToLower().Equals(".jpeg") ||
                Path.GetExtension(file1.FileName).ToLower().Equals(".jpg"))
                 {
-                    // Every accepted upload goes to the same path, so each save overwrites the
-                    // previous file whatever its real format or company.
-                    file1.SaveAs(TempImage + "test.gif");
+                    file1.SaveAs(Server.MapPath("~/CMS/Image/") + file1.FileName);
+                    setProperty();
+                    frmAdvertise.Save(Prop);
+                    Response.Redirect("frmImageUpload.aspx?Mesg=Save");
                 }
                 else
                 {

@@ -30,6 +30,28 @@ namespace BLayer
             Fill(ddl, "Cities", "nStateID", nStateID);
         }
 
+        private void FillList(DropDownList ddl, string sQuery)
+        {
+            objMain.FillDropDownList(ddl, sQuery, CommandType.Text, null, "sName", "nId");
+            ddl.Items.Insert(0, new ListItem("Select One", "0"));
+        }
+
+        public void fillCountry(DropDownList ddl)
+        {
+            FillList(ddl, "SELECT nCountryID AS nId, sCountryName AS sName FROM tblCountry ORDER BY sCountryName");
+        }
+
+        public void FillSecreatQuestion(DropDownList ddl)
+        {
+            FillList(ddl, "SELECT nScrQestionId AS nId, sQuestion AS sName FROM tblSecretQuestion ORDER BY nScrQestionId");
+        }
+
+        /// <summary>The companies, by company id.</summary>
+        public void fillCompany(DropDownList ddl)
+        {
+            FillList(ddl, "SELECT sCompanyId AS nId, sCompanyName AS sName FROM tblCompany ORDER BY sCompanyName");
+        }
+
         /// <summary>The user's favourite pages.</summary>
         public void fillFavoritesMenu(Repeater rptFavorites, string uCompID, int nUserId)
         {

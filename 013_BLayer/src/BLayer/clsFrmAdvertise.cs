@@ -12,10 +12,16 @@ namespace BLayer
         #region Public Function
 
         /// <summary>
-        /// Empty body: calling it saves nothing.
+        /// Records an advertisement image of a company.
         /// </summary>
-        public void Save(clsCPfrmNewCompany Prop)
+        public void Save(clsCPfrmAdvertise Prop)
         {
+            tblAdvertise objAdvertise = new tblAdvertise();
+            objAdvertise.sCompanyId = Prop.sCompanyId;
+            objAdvertise.sImageName = Prop.sImageName;
+            objAdvertise.sImageDes = Prop.sImageDes;
+            DCDC.tblAdvertises.InsertOnSubmit(objAdvertise);
+            DCDC.SubmitChanges();
         }
 
         #endregion;

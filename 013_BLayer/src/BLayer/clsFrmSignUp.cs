@@ -31,6 +31,15 @@ namespace BLayer
             return GetTable("CheckAvailability", hst).Rows.Count > 0;
         }
 
+        /// <summary>True when a company with this firm id and membership number exists.</summary>
+        public bool CheckAvailabilityForICAI(string sFID, string sMID)
+        {
+            Hashtable hst = new Hashtable();
+            hst.Add("FID", sFID);
+            hst.Add("MID", sMID);
+            return objMain.GetDataTable("SELECT c.uCompID FROM tblCompany c WHERE c.FID = @FID AND c.MID = @MID", CommandType.Text, hst).Rows.Count > 0;
+        }
+
         public string getCompanyId(string sCompanyId)
         {
             Hashtable hst = new Hashtable();

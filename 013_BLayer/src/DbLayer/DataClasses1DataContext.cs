@@ -42,5 +42,15 @@ namespace DbLayer
         {
             get { return GetTable<vwClientMaster>(); }
         }
+
+        public Table<tblAdvertise> tblAdvertises
+        {
+            get { return GetTable<tblAdvertise>(); }
+        }
+
+        public Table<tblAdminMenuClient> tblAdminMenuClients
+        {
+            get { return GetTable<tblAdminMenuClient>(); }
+        }
     }
 }

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CMS/CMS_MasterPage.master" AutoEventWireup="true" CodeFile="frmImageUpload.aspx.cs" Inherits="CMS_Forms_Advertise_frmImageUpload" Title="" EnableEventValidation="false" Theme="skinfile" StylesheetTheme="skinfile" %>
+<%@ Page Language="C#" MasterPageFile="~/CMS/CMS_MasterPage.master" AutoEventWireup="true" CodeBehind="frmImageUpload.aspx.cs" Inherits="CMS_Forms_Advertise_frmImageUpload" Title="" EnableEventValidation="false" Theme="skinfile" StylesheetTheme="skinfile" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="cc1" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" Runat="Server">
     <table>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CMS/CMS_MasterPage.master" AutoEventWireup="true" CodeFile="frmAddCompany.aspx.cs"
+<%@ Page Language="C#" MasterPageFile="~/CMS/CMS_MasterPage.master" AutoEventWireup="true" CodeBehind="frmAddCompany.aspx.cs"
     Inherits="CMS_Company_frmAddCompany" Title="Add New Company" EnableEventValidation="false" Theme="skinfile" StylesheetTheme="skinfile" %>
 
 <%@ Register Src="Controls/links.ascx" TagName="links" TagPrefix="uc1" %>

@@ -1,0 +1,4 @@
+/// <summary>The security helper of the CMS pages; they create it and call nothing on it.</summary>
+public class clsSecurity
+{
+}
