@@ -1,6 +1,7 @@
 using System.Configuration;
 using System.IO;
 using System.Net;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Web;
 
@@ -12,14 +13,17 @@ namespace BLayer
     {
         public void SendEmail(string sSubject, string sBody, string sTo)
         {
+            SmtpSection cfg = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
             SmtpClient smtp = new SmtpClient();
+            smtp.DeliveryMethod = cfg.DeliveryMethod;
             if (smtp.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
             {
                 // The pickup folder is set as a path of the site.
-                smtp.PickupDirectoryLocation = HttpContext.Current.Server.MapPath(smtp.PickupDirectoryLocation);
+                smtp.PickupDirectoryLocation = HttpContext.Current.Server.MapPath(cfg.SpecifiedPickupDirectory.PickupDirectoryLocation);
                 Directory.CreateDirectory(smtp.PickupDirectoryLocation);
             }
             MailMessage mail = new MailMessage();
+            mail.From = new MailAddress(cfg.From);
             mail.To.Add(sTo);
             mail.Subject = sSubject;
             mail.Body = sBody;
