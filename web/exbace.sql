@@ -434,6 +434,11 @@ BEGIN
     SELECT m.nMenuId, m.sMenuName, IFNULL(gm.nAccess = 1, 0) AS bRead, IFNULL(gm.nAccess = 2, 0) AS bEdit
     FROM tblMenu m LEFT JOIN tblGroupMenu gm ON gm.nMenuId = m.nMenuId AND gm.nGroupId = nGroupId
     WHERE m.bNeedClient = 1 ORDER BY m.nOrder;
+  END IF;
+END //
+
+DELIMITER ;
+
 -- Backup and restore, mail configurations, the admin frame, the company sign-up and the CMS pages
 CREATE TABLE tblCountry (
   nCountryID int NOT NULL PRIMARY KEY,
