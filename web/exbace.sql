@@ -286,3 +286,122 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Taxonomies, their plans and features, and plans given to companies. A deleted taxonomy, plan
+-- or company's plan keeps its row with nStatus 0.
+CREATE TABLE tblTaxonomyMaster (
+  nTaxonomyID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  sTaxonomyShortName varchar(75) NOT NULL,
+  sTaxonomyFullName varchar(75) NOT NULL,
+  nStatus int NOT NULL DEFAULT 1
+);
+
+CREATE TABLE tblTaxonomyPlan (
+  nPlanID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nTaxonomyID int NOT NULL,
+  sPlanFullName varchar(75) NOT NULL,
+  nStatus int NOT NULL DEFAULT 1
+);
+
+-- The features a plan can give; no page keeps this list.
+CREATE TABLE tblTaxonomyFeatures (
+  nFeaturesID int NOT NULL PRIMARY KEY,
+  sFeaturesFullName varchar(100) NOT NULL
+);
+
+CREATE TABLE tblTaxonomyAssignFeature (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nPlanID int NOT NULL,
+  nFeaturesID int NOT NULL,
+  sPlanName varchar(100),
+  sPlanValue varchar(100)
+);
+
+CREATE TABLE tblTaxonomyAssignCompany (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nTaxonomyID int NOT NULL,
+  nPlanID int NOT NULL,
+  uCompID uuid NOT NULL,
+  nStatus int NOT NULL DEFAULT 1
+);
+
+INSERT INTO tblTaxonomyFeatures (nFeaturesID, sFeaturesFullName) VALUES
+  (1, 'Clients'), (2, 'Users'), (3, 'Financial years'), (4, 'Import from Excel'),
+  (5, 'Export to PDF and Word'), (6, 'Backup and restore');
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (110, NULL, 'Taxonomy', '', 0, 11),
+  (111, 110, 'Taxonomies', '~/Forms/FrmTaxonomyMaster.aspx', 0, 1),
+  (112, 110, 'Plans', '~/Forms/FrmTaxonomyPlan.aspx', 0, 2),
+  (113, 110, 'Plan Features', '~/Forms/FrmTaxonomyAssignFeature.aspx', 0, 3),
+  (114, 110, 'Plans of Companies', '~/Forms/FrmTaxonomyPlanToCompany.aspx', 0, 4);
+
+DELIMITER //
+
+CREATE PROCEDURE spTaxonomy(Action varchar(50), nId int, nTaxonomyID int,
+  sTaxonomyShortName varchar(75), sTaxonomyFullName varchar(75), nStatus int, nPlanID int,
+  sPlanFullName varchar(75), nFeaturesID int, sPlanName varchar(100), sPlanValue varchar(100),
+  uCompID uuid)
+BEGIN
+  IF Action = 'GetTaxonomy' THEN
+    SELECT t.nTaxonomyID, t.sTaxonomyShortName, t.sTaxonomyFullName FROM tblTaxonomyMaster t
+    WHERE t.nStatus = 1 ORDER BY t.nTaxonomyID;
+  ELSEIF Action = 'GetTaxonomyByID' THEN
+    SELECT t.* FROM tblTaxonomyMaster t WHERE t.nTaxonomyID = nTaxonomyID;
+  ELSEIF Action = 'InsertTaxonomy' THEN
+    INSERT INTO tblTaxonomyMaster (sTaxonomyShortName, sTaxonomyFullName, nStatus)
+    VALUES (sTaxonomyShortName, sTaxonomyFullName, nStatus);
+  ELSEIF Action = 'UpdateTaxonomy' THEN
+    UPDATE tblTaxonomyMaster t SET t.sTaxonomyShortName = sTaxonomyShortName,
+      t.sTaxonomyFullName = sTaxonomyFullName, t.nStatus = nStatus WHERE t.nTaxonomyID = nTaxonomyID;
+  ELSEIF Action = 'DeleteTaxonomy' THEN
+    UPDATE tblTaxonomyMaster t SET t.nStatus = 0 WHERE t.nTaxonomyID = nTaxonomyID;
+  ELSEIF Action = 'GetPlan' THEN
+    SELECT p.nPlanID, p.sPlanFullName FROM tblTaxonomyPlan p
+    WHERE p.nTaxonomyID = nTaxonomyID AND p.nStatus = 1 ORDER BY p.nPlanID;
+  ELSEIF Action = 'GetPlanByID' THEN
+    SELECT p.* FROM tblTaxonomyPlan p WHERE p.nPlanID = nPlanID;
+  ELSEIF Action = 'InsertPlan' THEN
+    INSERT INTO tblTaxonomyPlan (nTaxonomyID, sPlanFullName, nStatus) VALUES (nTaxonomyID, sPlanFullName, nStatus);
+  ELSEIF Action = 'UpdatePlan' THEN
+    UPDATE tblTaxonomyPlan p SET p.nTaxonomyID = nTaxonomyID, p.sPlanFullName = sPlanFullName,
+      p.nStatus = nStatus WHERE p.nPlanID = nPlanID;
+  ELSEIF Action = 'DeletePlan' THEN
+    UPDATE tblTaxonomyPlan p SET p.nStatus = 0 WHERE p.nPlanID = nPlanID;
+  ELSEIF Action = 'GetAssignFeature' THEN
+    SELECT IFNULL(a.nId, 0) AS nId, f.nFeaturesID, f.sFeaturesFullName, a.sPlanName, a.sPlanValue
+    FROM tblTaxonomyFeatures f
+    LEFT JOIN tblTaxonomyAssignFeature a ON a.nFeaturesID = f.nFeaturesID AND a.nPlanID = nPlanID
+    ORDER BY f.nFeaturesID;
+  ELSEIF Action = 'GetAssignFeatureByID' THEN
+    SELECT a.* FROM tblTaxonomyAssignFeature a WHERE a.nId = nId;
+  ELSEIF Action = 'InsertAssignFeature' THEN
+    INSERT INTO tblTaxonomyAssignFeature (nPlanID, nFeaturesID, sPlanName, sPlanValue)
+    VALUES (nPlanID, nFeaturesID, sPlanName, sPlanValue);
+  ELSEIF Action = 'UpdateAssignFeature' THEN
+    UPDATE tblTaxonomyAssignFeature a SET a.nPlanID = nPlanID, a.nFeaturesID = nFeaturesID,
+      a.sPlanName = sPlanName, a.sPlanValue = sPlanValue WHERE a.nId = nId;
+  ELSEIF Action = 'DeleteAssignFeature' THEN
+    DELETE FROM tblTaxonomyAssignFeature WHERE tblTaxonomyAssignFeature.nId = nId;
+  ELSEIF Action = 'GetAssignCompany' THEN
+    SELECT a.nId, a.nPlanID, a.uCompID, c.sCompanyName, p.sPlanFullName
+    FROM tblTaxonomyAssignCompany a JOIN tblCompany c ON c.uCompID = a.uCompID
+    JOIN tblTaxonomyPlan p ON p.nPlanID = a.nPlanID
+    WHERE a.nTaxonomyID = nTaxonomyID AND a.nStatus = 1 ORDER BY c.sCompanyName;
+  ELSEIF Action = 'GetAssignCompanyByID' THEN
+    SELECT a.* FROM tblTaxonomyAssignCompany a WHERE a.nId = nId;
+  ELSEIF Action = 'GetAssignCompanyByCompany' THEN
+    SELECT a.* FROM tblTaxonomyAssignCompany a
+    WHERE a.uCompID = uCompID AND a.nStatus = 1 AND a.nId <> nId;
+  ELSEIF Action = 'InsertAssignCompany' THEN
+    INSERT INTO tblTaxonomyAssignCompany (nTaxonomyID, nPlanID, uCompID, nStatus)
+    VALUES (nTaxonomyID, nPlanID, uCompID, nStatus);
+  ELSEIF Action = 'UpdateAssignCompany' THEN
+    UPDATE tblTaxonomyAssignCompany a SET a.nTaxonomyID = nTaxonomyID, a.nPlanID = nPlanID,
+      a.uCompID = uCompID, a.nStatus = nStatus WHERE a.nId = nId;
+  ELSEIF Action = 'DeleteAssignCompany' THEN
+    UPDATE tblTaxonomyAssignCompany a SET a.nStatus = 0 WHERE a.nId = nId;
+  END IF;
+END //
+
+DELIMITER ;

@@ -9,6 +9,12 @@ using BLayer;
 
 public partial class Forms_FrmTaxonomyPlan : System.Web.UI.Page
 {
+    protected Label lblAvailable;
+    protected DropDownList CmbTaxonomy;
+    protected TextBox txtFullName;
+    protected Button btnSave;
+    protected Repeater Repeater1;
+
     ClsCpFrmPlanMst ClsTaxonomyPlan = new ClsCpFrmPlanMst();
     clsFrmTaxonomyMaster ClsFrmTax = new clsFrmTaxonomyMaster();
    

@@ -7,6 +7,11 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 public partial class Forms_FrmTaxonomyAssignFeature : System.Web.UI.Page
 {
+    protected Label lblAvailable;
+    protected DropDownList CmbTaxonomy;
+    protected DropDownList CmbPlan;
+    protected Repeater Repeater1;
+
     BLayer.ClsCpFrmAssignFeature ClsTaxonomyPlan = new BLayer.ClsCpFrmAssignFeature();
     BLayer.clsFrmTaxonomyMaster ClsFrmTax = new BLayer.clsFrmTaxonomyMaster();
     #region Form Events

@@ -8,6 +8,13 @@ using System.Web.UI.HtmlControls;
 
 public partial class Forms_FrmTaxonomyPlanToCompany : System.Web.UI.Page
 {
+    protected Label lblAvailable;
+    protected DropDownList CmbTaxonomy;
+    protected DropDownList cmbPlan;
+    protected DropDownList CmbCompany;
+    protected Button btnSave;
+    protected Repeater Repeater1;
+
     private BLayer.ClsCpFrmAssignCompany ClsTaxonomyPlan = new BLayer.ClsCpFrmAssignCompany();
     private BLayer.clsFrmTaxonomyMaster ClsFrmTax = new BLayer.clsFrmTaxonomyMaster();
     protected void Page_Load(object sender, EventArgs e)

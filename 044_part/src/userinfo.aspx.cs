@@ -169,4 +169,22 @@ public class UserInfo : System.Web.UI.Page
         fillCtrl.fillDistrict(ddlCity, ddlState.SelectedItem.Value);
         ddlCity.Focus();
     }
+
+    /// <summary>The signed-in user's role and id, as the session holds them.</summary>
+    public static string RoleId
+    {
+        get { return Convert.ToString(HttpContext.Current.Session["RoleId"]); }
+    }
+
+    public static string UserId
+    {
+        get { return Convert.ToString(HttpContext.Current.Session["UserID"]); }
+    }
+
+    /// <summary>The whole number a value holds, 0 when it holds none.</summary>
+    public static int ConvertToInt(object oValue)
+    {
+        int nValue;
+        return int.TryParse(Convert.ToString(oValue), out nValue) ? nValue : 0;
+    }
 }

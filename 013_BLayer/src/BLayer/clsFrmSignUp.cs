@@ -71,6 +71,12 @@ namespace BLayer
             return GetValue("GetUser", hst);
         }
 
+        /// <summary>Rows of uCompID, sCompanyName: every company.</summary>
+        public DataTable getCompanyList()
+        {
+            return objMain.GetDataTable("SELECT uCompID, sCompanyName FROM tblCompany ORDER BY sCompanyName", CommandType.Text, null);
+        }
+
         /// <summary>Creates the company and its first login.</summary>
         public void Save(clsCPfrmSignUp Prop)
         {

@@ -1,4 +1,4 @@
-<%@ Page Title="" Language="C#" MasterPageFile="~/Forms/MasterPage.master" AutoEventWireup="true" CodeFile="FrmTaxonomyMaster.aspx.cs" Inherits="Forms_FrmTaxonomyMaster" StylesheetTheme="skinfile" EnableEventValidation="false" %>
+<%@ Page Title="" Language="C#" MasterPageFile="~/Forms/MasterPage.master" AutoEventWireup="true" CodeBehind="FrmTaxonomyMaster.aspx.cs" Inherits="Forms_FrmTaxonomyMaster" StylesheetTheme="skinfile" EnableEventValidation="false" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     

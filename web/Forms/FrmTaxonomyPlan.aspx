@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/Forms/MasterPage.master" AutoEventWireup="true" CodeFile="FrmTaxonomyPlan.aspx.cs" Inherits="Forms_FrmTaxonomyPlan" Title="" EnableEventValidation="false" Theme="skinfile" StyleSheetTheme="skinfile" %>
+<%@ Page Language="C#" MasterPageFile="~/Forms/MasterPage.master" AutoEventWireup="true" CodeBehind="FrmTaxonomyPlan.aspx.cs" Inherits="Forms_FrmTaxonomyPlan" Title="" EnableEventValidation="false" Theme="skinfile" StyleSheetTheme="skinfile" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="cc1" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="Server">
             <table width="100%">

@@ -1,4 +1,4 @@
-<%@ Page Title="" Language="C#" MasterPageFile="~/Forms/MasterPage.master" AutoEventWireup="true" CodeFile="FrmTaxonomyAssignFeature.aspx.cs" Inherits="Forms_FrmTaxonomyAssignFeature" EnableEventValidation="false" Theme="skinfile" StylesheetTheme="skinfile" %>
+<%@ Page Title="" Language="C#" MasterPageFile="~/Forms/MasterPage.master" AutoEventWireup="true" CodeBehind="FrmTaxonomyAssignFeature.aspx.cs" Inherits="Forms_FrmTaxonomyAssignFeature" EnableEventValidation="false" Theme="skinfile" StylesheetTheme="skinfile" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="cc1" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="Server">
             <table width="100%">

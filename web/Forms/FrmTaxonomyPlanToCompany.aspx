@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/Forms/MasterPage.master" AutoEventWireup="true"
-    CodeFile="FrmTaxonomyPlanToCompany.aspx.cs" Inherits="Forms_FrmTaxonomyPlanToCompany"
+    CodeBehind="FrmTaxonomyPlanToCompany.aspx.cs" Inherits="Forms_FrmTaxonomyPlanToCompany"
     EnableEventValidation="false" Theme="skinfile" StylesheetTheme="skinfile" %>
 
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="cc1" %>

@@ -1,0 +1,11 @@
+namespace BLayer
+{
+    /// <summary>The values of a taxonomy (tblTaxonomyMaster).</summary>
+    public class ClsCpFrmTaxonomayMaster
+    {
+        public int nTaxonomyID { get; set; }
+        public string sTaxonomyShortName { get; set; }
+        public string sTaxonomyFullName { get; set; }
+        public int nStatus { get; set; }
+    }
+}
