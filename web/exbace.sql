@@ -286,3 +286,93 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Clients and financial years
+-- The program's lists (clsFillControl.FillItemList): 1 taxonomies, 2 company types, 3 types of
+-- company, 4 share capital, 5 classes of company.
+CREATE TABLE tblItemList (
+  nListId int NOT NULL,
+  nItemId int NOT NULL,
+  sItemName varchar(200) NOT NULL,
+  PRIMARY KEY (nListId, nItemId)
+);
+
+INSERT INTO tblItemList (nListId, nItemId, sItemName) VALUES
+  (1, 1, 'Commercial and Industrial'), (1, 2, 'Banking'), (1, 3, 'Insurance'), (1, 4, 'Power'),
+  (1, 5, 'Non-Banking Financial Company'),
+  (2, 1, 'Company limited by shares'), (2, 2, 'Company limited by guarantee'), (2, 3, 'Unlimited company'),
+  (3, 1, 'Non-government company'), (3, 2, 'Union government company'), (3, 3, 'State government company'),
+  (3, 4, 'Subsidiary of foreign company'), (3, 5, 'Guarantee and association company'),
+  (4, 1, 'Having share capital'), (4, 2, 'Not having share capital'),
+  (5, 1, 'Public'), (5, 2, 'Private');
+
+CREATE TABLE tblCountry (
+  nCountryID int NOT NULL PRIMARY KEY,
+  sCountryName varchar(100) NOT NULL
+);
+
+INSERT INTO tblCountry (nCountryID, sCountryName) VALUES (1, 'India');
+
+-- General information of a client's filing for a year.
+CREATE TABLE tblMCA610000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  nClientId int NOT NULL,
+  sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0,
+  NameOfCompany varchar(200),
+  CorporateIdentityNumber varchar(50),
+  PermanentAccountNumberOfEntity varchar(20),
+  AddressOfRegisteredOfficeOfCompany varchar(700),
+  TypeOfIndustry varchar(200),
+  NatureOfReportStandaloneConsolidated varchar(50)
+);
+
+CREATE OR REPLACE VIEW vwClientMaster AS
+  SELECT c.nClientId, c.uCompID, c.sClientCode, c.sCIN, c.sCompanyName, c.nCompanyType, c.nStatus,
+    c.sPermanentAccountNo,
+    CONCAT_WS(', ', NULLIF(c.sAddress1, ''), NULLIF(c.sAddress2, ''), NULLIF(c.sCityName, ''),
+      s.sStateName, NULLIF(c.sPinCode, '')) AS FullAddress,
+    t.sItemName AS TaxonomyType
+  FROM tblClientMaster c
+  LEFT JOIN tblState s ON s.nStateID = c.nStateId
+  LEFT JOIN tblItemList t ON t.nListId = 1 AND t.nItemId = c.nTaxonomyId;
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (80, NULL, 'Company', '', 0, 80),
+  (81, 80, 'Select Company', '~/Forms/frmSelectClientMaster.aspx', 0, 1),
+  (82, 80, 'Select Year', '~/Forms/frmSelectYear.aspx', 0, 2);
+
+DELIMITER //
+
+-- The lists of clsFillControl: items of a list, countries, states of a country (in capitals),
+-- districts of a state.
+CREATE PROCEDURE spFillTxControl(Action varchar(50), nId int)
+BEGIN
+  IF Action = 'ItemList' THEN
+    SELECT i.nItemId AS nId, i.sItemName AS sName FROM tblItemList i
+    WHERE i.nListId = nId ORDER BY i.nItemId;
+  ELSEIF Action = 'Countries' THEN
+    SELECT c.nCountryID AS nId, c.sCountryName AS sName FROM tblCountry c ORDER BY c.sCountryName;
+  ELSEIF Action = 'States' THEN
+    SELECT s.nStateID AS nId, UPPER(s.sStateName) AS sName FROM tblState s
+    WHERE s.nCountryID = nId ORDER BY s.sStateName;
+  ELSEIF Action = 'Districts' THEN
+    SELECT c.nCityID AS nId, c.sCityName AS sName FROM tblCity c
+    WHERE c.nStateID = nId ORDER BY c.sCityName;
+  END IF;
+END //
+
+-- A client's filed data: 'Check' for the year (its CIN can no longer change), 'Get' for any year
+-- (it can no longer be deleted).
+CREATE PROCEDURE spCIN(Action varchar(50), uCompID uuid, nClientId int, sFinYear varchar(20))
+BEGIN
+  IF Action = 'Check' THEN
+    SELECT g.nId FROM tblMCA610000 g
+    WHERE g.uCompID = uCompID AND g.nClientId = nClientId AND g.sFinYear = sFinYear;
+  ELSEIF Action = 'Get' THEN
+    SELECT g.nId FROM tblMCA610000 g WHERE g.uCompID = uCompID AND g.nClientId = nClientId;
+  END IF;
+END //
+
+DELIMITER ;

@@ -4,6 +4,8 @@ using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI.WebControls;
 
@@ -119,6 +121,39 @@ public class clsDBOperation
                 file.Delete();
             }
         }
+    }
+
+    /// <summary>
+    /// A company's master data from the company registry (setting RegistryUrl), read from its
+    /// page for the CIN: name, address line 1, line 2, country, state, city, PIN and e-mail,
+    /// joined by '|'. A CIN the registry does not know gives empty parts.
+    /// </summary>
+    public object GetDetailsOnline(string sCIN)
+    {
+        string[] sFields = { "Company Name", "Address Line I", "Address Line II", "Country", "State", "City", "Pin Code", "Email Id" };
+        string[] sValues = new string[sFields.Length];
+        string sPage = "";
+        try
+        {
+            using (WebClient client = new WebClient())
+            {
+                sPage = client.DownloadString(ConfigurationManager.AppSettings["RegistryUrl"] + "masterdata/" + HttpUtility.UrlEncode(sCIN.Trim().ToUpper()) + ".html");
+            }
+        }
+        catch (WebException ex)
+        {
+            HttpWebResponse response = ex.Response as HttpWebResponse;
+            if (response == null || response.StatusCode != HttpStatusCode.NotFound)
+            {
+                throw;
+            }
+        }
+        for (int i = 0; i < sFields.Length; i++)
+        {
+            Match m = Regex.Match(sPage, "<td>\\s*" + sFields[i] + "\\s*</td>\\s*<td>([^<]*)</td>", RegexOptions.IgnoreCase);
+            sValues[i] = HttpUtility.HtmlDecode(m.Groups[1].Value).Trim();
+        }
+        return string.Join("|", sValues);
     }
 
     /// <summary>Sends a file of the given folder to the browser as a download.</summary>

@@ -30,6 +30,54 @@ namespace BLayer
             Fill(ddl, "Cities", "nStateID", nStateID);
         }
 
+        /// <summary>The items of one of the program's lists (tblItemList): 1 taxonomies, 2 company
+        /// types, 3 types of company, 4 share capital, 5 classes of company.</summary>
+        public void FillItemList(ListControl ctl, int nListId)
+        {
+            Hashtable hst = new Hashtable();
+            hst.Add("Action", "ItemList");
+            hst.Add("nId", nListId);
+            ctl.DataSource = objMain.GetDataTable("spFillTxControl", CommandType.StoredProcedure, hst);
+            ctl.DataTextField = "sName";
+            ctl.DataValueField = "nId";
+            ctl.DataBind();
+            if (ctl is DropDownList)
+            {
+                ctl.Items.Insert(0, new ListItem("Select One", "0"));
+            }
+        }
+
+        /// <summary>The countries of the taxonomy's address lists, with the named one selected.</summary>
+        public void FillTxContory(DropDownList ddl, string sCountryName, bool bSelectOne)
+        {
+            FillTx(ddl, "Countries", null, bSelectOne);
+            ddl.SelectedIndex = ddl.Items.IndexOf(ddl.Items.FindByText(sCountryName));
+        }
+
+        /// <summary>The states of a country, named in capitals as the taxonomy writes them.</summary>
+        public void FillTxState(DropDownList ddl, string nCountryId, bool bSelectOne)
+        {
+            FillTx(ddl, "States", nCountryId, bSelectOne);
+        }
+
+        /// <summary>The districts of a state.</summary>
+        public void FillTxDistrict(DropDownList ddl, string nStateId, bool bSelectOne)
+        {
+            FillTx(ddl, "Districts", nStateId, bSelectOne);
+        }
+
+        private void FillTx(DropDownList ddl, string sAction, string nId, bool bSelectOne)
+        {
+            Hashtable hst = new Hashtable();
+            hst.Add("Action", sAction);
+            hst.Add("nId", nId);
+            objMain.FillDropDownList(ddl, "spFillTxControl", CommandType.StoredProcedure, hst, "sName", "nId");
+            if (bSelectOne)
+            {
+                ddl.Items.Insert(0, new ListItem("Select One", "0"));
+            }
+        }
+
         /// <summary>The user's favourite pages.</summary>
         public void fillFavoritesMenu(Repeater rptFavorites, string uCompID, int nUserId)
         {
