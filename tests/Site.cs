@@ -77,6 +77,53 @@ public static class Site
         return browser;
     }
 
+    public const string Form = "ctl00$ContentPlaceHolder1$";
+
+    /// <summary>Adds a client through frmClientMaster (in Maharashtra) and returns the page the save leads to.</summary>
+    public static string AddClient(Browser browser, string code, string cin, string name)
+    {
+        browser.Get("Forms/frmClientMaster.aspx");
+        return browser.PostBack(new Dictionary<string, string>
+        {
+            { Form + "txtClientCode", code }, { Form + "txtCinNummber", cin }, { Form + "txtClientCompanyName", name },
+            { Form + "txtAddress1", "1 mill road" }, { Form + "txtAddress2", "" }, { Form + "ddlCountryList", "1" },
+            { Form + "ddlState", "4" }, { Form + "ddlDistrict", "0" }, { Form + "txtCity", "Pune" },
+            { Form + "txtPinCode", "411001" }, { Form + "txtEmailId", "office@example.com" }, { Form + "txtAccountNumber", "ABCDE1234F" },
+            { Form + "ddlTaxonomyList", "1" }, { Form + "ddlTypeofCompany", "1" }, { Form + "ddlHavingShareCapital", "1" },
+            { Form + "rbClassofCompany", "2" }, { Form + "DateofIncorporation$TextBox1", "" }, { Form + "ddlCompanyType", "1" },
+            { Form + "btnSave", "Save" }
+        });
+    }
+
+    /// <summary>
+    /// Selects the firm's client of the given code through frmSelectClientMaster, as the browser's
+    /// user would, adding it first through frmClientMaster when there is none; returns its id.
+    /// </summary>
+    public static string SelectClient(Browser browser, string code)
+    {
+        string html = browser.Get("Forms/frmSelectClientMaster.aspx");
+        if (SelectLink(html, code) == "")
+        {
+            AddClient(browser, code, "U74999MH2010PTC" + ((code.GetHashCode() & 0x7FFFFFFF) % 1000000).ToString("D6"), "client " + code);
+            html = browser.Html;
+        }
+        browser.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", SelectLink(html, code) } });
+        return Query("SELECT nClientId FROM tblClientMaster WHERE nStatus = 1 AND sClientCode = '" + code + "'").Rows[0][0].ToString();
+    }
+
+    /// <summary>The postback target of the select link of a client in the client list.</summary>
+    public static string SelectLink(string html, string code)
+    {
+        return Regex.Match(html, "<td>" + Regex.Escape(code) + "</td>\\s*<td><a[^>]*__doPostBack\\((?:'|&#39;)([^'&]+)").Groups[1].Value;
+    }
+
+    /// <summary>Chooses a financial year and report type ("0" standalone, "1" consolidated) through frmSelectYear.</summary>
+    public static string SelectYear(Browser browser, string year, string reportType = "0")
+    {
+        browser.Get("Forms/frmSelectYear.aspx");
+        return browser.PostBack(new Dictionary<string, string> { { Form + "ddlYear", year }, { Form + "ddlReportType", reportType }, { Form + "btnSave", "Save" } });
+    }
+
     public static string Text(string html, string id)
     {
         return Regex.Match(html, "id=\"" + id + "\"[^>]*>([^<]*)<").Groups[1].Value;
