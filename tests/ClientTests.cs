@@ -29,6 +29,8 @@ public class ClientTests
     {
         var browser = Site.SignedIn();
         string code = "C8S" + Run;
+        Assert.Contains("<a href=\"frmSelectClientMaster.aspx\"", browser.Get("Forms/Home.aspx"));
+        Assert.Contains("<a href=\"frmSelectYear.aspx\"", browser.Html);
         string id = Site.SelectClient(browser, code);
         Assert.Contains("window.open('main.htm?','_parent');", browser.Html);
         Assert.Equal(id, Site.Query("SELECT l.nLastClientId FROM tblLastInformation l JOIN tblUser u ON u.nUserId = l.nLoginId WHERE u.sLoginId = 'Administrator'").Rows[0][0].ToString());
