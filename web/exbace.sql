@@ -532,6 +532,208 @@ END //
 
 DELIMITER ;
 
+-- Taxonomies, their plans and features, and plans given to companies. A deleted taxonomy, plan
+-- or company's plan keeps its row with nStatus 0.
+CREATE TABLE tblTaxonomyMaster (
+  nTaxonomyID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  sTaxonomyShortName varchar(75) NOT NULL,
+  sTaxonomyFullName varchar(75) NOT NULL,
+  nStatus int NOT NULL DEFAULT 1
+);
+
+CREATE TABLE tblTaxonomyPlan (
+  nPlanID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nTaxonomyID int NOT NULL,
+  sPlanFullName varchar(75) NOT NULL,
+  nStatus int NOT NULL DEFAULT 1
+);
+
+-- The features a plan can give; no page keeps this list.
+CREATE TABLE tblTaxonomyFeatures (
+  nFeaturesID int NOT NULL PRIMARY KEY,
+  sFeaturesFullName varchar(100) NOT NULL
+);
+
+CREATE TABLE tblTaxonomyAssignFeature (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nPlanID int NOT NULL,
+  nFeaturesID int NOT NULL,
+  sPlanName varchar(100),
+  sPlanValue varchar(100)
+);
+
+CREATE TABLE tblTaxonomyAssignCompany (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nTaxonomyID int NOT NULL,
+  nPlanID int NOT NULL,
+  uCompID uuid NOT NULL,
+  nStatus int NOT NULL DEFAULT 1
+);
+
+INSERT INTO tblTaxonomyFeatures (nFeaturesID, sFeaturesFullName) VALUES
+  (1, 'Clients'), (2, 'Users'), (3, 'Financial years'), (4, 'Import from Excel'),
+  (5, 'Export to PDF and Word'), (6, 'Backup and restore');
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (110, NULL, 'Taxonomy', '', 0, 11),
+  (111, 110, 'Taxonomies', '~/Forms/FrmTaxonomyMaster.aspx', 0, 1),
+  (112, 110, 'Plans', '~/Forms/FrmTaxonomyPlan.aspx', 0, 2),
+  (113, 110, 'Plan Features', '~/Forms/FrmTaxonomyAssignFeature.aspx', 0, 3),
+  (114, 110, 'Plans of Companies', '~/Forms/FrmTaxonomyPlanToCompany.aspx', 0, 4);
+
+DELIMITER //
+
+CREATE PROCEDURE spTaxonomy(Action varchar(50), nId int, nTaxonomyID int,
+  sTaxonomyShortName varchar(75), sTaxonomyFullName varchar(75), nStatus int, nPlanID int,
+  sPlanFullName varchar(75), nFeaturesID int, sPlanName varchar(100), sPlanValue varchar(100),
+  uCompID uuid)
+BEGIN
+  IF Action = 'GetTaxonomy' THEN
+    SELECT t.nTaxonomyID, t.sTaxonomyShortName, t.sTaxonomyFullName FROM tblTaxonomyMaster t
+    WHERE t.nStatus = 1 ORDER BY t.nTaxonomyID;
+  ELSEIF Action = 'GetTaxonomyByID' THEN
+    SELECT t.* FROM tblTaxonomyMaster t WHERE t.nTaxonomyID = nTaxonomyID;
+  ELSEIF Action = 'InsertTaxonomy' THEN
+    INSERT INTO tblTaxonomyMaster (sTaxonomyShortName, sTaxonomyFullName, nStatus)
+    VALUES (sTaxonomyShortName, sTaxonomyFullName, nStatus);
+  ELSEIF Action = 'UpdateTaxonomy' THEN
+    UPDATE tblTaxonomyMaster t SET t.sTaxonomyShortName = sTaxonomyShortName,
+      t.sTaxonomyFullName = sTaxonomyFullName, t.nStatus = nStatus WHERE t.nTaxonomyID = nTaxonomyID;
+  ELSEIF Action = 'DeleteTaxonomy' THEN
+    UPDATE tblTaxonomyMaster t SET t.nStatus = 0 WHERE t.nTaxonomyID = nTaxonomyID;
+  ELSEIF Action = 'GetPlan' THEN
+    SELECT p.nPlanID, p.sPlanFullName FROM tblTaxonomyPlan p
+    WHERE p.nTaxonomyID = nTaxonomyID AND p.nStatus = 1 ORDER BY p.nPlanID;
+  ELSEIF Action = 'GetPlanByID' THEN
+    SELECT p.* FROM tblTaxonomyPlan p WHERE p.nPlanID = nPlanID;
+  ELSEIF Action = 'InsertPlan' THEN
+    INSERT INTO tblTaxonomyPlan (nTaxonomyID, sPlanFullName, nStatus) VALUES (nTaxonomyID, sPlanFullName, nStatus);
+  ELSEIF Action = 'UpdatePlan' THEN
+    UPDATE tblTaxonomyPlan p SET p.nTaxonomyID = nTaxonomyID, p.sPlanFullName = sPlanFullName,
+      p.nStatus = nStatus WHERE p.nPlanID = nPlanID;
+  ELSEIF Action = 'DeletePlan' THEN
+    UPDATE tblTaxonomyPlan p SET p.nStatus = 0 WHERE p.nPlanID = nPlanID;
+  ELSEIF Action = 'GetAssignFeature' THEN
+    SELECT IFNULL(a.nId, 0) AS nId, f.nFeaturesID, f.sFeaturesFullName, a.sPlanName, a.sPlanValue
+    FROM tblTaxonomyFeatures f
+    LEFT JOIN tblTaxonomyAssignFeature a ON a.nFeaturesID = f.nFeaturesID AND a.nPlanID = nPlanID
+    ORDER BY f.nFeaturesID;
+  ELSEIF Action = 'GetAssignFeatureByID' THEN
+    SELECT a.* FROM tblTaxonomyAssignFeature a WHERE a.nId = nId;
+  ELSEIF Action = 'InsertAssignFeature' THEN
+    INSERT INTO tblTaxonomyAssignFeature (nPlanID, nFeaturesID, sPlanName, sPlanValue)
+    VALUES (nPlanID, nFeaturesID, sPlanName, sPlanValue);
+  ELSEIF Action = 'UpdateAssignFeature' THEN
+    UPDATE tblTaxonomyAssignFeature a SET a.nPlanID = nPlanID, a.nFeaturesID = nFeaturesID,
+      a.sPlanName = sPlanName, a.sPlanValue = sPlanValue WHERE a.nId = nId;
+  ELSEIF Action = 'DeleteAssignFeature' THEN
+    DELETE FROM tblTaxonomyAssignFeature WHERE tblTaxonomyAssignFeature.nId = nId;
+  ELSEIF Action = 'GetAssignCompany' THEN
+    SELECT a.nId, a.nPlanID, a.uCompID, c.sCompanyName, p.sPlanFullName
+    FROM tblTaxonomyAssignCompany a JOIN tblCompany c ON c.uCompID = a.uCompID
+    JOIN tblTaxonomyPlan p ON p.nPlanID = a.nPlanID
+    WHERE a.nTaxonomyID = nTaxonomyID AND a.nStatus = 1 ORDER BY c.sCompanyName;
+  ELSEIF Action = 'GetAssignCompanyByID' THEN
+    SELECT a.* FROM tblTaxonomyAssignCompany a WHERE a.nId = nId;
+  ELSEIF Action = 'GetAssignCompanyByCompany' THEN
+    SELECT a.* FROM tblTaxonomyAssignCompany a
+    WHERE a.uCompID = uCompID AND a.nStatus = 1 AND a.nId <> nId;
+  ELSEIF Action = 'InsertAssignCompany' THEN
+    INSERT INTO tblTaxonomyAssignCompany (nTaxonomyID, nPlanID, uCompID, nStatus)
+    VALUES (nTaxonomyID, nPlanID, uCompID, nStatus);
+  ELSEIF Action = 'UpdateAssignCompany' THEN
+    UPDATE tblTaxonomyAssignCompany a SET a.nTaxonomyID = nTaxonomyID, a.nPlanID = nPlanID,
+      a.uCompID = uCompID, a.nStatus = nStatus WHERE a.nId = nId;
+  ELSEIF Action = 'DeleteAssignCompany' THEN
+    UPDATE tblTaxonomyAssignCompany a SET a.nStatus = 0 WHERE a.nId = nId;
+  END IF;
+END //
+
+DELIMITER ;
+
+-- Clients and financial years
+-- The program's lists (clsFillControl.FillItemList): 1 taxonomies, 2 company types, 3 types of
+-- company, 4 share capital, 5 classes of company.
+CREATE TABLE tblItemList (
+  nListId int NOT NULL,
+  nItemId int NOT NULL,
+  sItemName varchar(200) NOT NULL,
+  PRIMARY KEY (nListId, nItemId)
+);
+
+INSERT INTO tblItemList (nListId, nItemId, sItemName) VALUES
+  (1, 1, 'Commercial and Industrial'), (1, 2, 'Banking'), (1, 3, 'Insurance'), (1, 4, 'Power'),
+  (1, 5, 'Non-Banking Financial Company'),
+  (2, 1, 'Company limited by shares'), (2, 2, 'Company limited by guarantee'), (2, 3, 'Unlimited company'),
+  (3, 1, 'Non-government company'), (3, 2, 'Union government company'), (3, 3, 'State government company'),
+  (3, 4, 'Subsidiary of foreign company'), (3, 5, 'Guarantee and association company'),
+  (4, 1, 'Having share capital'), (4, 2, 'Not having share capital'),
+  (5, 1, 'Public'), (5, 2, 'Private');
+
+-- General information of a client's filing for a year.
+CREATE TABLE tblMCA610000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  nClientId int NOT NULL,
+  sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0,
+  NameOfCompany varchar(200),
+  CorporateIdentityNumber varchar(50),
+  PermanentAccountNumberOfEntity varchar(20),
+  AddressOfRegisteredOfficeOfCompany varchar(700),
+  TypeOfIndustry varchar(200),
+  NatureOfReportStandaloneConsolidated varchar(50)
+);
+
+CREATE OR REPLACE VIEW vwClientMaster AS
+  SELECT c.nClientId, c.uCompID, c.sClientCode, c.sCIN, c.sCompanyName, c.nCompanyType, c.nStatus,
+    c.sPermanentAccountNo,
+    CONCAT_WS(', ', NULLIF(c.sAddress1, ''), NULLIF(c.sAddress2, ''), NULLIF(c.sCityName, ''),
+      s.sStateName, NULLIF(c.sPinCode, '')) AS FullAddress,
+    t.sItemName AS TaxonomyType
+  FROM tblClientMaster c
+  LEFT JOIN tblState s ON s.nStateID = c.nStateId
+  LEFT JOIN tblItemList t ON t.nListId = 1 AND t.nItemId = c.nTaxonomyId;
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (80, NULL, 'Company', '', 0, 80),
+  (81, 80, 'Select Company', '~/Forms/frmSelectClientMaster.aspx', 0, 1),
+  (82, 80, 'Select Year', '~/Forms/frmSelectYear.aspx', 0, 2);
+
+DELIMITER //
+
+-- The lists of clsFillControl: items of a list, countries, states of a country (in capitals),
+-- districts of a state.
+CREATE PROCEDURE spFillTxControl(Action varchar(50), nId int)
+BEGIN
+  IF Action = 'ItemList' THEN
+    SELECT i.nItemId AS nId, i.sItemName AS sName FROM tblItemList i
+    WHERE i.nListId = nId ORDER BY i.nItemId;
+  ELSEIF Action = 'Countries' THEN
+    SELECT c.nCountryID AS nId, c.sCountryName AS sName FROM tblCountry c ORDER BY c.sCountryName;
+  ELSEIF Action = 'States' THEN
+    SELECT s.nStateID AS nId, UPPER(s.sStateName) AS sName FROM tblState s
+    WHERE s.nCountryID = nId ORDER BY s.sStateName;
+  ELSEIF Action = 'Districts' THEN
+    SELECT c.nCityID AS nId, c.sCityName AS sName FROM tblCity c
+    WHERE c.nStateID = nId ORDER BY c.sCityName;
+  END IF;
+END //
+
+-- A client's filed data: 'Check' for the year (its CIN can no longer change), 'Get' for any year
+-- (it can no longer be deleted).
+CREATE PROCEDURE spCIN(Action varchar(50), uCompID uuid, nClientId int, sFinYear varchar(20))
+BEGIN
+  IF Action = 'Check' THEN
+    SELECT g.nId FROM tblMCA610000 g
+    WHERE g.uCompID = uCompID AND g.nClientId = nClientId AND g.sFinYear = sFinYear;
+  ELSEIF Action = 'Get' THEN
+    SELECT g.nId FROM tblMCA610000 g WHERE g.uCompID = uCompID AND g.nClientId = nClientId;
+  END IF;
+END //
+
+DELIMITER ;
+
 -- Financial statements: the forms and their figures, the Excel web service, report settings,
 -- validation and exports
 
@@ -578,18 +780,13 @@ CREATE TABLE tblMCAOption (
 );
 
 -- The forms' tables: one row per client, year and report nature (nIsConsolidate), or any
--- number of them for the tuple forms.
-CREATE TABLE tblMCA610000 (
-  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
-  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
-  NameOfCompany varchar(200), CorporateIdentityNumber varchar(50), PermanentAccountNumberOfEntity varchar(20),
-  AddressOfRegisteredOfficeOfCompany varchar(500), TypeOfIndustry varchar(100),
-  DateOfStartOfReportingPeriod datetime, DateOfEndOfReportingPeriod datetime,
-  NatureOfReportStandaloneConsolidated varchar(50), TypeofBalancesheet varchar(100),
-  TypeOfIncomeStatement varchar(50), TypeofCashFlowStatement varchar(50),
-  LevelOfRoundingUsedInFinancialStatements varchar(50)
-);
+-- number of them for the tuple forms. The general information (tblMCA610000, of the clients'
+-- block) gets the fields the reports read.
+ALTER TABLE tblMCA610000
+  ADD uInsertBy int NULL, ADD dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ADD DateOfStartOfReportingPeriod datetime, ADD DateOfEndOfReportingPeriod datetime,
+  ADD TypeofBalancesheet varchar(100), ADD TypeOfIncomeStatement varchar(50),
+  ADD TypeofCashFlowStatement varchar(50), ADD LevelOfRoundingUsedInFinancialStatements varchar(50);
 
 CREATE TABLE tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract (
   nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
