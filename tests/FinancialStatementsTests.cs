@@ -1,6 +1,11 @@
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using System.Net.Http;
 using System.Security;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml;
 using Xunit;
 
@@ -8,20 +13,24 @@ using Xunit;
 [Collection("site")]
 public class FinancialStatementsTests
 {
-    const string Cin = "U27100MH2011PLC120012";
+    const string Code = "FS12";
     const string Year = "<sFinyear>2011-2012</sFinyear><sIsConsolidate>0</sIsConsolidate>";
+    static string Cin;
 
-    /// <summary>The firm with this test's own client, with no figures yet; gives its nClientId.</summary>
-    static string Client()
+    /// <summary>
+    /// Signed in with this test's client (code FS12) and the year 2011-2012 selected and the
+    /// client's figures cleared; gives the browser, the client's id and (in Cin) its CIN.
+    /// </summary>
+    static Browser Selected(out string client)
     {
-        Site.Registered();
-        if (Site.Query("SELECT nClientId FROM tblClientMaster WHERE sCIN = '" + Cin + "'").Rows.Count == 0)
-            Site.Query("INSERT INTO tblClientMaster (uCompID, sClientCode, sCIN, sCompanyName) SELECT uCompID, 'FS12', '" + Cin + "', 'Rao Steels Ltd' FROM tblCompany");
-        string id = Site.Query("SELECT nClientId FROM tblClientMaster WHERE sCIN = '" + Cin + "'").Rows[0][0].ToString();
+        var browser = Site.SignedIn();
+        client = Site.SelectClient(browser, Code);
+        Site.SelectYear(browser, "2011-2012");
+        Cin = Site.Query("SELECT sCIN FROM tblClientMaster WHERE nClientId = " + client).Rows[0][0].ToString();
         foreach (var table in new[] { "tblMCA610000", "tblMCA100000", "tblMCA100100_DetailsOfEveryClassOfShareCapital", "tblMCA401000_DetailsOfRelatedPartyTransactions",
-            "tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions", "tblMCAFootNote", "tblMCATextBlock" })
-            Site.Query("DELETE FROM " + table + " WHERE nClientId = " + id);
-        return id;
+            "tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions", "tblMCAFootNote", "tblMCATextBlock", "tblCustomClientData" })
+            Site.Query("DELETE FROM " + table + " WHERE nClientId = " + client);
+        return browser;
     }
 
     /// <summary>Calls a method of ~/wsExcelImport.asmx over SOAP 1.1, as the Excel add-in does.</summary>
@@ -37,12 +46,12 @@ public class FinancialStatementsTests
         return xml.GetElementsByTagName(method + "Result")[0].InnerText;
     }
 
-    static string Signed(string password = Site.Password, string cin = Cin)
+    static string Signed(string password = Site.Password, string cin = null)
     {
-        return "<Compid>GALNELIO</Compid><Username>Administrator</Username><Psw>" + SecurityElement.Escape(password) + "</Psw><sCIN>" + cin + "</sCIN>" + Year;
+        return "<Compid>GALNELIO</Compid><Username>Administrator</Username><Psw>" + SecurityElement.Escape(password) + "</Psw><sCIN>" + (cin ?? Cin) + "</sCIN>" + Year;
     }
 
-    static string Save(string forms, string password = Site.Password, string cin = Cin)
+    static string Save(string forms, string password = Site.Password, string cin = null)
     {
         return Call("SaveRecord", Signed(password, cin) + "<sXMLData>" + SecurityElement.Escape(forms) + "</sXMLData>");
     }
@@ -50,7 +59,8 @@ public class FinancialStatementsTests
     [Fact]
     public void ExcelServiceSavesSheetsAndGivesThemBack()
     {
-        string client = Client();
+        string client;
+        Selected(out client);
         Assert.Equal("GALNELIO", Call("GetCompanyId", ""));
 
         Assert.Equal("<msgbox>Save TableName : tblMCA100000 </msgbox>", Save("<Forms><s100000><CurrentYear><ShareCapital FootNote=\"fully paid\">100</ShareCapital><FixedAssets>80</FixedAssets></CurrentYear>"
@@ -79,7 +89,8 @@ public class FinancialStatementsTests
     [Fact]
     public void ExcelServiceRefusesAWrongPasswordAnUnknownCinAndSheet()
     {
-        Client();
+        string client;
+        Selected(out client);
         Assert.Equal("<auth>Invalid UserName / Password</auth>", Save("<Forms/>", "wrong"));
         Assert.Equal("<auth>Invalid CIN Number</auth>", Save("<Forms/>", Site.Password, "U00000XX0000XXX000000"));
         Assert.Equal("<msgbox>Forms Name Not Match in database  </msgbox>", Save("<Forms><s999999><CurrentYear/></s999999></Forms>"));
@@ -88,11 +99,102 @@ public class FinancialStatementsTests
     [Fact]
     public void TextBlockIsSavedAndGivenBack()
     {
-        Client();
+        string client;
+        Selected(out client);
         string set = Call("SetTextBlock", Signed() + "<sXMLData>" + SecurityElement.Escape("<Forms><s100000><CurrentYear><ShareCapital>Issued and paid up</ShareCapital></CurrentYear></s100000></Forms>") + "</sXMLData>");
         Assert.Equal("<msgbox>save Record</msgbox>", set);
         var forms = new XmlDocument();
         forms.LoadXml(Call("GetTextBlock", Signed() + "<sSheetName>100000</sSheetName>"));
         Assert.StartsWith("Issued and paid up", forms.SelectSingleNode("/Forms/s100000/CurrentYear/ShareCapital").InnerText);
+    }
+
+    [Fact]
+    public void CustomReportSettingsAreAppliedForTheClientAndYear()
+    {
+        string client;
+        var browser = Selected(out client);
+        Site.Query("DELETE FROM tblCustomClientData WHERE nClientId = " + client);
+        string html = browser.Get("Forms/CustomUserMaster.aspx");
+        string status = Regex.Match(html, ">100100</span>.*?name=\"([^\"]*ddlStatus)\"", RegexOptions.Singleline).Groups[1].Value;
+        browser.PostBack(new Dictionary<string, string> { { status, "0" }, { Site.Form + "btnApply", "Apply" } });
+        Assert.Contains("alert('Custom Report Data updated successfully !');", browser.Html);
+        var saved = Site.Query("SELECT FormId, Status FROM tblCustomClientData WHERE nClientId = " + client + " AND nFinYear = '2011-2012' ORDER BY FormId, TableName");
+        Assert.Equal("0", saved.Select("FormId = '100100'")[0]["Status"]);
+        Assert.Equal("1", saved.Select("FormId = '100000'")[0]["Status"]);
+
+        // Shown again from the client's settings; Reset drops a change not applied.
+        html = browser.Get("Forms/CustomUserMaster.aspx");
+        Assert.Equal("0", Regex.Match(html, ">100100</span>.*?selected=\"selected\" value=\"(\\d)\"", RegexOptions.Singleline).Groups[1].Value);
+        browser.PostBack(new Dictionary<string, string> { { status, "1" }, { Site.Form + "btnReset", "Reset" } });
+        Assert.EndsWith("/Forms/CustomUserMaster.aspx", browser.Url);
+        Assert.Equal("0", Site.Query("SELECT Status FROM tblCustomClientData WHERE nClientId = " + client + " AND FormId = '100100'").Rows[0][0]);
+    }
+
+    static string BalanceSheet(string fixedAssets)
+    {
+        return Save("<Forms><s610000><CurrentYear><NameOfCompany>Rao Steels Ltd</NameOfCompany><DateOfStartOfReportingPeriod>2011-04-01</DateOfStartOfReportingPeriod>"
+            + "<DateOfEndOfReportingPeriod>2012-03-31</DateOfEndOfReportingPeriod><TypeofBalancesheet>Sources and application of funds [vertical format]</TypeofBalancesheet>"
+            + "<LevelOfRoundingUsedInFinancialStatements>Actual</LevelOfRoundingUsedInFinancialStatements></CurrentYear></s610000></Forms>")
+            + Save("<Forms><s100000><CurrentYear><ShareCapital>100</ShareCapital><ReservesAndSurplus>50</ReservesAndSurplus><FixedAssets>" + fixedAssets + "</FixedAssets>"
+            + "<NetCurrentAssets>30</NetCurrentAssets></CurrentYear></s100000></Forms>");
+    }
+
+    [Fact]
+    public void ValidationBeforeAReportFindsAFigureThatBreaksARule()
+    {
+        string client;
+        var browser = Selected(out client);
+        BalanceSheet("110");
+        browser.Get("Forms/frmExportExample.aspx");
+        browser.PostBack(new Dictionary<string, string> { { Site.Form + "btnPdfBS", "Balance Sheet (PDF)" } });
+        Assert.Contains("<td>100000</td><td>Total sources of funds do not equal total application of funds</td>", browser.Html);
+        // The calculated figures were refreshed first.
+        var totals = Site.Query("SELECT TotalSourcesOfFunds, TotalApplicationOfFunds FROM tblMCA100000 WHERE nClientId = " + client + " AND sFinYear = '2011-2012'");
+        Assert.Equal("150.00 140.00", totals.Rows[0][0] + " " + totals.Rows[0][1]);
+    }
+
+    /// <summary>The newest report of the client made in ~/attachments (PD_ or WD_), with the given extension.</summary>
+    static string Report(string prefix, string client, string extension)
+    {
+        return new DirectoryInfo(Path.Combine(SiteFixture.Root, "web", "attachments")).GetFiles(prefix + "2011-2012*" + client + "-*" + extension)
+            .OrderBy(f => f.LastWriteTimeUtc).Last().FullName;
+    }
+
+    [Fact]
+    public void PdfAndWordReportsAreMadeFromTheSavedFigures()
+    {
+        string client;
+        var browser = Selected(out client);
+        // The exports write into ~/attachments, which the message page makes.
+        browser.Get("forms/Mesage.aspx?MessageId=AccessPermission");
+        browser.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", Site.Form + "lnkPermission" } });
+        BalanceSheet("120");
+
+        browser.Get("Forms/frmExportExample.aspx");
+        browser.PostBack(new Dictionary<string, string> { { Site.Form + "btnPdfBS", "Balance Sheet (PDF)" } });
+        Assert.StartsWith("%PDF-", browser.Html);
+        string text = "";
+        byte[] pdf = File.ReadAllBytes(Report("PD_", client, ".pdf"));
+        foreach (Match stream in Regex.Matches(Encoding.GetEncoding(28591).GetString(pdf), "stream\r?\n(.*?)endstream", RegexOptions.Singleline))
+        {
+            var deflated = new DeflateStream(new MemoryStream(Encoding.GetEncoding(28591).GetBytes(stream.Groups[1].Value), 2, stream.Groups[1].Value.Length - 2), CompressionMode.Decompress);
+            text += new StreamReader(deflated, Encoding.GetEncoding(28591)).ReadToEnd();
+        }
+        Assert.Contains("(Standalone Balance Sheet for period 01/04/2011 to 31/03/2012)", text);
+        Assert.Contains("(Balance sheet [Abstract])", text);
+        Assert.Contains("(150.00)", text);
+
+        browser.Get("Forms/frmExportExample.aspx");
+        browser.PostBack(new Dictionary<string, string> { { Site.Form + "btnDocxBS", "Balance Sheet (Word)" } });
+        Assert.StartsWith("PK", browser.Html);
+        using (var docx = ZipFile.OpenRead(Report("WD_", client, ".docx")))
+        {
+            Assert.NotNull(docx.GetEntry("[Content_Types].xml"));
+            Assert.Contains("TableGrid", new StreamReader(docx.GetEntry("word/styles.xml").Open()).ReadToEnd());
+            var document = new XmlDocument();
+            document.Load(docx.GetEntry("word/document.xml").Open());
+            Assert.Contains("Standalone Balance Sheet for period 01/04/2011 to 31/03/2012", document.InnerText);
+            Assert.Contains("Total sources of funds150.00", document.InnerText.Replace("  ", ""));
+        }
     }
 }
