@@ -286,3 +286,116 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Imports and viewers
+-- When a client was added (XMLImport).
+ALTER TABLE tblClientMaster ADD dInsertDate datetime NULL;
+
+-- Forms of a client's filing that FrmImportClient copies from one client to another: the tags
+-- of each form for a client, report type (nIsConsolidate) and year.
+CREATE TABLE tblMCA620000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  nClientId int NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0,
+  sFinYear varchar(20) NOT NULL,
+  TagName varchar(200) NOT NULL,
+  TagValue text,
+  uInsertBy int,
+  dInsertDate datetime
+);
+CREATE TABLE tblMCA630000 LIKE tblMCA620000;
+CREATE TABLE tblMCA400100 LIKE tblMCA620000;
+CREATE TABLE tblMCA400200 LIKE tblMCA620000;
+
+-- The rows of the financial-statement forms that grid.aspx draws, in nOrder; formulas refer to
+-- the grid's cells (column B current year, C previous year).
+CREATE TABLE tblSYFormsDetail (
+  FormNumber varchar(20) NOT NULL,
+  nOrder int NOT NULL,
+  DataType varchar(20) NOT NULL,
+  Label varchar(500) NOT NULL,
+  TagName varchar(200) NOT NULL DEFAULT '',
+  cYearCal varchar(500) NOT NULL DEFAULT '',
+  pYearCal varchar(500) NOT NULL DEFAULT '',
+  ApplyYear varchar(5) NOT NULL DEFAULT '',
+  PRIMARY KEY (FormNumber, nOrder)
+);
+
+INSERT INTO tblSYFormsDetail (FormNumber, nOrder, DataType, Label, TagName, cYearCal, pYearCal, ApplyYear) VALUES
+  ('100100', 1, 'h2', 'Share capital', '', '', '', ''),
+  ('100100', 2, 'list', 'Type of share', 'TypeOfShare', '', '', ''),
+  ('100100', 3, 'monetary', 'Authorised share capital', 'AuthorisedShareCapital', '', '', 'B'),
+  ('100100', 4, 'monetary', 'Subscribed and fully paid up share capital', 'SubscribedAndFullyPaidUpShareCapital', '', '', 'B'),
+  ('100100', 5, 'monetary', 'Subscribed but not fully paid up share capital', 'SubscribedButNotFullyPaidUpShareCapital', '', '', 'B'),
+  ('100100', 6, 'monetary', 'Total subscribed share capital', 'SubscribedShareCapital', '=B4+B5', '=C4+C5', 'B');
+
+-- Files downloaded through clsDBOperation.DownloadableProduct_Tracking.
+CREATE TABLE tblDownloadTracking (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  sFileName varchar(200) NOT NULL,
+  uCompID uuid NULL,
+  nUserId int NULL,
+  sIPAddress varchar(50),
+  dDownloadDate datetime NOT NULL
+);
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (130, NULL, 'Import', '', 0, 130),
+  (131, 130, 'Import from other Company', '~/Forms/FrmImportClient.aspx', 1, 1),
+  (132, 130, 'XML Import', '~/Forms/XMLImport.aspx', 0, 2),
+  (133, 130, 'XML Viewer', '~/Forms/FrmXmlViewer.aspx', 0, 3),
+  (134, 130, 'Financial Statement Grid', '~/Forms/grid.aspx', 0, 4),
+  (135, 130, 'Download SOAP Toolkit', '~/Forms/frmImportExcelNew.aspx', 0, 5);
+
+DELIMITER //
+
+-- The firm's active clients, after the empty choice (0) that the lists' validators refuse.
+CREATE PROCEDURE SP_GETCLIENT(uCompID uuid)
+BEGIN
+  SELECT 0 AS nClientId, 'Select One' AS sCompanyName
+  UNION ALL
+  SELECT c.nClientId, c.sCompanyName FROM tblClientMaster c WHERE c.uCompID = uCompID AND c.nStatus = 1
+  ORDER BY nClientId <> 0, sCompanyName;
+END //
+
+-- Copies the rows of the named form tables ("tblMCA620000,tblMCA630000") of one client and
+-- report type for the year into another, in place of that client's rows.
+CREATE PROCEDURE SP_ImportOneClientToAnother(FromClientId int, FromConsolidated int, ToClientId int,
+  ToConsolidated int, CYear varchar(20), InsertBy int, TableName varchar(500))
+BEGIN
+  DECLARE sList varchar(501) DEFAULT CONCAT(TableName, ',');
+  DECLARE sTable varchar(100);
+  WHILE sList <> '' DO
+    SET sTable = SUBSTRING_INDEX(sList, ',', 1);
+    SET sList = SUBSTRING(sList, LENGTH(sTable) + 2);
+    IF sTable REGEXP '^tblMCA[0-9]{6}$' THEN
+      EXECUTE IMMEDIATE CONCAT('DELETE FROM ', sTable, ' WHERE nClientId = ? AND nIsConsolidate = ? AND sFinYear = ?')
+        USING ToClientId, ToConsolidated, CYear;
+      EXECUTE IMMEDIATE CONCAT('INSERT INTO ', sTable, ' (uCompID, nClientId, nIsConsolidate, sFinYear, TagName,',
+        ' TagValue, uInsertBy, dInsertDate) SELECT t.uCompID, ?, ?, t.sFinYear, t.TagName, t.TagValue, ?, NOW()',
+        ' FROM ', sTable, ' t WHERE t.nClientId = ? AND t.nIsConsolidate = ? AND t.sFinYear = ?')
+        USING ToClientId, ToConsolidated, InsertBy, FromClientId, FromConsolidated, CYear;
+    END IF;
+  END WHILE;
+END //
+
+-- The rows of a financial-statement form.
+CREATE PROCEDURE spSYFormsDetail(Action varchar(50), FormNumber varchar(20))
+BEGIN
+  IF Action = 'GetControl' THEN
+    SELECT f.DataType, f.Label, f.cYearCal, f.pYearCal, f.TagName, f.ApplyYear FROM tblSYFormsDetail f
+    WHERE f.FormNumber = FormNumber ORDER BY f.nOrder;
+  END IF;
+END //
+
+CREATE PROCEDURE spDownloadTracking(Action varchar(50), sFileName varchar(200), uCompID uuid,
+  nUserId int, sIPAddress varchar(50))
+BEGIN
+  IF Action = 'Insert' THEN
+    INSERT INTO tblDownloadTracking (sFileName, uCompID, nUserId, sIPAddress, dDownloadDate)
+    VALUES (sFileName, uCompID, nUserId, sIPAddress, NOW());
+  END IF;
+END //
+
+DELIMITER ;

@@ -121,9 +121,16 @@ public class clsDBOperation
         }
     }
 
-    /// <summary>Sends a file of the given folder to the browser as a download.</summary>
+    /// <summary>Sends a file of the given folder to the browser as a download, and records the download.</summary>
     public void DownloadableProduct_Tracking(string sFolderPath, string sFileName)
     {
+        Hashtable hst = new Hashtable();
+        hst.Add("Action", "Insert");
+        hst.Add("sFileName", sFileName);
+        hst.Add("uCompID", HttpContext.Current.Session["CompID"]);
+        hst.Add("nUserId", HttpContext.Current.Session["UserID"]);
+        hst.Add("sIPAddress", HttpContext.Current.Request.UserHostAddress);
+        ExecuteNonQuery("spDownloadTracking", CommandType.StoredProcedure, hst);
         HttpResponse response = HttpContext.Current.Response;
         response.Clear();
         response.ContentType = "application/octet-stream";

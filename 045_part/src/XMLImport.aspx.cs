@@ -28,7 +28,7 @@ public partial class Forms_XMLImport : System.Web.UI.Page, System.Web.SessionSta
             {
                 PathToSave = Path.GetFileName(ofdAttachment1.PostedFile.FileName);
 
-                PathToSave = "attachments/" + PathToSave;
+                PathToSave = "../attachments/" + PathToSave;
                 ofdAttachment1.PostedFile.SaveAs(Server.MapPath(PathToSave));
                 if (BllXML.IsExistClientCode(txtClientCode.Text))
                 {

@@ -1,8 +1,9 @@
 // Stand-in for the AjaxControlToolkit library: while its target validator is failing, shows the
-// validator's ErrorMessage in a small box beside the validated control (right of it, or left of
-// it with PopupPosition Left). The box follows the validator's client-side state (the validation
-// script's per-validator valid flag), falls back to the server-side IsValid when the validator has
-// no client script (or is not rendered), and hides on click until the validator passes again.
+// validator's ErrorMessage in a small box beside the validated control (right of it, left of it
+// with PopupPosition Left, above its right end with TopRight). The box follows the validator's
+// client-side state (the validation script's per-validator valid flag), falls back to the
+// server-side IsValid when the validator has no client script (or is not rendered), and hides on
+// click until the validator passes again.
 using System;
 using System.Web.UI.WebControls;
 
@@ -11,7 +12,8 @@ namespace AjaxControlToolkit
     public enum ValidatorCalloutPosition
     {
         Right,
-        Left
+        Left,
+        TopRight
     }
 
     public class ValidatorCalloutExtender : ExtenderBase
@@ -53,7 +55,8 @@ namespace AjaxControlToolkit
                 "b.onclick=function(){b.closed=true;b.style.display='none';};" +
                 "b.appendChild(document.createTextNode(" + Js(message) + "));document.body.appendChild(b);}" +
                 "if(b.closed)return;b.style.display='block';" +
-                "var x=window.pageXOffset||0,y=window.pageYOffset||0;b.style.top=(r.top+y)+'px';" +
+                "var x=window.pageXOffset||0,y=window.pageYOffset||0;b.style.top=(r.top+y" +
+                (PopupPosition == ValidatorCalloutPosition.TopRight ? "-b.offsetHeight-6" : "") + ")+'px';" +
                 (PopupPosition == ValidatorCalloutPosition.Left
                     ? "b.style.left=Math.max(0,r.left+x-b.offsetWidth-6)+'px';"
                     : "b.style.left=(r.right+x+6)+'px';") +

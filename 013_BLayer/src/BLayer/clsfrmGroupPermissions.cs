@@ -18,5 +18,14 @@ namespace BLayer
             DataTable dt = objMain.GetDataTable("spMessage", CommandType.StoredProcedure, hst);
             ltMessage.Text = dt.Rows.Count > 0 ? dt.Rows[0]["sMessage"].ToString() : "";
         }
+
+        /// <summary>
+        /// Whether a user may do what a right names: 1 allowed, 0 refused. An edition without
+        /// user-rights management (bNotRegistered) gives every right.
+        /// </summary>
+        public int UserRights(int nUserId, string sRight, bool bNotRegistered)
+        {
+            return bNotRegistered ? 1 : 0;
+        }
     }
 }

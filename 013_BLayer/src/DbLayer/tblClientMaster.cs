@@ -69,5 +69,8 @@ namespace DbLayer
 
         [Column]
         public DateTime dDateofIncorporation { get; set; }
+
+        [Column]
+        public DateTime? dInsertDate { get; set; }
     }
 }

@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/Forms/MasterPage.master" AutoEventWireup="true"
-    CodeFile="XMLImport.aspx.cs" Inherits="Forms_XMLImport" EnableEventValidation="false"
+    CodeBehind="XMLImport.aspx.cs" Inherits="Forms_XMLImport" EnableEventValidation="false"
     Theme="skinfile" StylesheetTheme="skinfile" %>
 
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="cc1" %>

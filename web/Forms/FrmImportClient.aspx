@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/Forms/MasterPage.master" AutoEventWireup="true" CodeFile="FrmImportClient.aspx.cs" Inherits="Forms_FrmImportClient" Title="" EnableEventValidation="false" Theme="skinfile" StyleSheetTheme="skinfile" %>
+<%@ Page Language="C#" MasterPageFile="~/Forms/MasterPage.master" AutoEventWireup="true" CodeBehind="FrmImportClient.aspx.cs" Inherits="Forms_FrmImportClient" Title="" EnableEventValidation="false" Theme="skinfile" StyleSheetTheme="skinfile" %>
 
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="cc1" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="Server">
