@@ -36,6 +36,19 @@ public class Browser
         return Read(client.PostAsync(FormAction(), new FormUrlEncodedContent(form)).Result);
     }
 
+    /// <summary>Posts the current page's form back as multipart/form-data, with one file.</summary>
+    public string PostFile(IDictionary<string, string> fields, string fileField, string fileName, byte[] content)
+    {
+        var form = HiddenFields();
+        foreach (var field in fields)
+            form[field.Key] = field.Value;
+        var body = new MultipartFormDataContent();
+        foreach (var field in form)
+            body.Add(new StringContent(field.Value), field.Key);
+        body.Add(new ByteArrayContent(content), fileField, fileName);
+        return Read(client.PostAsync(FormAction(), body).Result);
+    }
+
     /// <summary>Sends a client callback to the current page, as WebForm_DoCallback does.</summary>
     public string Callback(string target, string argument)
     {
