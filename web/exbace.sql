@@ -287,114 +287,6 @@ END //
 
 DELIMITER ;
 
--- Imports and viewers
--- When a client was added (XMLImport).
-ALTER TABLE tblClientMaster ADD dInsertDate datetime NULL;
-
--- Forms of a client's filing that FrmImportClient copies from one client to another: the tags
--- of each form for a client, report type (nIsConsolidate) and year.
-CREATE TABLE tblMCA620000 (
-  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  uCompID uuid NOT NULL,
-  nClientId int NOT NULL,
-  nIsConsolidate int NOT NULL DEFAULT 0,
-  sFinYear varchar(20) NOT NULL,
-  TagName varchar(200) NOT NULL,
-  TagValue text,
-  uInsertBy int,
-  dInsertDate datetime
-);
-CREATE TABLE tblMCA630000 LIKE tblMCA620000;
-CREATE TABLE tblMCA400100 LIKE tblMCA620000;
-CREATE TABLE tblMCA400200 LIKE tblMCA620000;
-
--- The rows of the financial-statement forms that grid.aspx draws, in nOrder; formulas refer to
--- the grid's cells (column B current year, C previous year).
-CREATE TABLE tblSYFormsDetail (
-  FormNumber varchar(20) NOT NULL,
-  nOrder int NOT NULL,
-  DataType varchar(20) NOT NULL,
-  Label varchar(500) NOT NULL,
-  TagName varchar(200) NOT NULL DEFAULT '',
-  cYearCal varchar(500) NOT NULL DEFAULT '',
-  pYearCal varchar(500) NOT NULL DEFAULT '',
-  ApplyYear varchar(5) NOT NULL DEFAULT '',
-  PRIMARY KEY (FormNumber, nOrder)
-);
-
-INSERT INTO tblSYFormsDetail (FormNumber, nOrder, DataType, Label, TagName, cYearCal, pYearCal, ApplyYear) VALUES
-  ('100100', 1, 'h2', 'Share capital', '', '', '', ''),
-  ('100100', 2, 'list', 'Type of share', 'TypeOfShare', '', '', ''),
-  ('100100', 3, 'monetary', 'Authorised share capital', 'AuthorisedShareCapital', '', '', 'B'),
-  ('100100', 4, 'monetary', 'Subscribed and fully paid up share capital', 'SubscribedAndFullyPaidUpShareCapital', '', '', 'B'),
-  ('100100', 5, 'monetary', 'Subscribed but not fully paid up share capital', 'SubscribedButNotFullyPaidUpShareCapital', '', '', 'B'),
-  ('100100', 6, 'monetary', 'Total subscribed share capital', 'SubscribedShareCapital', '=B4+B5', '=C4+C5', 'B');
-
--- Files downloaded through clsDBOperation.DownloadableProduct_Tracking.
-CREATE TABLE tblDownloadTracking (
-  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  sFileName varchar(200) NOT NULL,
-  uCompID uuid NULL,
-  nUserId int NULL,
-  sIPAddress varchar(50),
-  dDownloadDate datetime NOT NULL
-);
-
-INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
-  (130, NULL, 'Import', '', 0, 130),
-  (131, 130, 'Import from other Company', '~/Forms/FrmImportClient.aspx', 1, 1),
-  (132, 130, 'XML Import', '~/Forms/XMLImport.aspx', 0, 2),
-  (133, 130, 'XML Viewer', '~/Forms/FrmXmlViewer.aspx', 0, 3),
-  (134, 130, 'Financial Statement Grid', '~/Forms/grid.aspx', 0, 4),
-  (135, 130, 'Download SOAP Toolkit', '~/Forms/frmImportExcelNew.aspx', 0, 5);
-
-DELIMITER //
-
--- The firm's active clients, after the empty choice (0) that the lists' validators refuse.
-CREATE PROCEDURE SP_GETCLIENT(uCompID uuid)
-BEGIN
-  SELECT 0 AS nClientId, 'Select One' AS sCompanyName
-  UNION ALL
-  SELECT c.nClientId, c.sCompanyName FROM tblClientMaster c WHERE c.uCompID = uCompID AND c.nStatus = 1
-  ORDER BY nClientId <> 0, sCompanyName;
-END //
-
--- Copies the rows of the named form tables ("tblMCA620000,tblMCA630000") of one client and
--- report type for the year into another, in place of that client's rows.
-CREATE PROCEDURE SP_ImportOneClientToAnother(FromClientId int, FromConsolidated int, ToClientId int,
-  ToConsolidated int, CYear varchar(20), InsertBy int, TableName varchar(500))
-BEGIN
-  DECLARE sList varchar(501) DEFAULT CONCAT(TableName, ',');
-  DECLARE sTable varchar(100);
-  WHILE sList <> '' DO
-    SET sTable = SUBSTRING_INDEX(sList, ',', 1);
-    SET sList = SUBSTRING(sList, LENGTH(sTable) + 2);
-    IF sTable REGEXP '^tblMCA[0-9]{6}$' THEN
-      EXECUTE IMMEDIATE CONCAT('DELETE FROM ', sTable, ' WHERE nClientId = ? AND nIsConsolidate = ? AND sFinYear = ?')
-        USING ToClientId, ToConsolidated, CYear;
-      EXECUTE IMMEDIATE CONCAT('INSERT INTO ', sTable, ' (uCompID, nClientId, nIsConsolidate, sFinYear, TagName,',
-        ' TagValue, uInsertBy, dInsertDate) SELECT t.uCompID, ?, ?, t.sFinYear, t.TagName, t.TagValue, ?, NOW()',
-        ' FROM ', sTable, ' t WHERE t.nClientId = ? AND t.nIsConsolidate = ? AND t.sFinYear = ?')
-        USING ToClientId, ToConsolidated, InsertBy, FromClientId, FromConsolidated, CYear;
-    END IF;
-  END WHILE;
-END //
-
--- The rows of a financial-statement form.
-CREATE PROCEDURE spSYFormsDetail(Action varchar(50), FormNumber varchar(20))
-BEGIN
-  IF Action = 'GetControl' THEN
-    SELECT f.DataType, f.Label, f.cYearCal, f.pYearCal, f.TagName, f.ApplyYear FROM tblSYFormsDetail f
-    WHERE f.FormNumber = FormNumber ORDER BY f.nOrder;
-  END IF;
-END //
-
-CREATE PROCEDURE spDownloadTracking(Action varchar(50), sFileName varchar(200), uCompID uuid,
-  nUserId int, sIPAddress varchar(50))
-BEGIN
-  IF Action = 'Insert' THEN
-    INSERT INTO tblDownloadTracking (sFileName, uCompID, nUserId, sIPAddress, dDownloadDate)
-    VALUES (sFileName, uCompID, nUserId, sIPAddress, NOW());
 -- Users, groups and their rights
 -- A group's users, its rights (nAllow 1 allowed, 0 refused; no row: not set), the clients it
 -- may work on (nClientId 0: all) and its access to the pages that work on a client (nAccess 1
@@ -542,6 +434,11 @@ BEGIN
     SELECT m.nMenuId, m.sMenuName, IFNULL(gm.nAccess = 1, 0) AS bRead, IFNULL(gm.nAccess = 2, 0) AS bEdit
     FROM tblMenu m LEFT JOIN tblGroupMenu gm ON gm.nMenuId = m.nMenuId AND gm.nGroupId = nGroupId
     WHERE m.bNeedClient = 1 ORDER BY m.nOrder;
+  END IF;
+END //
+
+DELIMITER ;
+
 -- Backup and restore, mail configurations, the admin frame, the company sign-up and the CMS pages
 CREATE TABLE tblCountry (
   nCountryID int NOT NULL PRIMARY KEY,
@@ -630,6 +527,321 @@ BEGIN
   IF Action = 'CheckPermission' THEN
     SELECT EXISTS (SELECT 1 FROM tblAdminMenuClient c JOIN tblAdminMenu m ON m.nMenuId = c.nMenuId
       WHERE c.nUserID = nUserID AND m.sUrlPath = sUrlPath) AS IsCheck;
+  END IF;
+END //
+
+DELIMITER ;
+
+-- Taxonomies, their plans and features, and plans given to companies. A deleted taxonomy, plan
+-- or company's plan keeps its row with nStatus 0.
+CREATE TABLE tblTaxonomyMaster (
+  nTaxonomyID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  sTaxonomyShortName varchar(75) NOT NULL,
+  sTaxonomyFullName varchar(75) NOT NULL,
+  nStatus int NOT NULL DEFAULT 1
+);
+
+CREATE TABLE tblTaxonomyPlan (
+  nPlanID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nTaxonomyID int NOT NULL,
+  sPlanFullName varchar(75) NOT NULL,
+  nStatus int NOT NULL DEFAULT 1
+);
+
+-- The features a plan can give; no page keeps this list.
+CREATE TABLE tblTaxonomyFeatures (
+  nFeaturesID int NOT NULL PRIMARY KEY,
+  sFeaturesFullName varchar(100) NOT NULL
+);
+
+CREATE TABLE tblTaxonomyAssignFeature (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nPlanID int NOT NULL,
+  nFeaturesID int NOT NULL,
+  sPlanName varchar(100),
+  sPlanValue varchar(100)
+);
+
+CREATE TABLE tblTaxonomyAssignCompany (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nTaxonomyID int NOT NULL,
+  nPlanID int NOT NULL,
+  uCompID uuid NOT NULL,
+  nStatus int NOT NULL DEFAULT 1
+);
+
+INSERT INTO tblTaxonomyFeatures (nFeaturesID, sFeaturesFullName) VALUES
+  (1, 'Clients'), (2, 'Users'), (3, 'Financial years'), (4, 'Import from Excel'),
+  (5, 'Export to PDF and Word'), (6, 'Backup and restore');
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (110, NULL, 'Taxonomy', '', 0, 11),
+  (111, 110, 'Taxonomies', '~/Forms/FrmTaxonomyMaster.aspx', 0, 1),
+  (112, 110, 'Plans', '~/Forms/FrmTaxonomyPlan.aspx', 0, 2),
+  (113, 110, 'Plan Features', '~/Forms/FrmTaxonomyAssignFeature.aspx', 0, 3),
+  (114, 110, 'Plans of Companies', '~/Forms/FrmTaxonomyPlanToCompany.aspx', 0, 4);
+
+DELIMITER //
+
+CREATE PROCEDURE spTaxonomy(Action varchar(50), nId int, nTaxonomyID int,
+  sTaxonomyShortName varchar(75), sTaxonomyFullName varchar(75), nStatus int, nPlanID int,
+  sPlanFullName varchar(75), nFeaturesID int, sPlanName varchar(100), sPlanValue varchar(100),
+  uCompID uuid)
+BEGIN
+  IF Action = 'GetTaxonomy' THEN
+    SELECT t.nTaxonomyID, t.sTaxonomyShortName, t.sTaxonomyFullName FROM tblTaxonomyMaster t
+    WHERE t.nStatus = 1 ORDER BY t.nTaxonomyID;
+  ELSEIF Action = 'GetTaxonomyByID' THEN
+    SELECT t.* FROM tblTaxonomyMaster t WHERE t.nTaxonomyID = nTaxonomyID;
+  ELSEIF Action = 'InsertTaxonomy' THEN
+    INSERT INTO tblTaxonomyMaster (sTaxonomyShortName, sTaxonomyFullName, nStatus)
+    VALUES (sTaxonomyShortName, sTaxonomyFullName, nStatus);
+  ELSEIF Action = 'UpdateTaxonomy' THEN
+    UPDATE tblTaxonomyMaster t SET t.sTaxonomyShortName = sTaxonomyShortName,
+      t.sTaxonomyFullName = sTaxonomyFullName, t.nStatus = nStatus WHERE t.nTaxonomyID = nTaxonomyID;
+  ELSEIF Action = 'DeleteTaxonomy' THEN
+    UPDATE tblTaxonomyMaster t SET t.nStatus = 0 WHERE t.nTaxonomyID = nTaxonomyID;
+  ELSEIF Action = 'GetPlan' THEN
+    SELECT p.nPlanID, p.sPlanFullName FROM tblTaxonomyPlan p
+    WHERE p.nTaxonomyID = nTaxonomyID AND p.nStatus = 1 ORDER BY p.nPlanID;
+  ELSEIF Action = 'GetPlanByID' THEN
+    SELECT p.* FROM tblTaxonomyPlan p WHERE p.nPlanID = nPlanID;
+  ELSEIF Action = 'InsertPlan' THEN
+    INSERT INTO tblTaxonomyPlan (nTaxonomyID, sPlanFullName, nStatus) VALUES (nTaxonomyID, sPlanFullName, nStatus);
+  ELSEIF Action = 'UpdatePlan' THEN
+    UPDATE tblTaxonomyPlan p SET p.nTaxonomyID = nTaxonomyID, p.sPlanFullName = sPlanFullName,
+      p.nStatus = nStatus WHERE p.nPlanID = nPlanID;
+  ELSEIF Action = 'DeletePlan' THEN
+    UPDATE tblTaxonomyPlan p SET p.nStatus = 0 WHERE p.nPlanID = nPlanID;
+  ELSEIF Action = 'GetAssignFeature' THEN
+    SELECT IFNULL(a.nId, 0) AS nId, f.nFeaturesID, f.sFeaturesFullName, a.sPlanName, a.sPlanValue
+    FROM tblTaxonomyFeatures f
+    LEFT JOIN tblTaxonomyAssignFeature a ON a.nFeaturesID = f.nFeaturesID AND a.nPlanID = nPlanID
+    ORDER BY f.nFeaturesID;
+  ELSEIF Action = 'GetAssignFeatureByID' THEN
+    SELECT a.* FROM tblTaxonomyAssignFeature a WHERE a.nId = nId;
+  ELSEIF Action = 'InsertAssignFeature' THEN
+    INSERT INTO tblTaxonomyAssignFeature (nPlanID, nFeaturesID, sPlanName, sPlanValue)
+    VALUES (nPlanID, nFeaturesID, sPlanName, sPlanValue);
+  ELSEIF Action = 'UpdateAssignFeature' THEN
+    UPDATE tblTaxonomyAssignFeature a SET a.nPlanID = nPlanID, a.nFeaturesID = nFeaturesID,
+      a.sPlanName = sPlanName, a.sPlanValue = sPlanValue WHERE a.nId = nId;
+  ELSEIF Action = 'DeleteAssignFeature' THEN
+    DELETE FROM tblTaxonomyAssignFeature WHERE tblTaxonomyAssignFeature.nId = nId;
+  ELSEIF Action = 'GetAssignCompany' THEN
+    SELECT a.nId, a.nPlanID, a.uCompID, c.sCompanyName, p.sPlanFullName
+    FROM tblTaxonomyAssignCompany a JOIN tblCompany c ON c.uCompID = a.uCompID
+    JOIN tblTaxonomyPlan p ON p.nPlanID = a.nPlanID
+    WHERE a.nTaxonomyID = nTaxonomyID AND a.nStatus = 1 ORDER BY c.sCompanyName;
+  ELSEIF Action = 'GetAssignCompanyByID' THEN
+    SELECT a.* FROM tblTaxonomyAssignCompany a WHERE a.nId = nId;
+  ELSEIF Action = 'GetAssignCompanyByCompany' THEN
+    SELECT a.* FROM tblTaxonomyAssignCompany a
+    WHERE a.uCompID = uCompID AND a.nStatus = 1 AND a.nId <> nId;
+  ELSEIF Action = 'InsertAssignCompany' THEN
+    INSERT INTO tblTaxonomyAssignCompany (nTaxonomyID, nPlanID, uCompID, nStatus)
+    VALUES (nTaxonomyID, nPlanID, uCompID, nStatus);
+  ELSEIF Action = 'UpdateAssignCompany' THEN
+    UPDATE tblTaxonomyAssignCompany a SET a.nTaxonomyID = nTaxonomyID, a.nPlanID = nPlanID,
+      a.uCompID = uCompID, a.nStatus = nStatus WHERE a.nId = nId;
+  ELSEIF Action = 'DeleteAssignCompany' THEN
+    UPDATE tblTaxonomyAssignCompany a SET a.nStatus = 0 WHERE a.nId = nId;
+  END IF;
+END //
+
+DELIMITER ;
+
+-- Clients and financial years
+-- The program's lists (clsFillControl.FillItemList): 1 taxonomies, 2 company types, 3 types of
+-- company, 4 share capital, 5 classes of company.
+CREATE TABLE tblItemList (
+  nListId int NOT NULL,
+  nItemId int NOT NULL,
+  sItemName varchar(200) NOT NULL,
+  PRIMARY KEY (nListId, nItemId)
+);
+
+INSERT INTO tblItemList (nListId, nItemId, sItemName) VALUES
+  (1, 1, 'Commercial and Industrial'), (1, 2, 'Banking'), (1, 3, 'Insurance'), (1, 4, 'Power'),
+  (1, 5, 'Non-Banking Financial Company'),
+  (2, 1, 'Company limited by shares'), (2, 2, 'Company limited by guarantee'), (2, 3, 'Unlimited company'),
+  (3, 1, 'Non-government company'), (3, 2, 'Union government company'), (3, 3, 'State government company'),
+  (3, 4, 'Subsidiary of foreign company'), (3, 5, 'Guarantee and association company'),
+  (4, 1, 'Having share capital'), (4, 2, 'Not having share capital'),
+  (5, 1, 'Public'), (5, 2, 'Private');
+
+-- General information of a client's filing for a year.
+CREATE TABLE tblMCA610000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  nClientId int NOT NULL,
+  sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0,
+  NameOfCompany varchar(200),
+  CorporateIdentityNumber varchar(50),
+  PermanentAccountNumberOfEntity varchar(20),
+  AddressOfRegisteredOfficeOfCompany varchar(700),
+  TypeOfIndustry varchar(200),
+  NatureOfReportStandaloneConsolidated varchar(50)
+);
+
+CREATE OR REPLACE VIEW vwClientMaster AS
+  SELECT c.nClientId, c.uCompID, c.sClientCode, c.sCIN, c.sCompanyName, c.nCompanyType, c.nStatus,
+    c.sPermanentAccountNo,
+    CONCAT_WS(', ', NULLIF(c.sAddress1, ''), NULLIF(c.sAddress2, ''), NULLIF(c.sCityName, ''),
+      s.sStateName, NULLIF(c.sPinCode, '')) AS FullAddress,
+    t.sItemName AS TaxonomyType
+  FROM tblClientMaster c
+  LEFT JOIN tblState s ON s.nStateID = c.nStateId
+  LEFT JOIN tblItemList t ON t.nListId = 1 AND t.nItemId = c.nTaxonomyId;
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (80, NULL, 'Company', '', 0, 80),
+  (81, 80, 'Select Company', '~/Forms/frmSelectClientMaster.aspx', 0, 1),
+  (82, 80, 'Select Year', '~/Forms/frmSelectYear.aspx', 0, 2);
+
+DELIMITER //
+
+-- The lists of clsFillControl: items of a list, countries, states of a country (in capitals),
+-- districts of a state.
+CREATE PROCEDURE spFillTxControl(Action varchar(50), nId int)
+BEGIN
+  IF Action = 'ItemList' THEN
+    SELECT i.nItemId AS nId, i.sItemName AS sName FROM tblItemList i
+    WHERE i.nListId = nId ORDER BY i.nItemId;
+  ELSEIF Action = 'Countries' THEN
+    SELECT c.nCountryID AS nId, c.sCountryName AS sName FROM tblCountry c ORDER BY c.sCountryName;
+  ELSEIF Action = 'States' THEN
+    SELECT s.nStateID AS nId, UPPER(s.sStateName) AS sName FROM tblState s
+    WHERE s.nCountryID = nId ORDER BY s.sStateName;
+  ELSEIF Action = 'Districts' THEN
+    SELECT c.nCityID AS nId, c.sCityName AS sName FROM tblCity c
+    WHERE c.nStateID = nId ORDER BY c.sCityName;
+  END IF;
+END //
+
+-- A client's filed data: 'Check' for the year (its CIN can no longer change), 'Get' for any year
+-- (it can no longer be deleted).
+CREATE PROCEDURE spCIN(Action varchar(50), uCompID uuid, nClientId int, sFinYear varchar(20))
+BEGIN
+  IF Action = 'Check' THEN
+    SELECT g.nId FROM tblMCA610000 g
+    WHERE g.uCompID = uCompID AND g.nClientId = nClientId AND g.sFinYear = sFinYear;
+  ELSEIF Action = 'Get' THEN
+    SELECT g.nId FROM tblMCA610000 g WHERE g.uCompID = uCompID AND g.nClientId = nClientId;
+  END IF;
+END //
+
+DELIMITER ;
+
+-- Imports and viewers
+-- When a client was added (XMLImport).
+ALTER TABLE tblClientMaster ADD dInsertDate datetime NULL;
+
+-- Forms of a client's filing that FrmImportClient copies from one client to another: the tags
+-- of each form for a client, report type (nIsConsolidate) and year.
+CREATE TABLE tblMCA620000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  nClientId int NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0,
+  sFinYear varchar(20) NOT NULL,
+  TagName varchar(200) NOT NULL,
+  TagValue text,
+  uInsertBy int,
+  dInsertDate datetime
+);
+CREATE TABLE tblMCA630000 LIKE tblMCA620000;
+CREATE TABLE tblMCA400100 LIKE tblMCA620000;
+CREATE TABLE tblMCA400200 LIKE tblMCA620000;
+
+-- The rows of the financial-statement forms that grid.aspx draws, in nOrder; formulas refer to
+-- the grid's cells (column B current year, C previous year).
+CREATE TABLE tblSYFormsDetail (
+  FormNumber varchar(20) NOT NULL,
+  nOrder int NOT NULL,
+  DataType varchar(20) NOT NULL,
+  Label varchar(500) NOT NULL,
+  TagName varchar(200) NOT NULL DEFAULT '',
+  cYearCal varchar(500) NOT NULL DEFAULT '',
+  pYearCal varchar(500) NOT NULL DEFAULT '',
+  ApplyYear varchar(5) NOT NULL DEFAULT '',
+  PRIMARY KEY (FormNumber, nOrder)
+);
+
+INSERT INTO tblSYFormsDetail (FormNumber, nOrder, DataType, Label, TagName, cYearCal, pYearCal, ApplyYear) VALUES
+  ('100100', 1, 'h2', 'Share capital', '', '', '', ''),
+  ('100100', 2, 'list', 'Type of share', 'TypeOfShare', '', '', ''),
+  ('100100', 3, 'monetary', 'Authorised share capital', 'AuthorisedShareCapital', '', '', 'B'),
+  ('100100', 4, 'monetary', 'Subscribed and fully paid up share capital', 'SubscribedAndFullyPaidUpShareCapital', '', '', 'B'),
+  ('100100', 5, 'monetary', 'Subscribed but not fully paid up share capital', 'SubscribedButNotFullyPaidUpShareCapital', '', '', 'B'),
+  ('100100', 6, 'monetary', 'Total subscribed share capital', 'SubscribedShareCapital', '=B4+B5', '=C4+C5', 'B');
+
+-- Files downloaded through clsDBOperation.DownloadableProduct_Tracking.
+CREATE TABLE tblDownloadTracking (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  sFileName varchar(200) NOT NULL,
+  uCompID uuid NULL,
+  nUserId int NULL,
+  sIPAddress varchar(50),
+  dDownloadDate datetime NOT NULL
+);
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (130, NULL, 'Import', '', 0, 130),
+  (131, 130, 'Import from other Company', '~/Forms/FrmImportClient.aspx', 1, 1),
+  (132, 130, 'XML Import', '~/Forms/XMLImport.aspx', 0, 2),
+  (133, 130, 'XML Viewer', '~/Forms/FrmXmlViewer.aspx', 0, 3),
+  (134, 130, 'Financial Statement Grid', '~/Forms/grid.aspx', 0, 4),
+  (135, 130, 'Download SOAP Toolkit', '~/Forms/frmImportExcelNew.aspx', 0, 5);
+
+DELIMITER //
+
+-- The firm's active clients, after the empty choice (0) that the lists' validators refuse.
+CREATE PROCEDURE SP_GETCLIENT(uCompID uuid)
+BEGIN
+  SELECT 0 AS nClientId, 'Select One' AS sCompanyName
+  UNION ALL
+  SELECT c.nClientId, c.sCompanyName FROM tblClientMaster c WHERE c.uCompID = uCompID AND c.nStatus = 1
+  ORDER BY nClientId <> 0, sCompanyName;
+END //
+
+-- Copies the rows of the named form tables ("tblMCA620000,tblMCA630000") of one client and
+-- report type for the year into another, in place of that client's rows.
+CREATE PROCEDURE SP_ImportOneClientToAnother(FromClientId int, FromConsolidated int, ToClientId int,
+  ToConsolidated int, CYear varchar(20), InsertBy int, TableName varchar(500))
+BEGIN
+  DECLARE sList varchar(501) DEFAULT CONCAT(TableName, ',');
+  DECLARE sTable varchar(100);
+  WHILE sList <> '' DO
+    SET sTable = SUBSTRING_INDEX(sList, ',', 1);
+    SET sList = SUBSTRING(sList, LENGTH(sTable) + 2);
+    IF sTable REGEXP '^tblMCA[0-9]{6}$' THEN
+      EXECUTE IMMEDIATE CONCAT('DELETE FROM ', sTable, ' WHERE nClientId = ? AND nIsConsolidate = ? AND sFinYear = ?')
+        USING ToClientId, ToConsolidated, CYear;
+      EXECUTE IMMEDIATE CONCAT('INSERT INTO ', sTable, ' (uCompID, nClientId, nIsConsolidate, sFinYear, TagName,',
+        ' TagValue, uInsertBy, dInsertDate) SELECT t.uCompID, ?, ?, t.sFinYear, t.TagName, t.TagValue, ?, NOW()',
+        ' FROM ', sTable, ' t WHERE t.nClientId = ? AND t.nIsConsolidate = ? AND t.sFinYear = ?')
+        USING ToClientId, ToConsolidated, InsertBy, FromClientId, FromConsolidated, CYear;
+    END IF;
+  END WHILE;
+END //
+
+-- The rows of a financial-statement form.
+CREATE PROCEDURE spSYFormsDetail(Action varchar(50), FormNumber varchar(20))
+BEGIN
+  IF Action = 'GetControl' THEN
+    SELECT f.DataType, f.Label, f.cYearCal, f.pYearCal, f.TagName, f.ApplyYear FROM tblSYFormsDetail f
+    WHERE f.FormNumber = FormNumber ORDER BY f.nOrder;
+  END IF;
+END //
+
+CREATE PROCEDURE spDownloadTracking(Action varchar(50), sFileName varchar(200), uCompID uuid,
+  nUserId int, sIPAddress varchar(50))
+BEGIN
+  IF Action = 'Insert' THEN
+    INSERT INTO tblDownloadTracking (sFileName, uCompID, nUserId, sIPAddress, dDownloadDate)
+    VALUES (sFileName, uCompID, nUserId, sIPAddress, NOW());
   END IF;
 END //
 
