@@ -8,8 +8,6 @@ using Xunit;
 [Collection("site")]
 public class ImportTests
 {
-    const string Form = "ctl00$ContentPlaceHolder1$";
-
     /// <summary>A small XBRL instance with the company facts XMLImport reads.</summary>
     static byte[] Instance(string cin, string name)
     {
@@ -25,16 +23,46 @@ public class ImportTests
     }
 
     [Fact]
+    public void ImportCopiesTheChosenFormsOfOneClientIntoTheSelectedOne()
+    {
+        var browser = Site.SignedIn();
+        string from = Site.SelectClient(browser, "IC13FROM"), to = Site.SelectClient(browser, "IC13TO");
+        string year = "2011-2012";
+        Site.SelectYear(browser, year);
+        Site.Query("DELETE FROM tblMCA620000 WHERE nClientId IN (" + from + ", " + to + "); DELETE FROM tblMCA630000 WHERE nClientId IN (" + from + ", " + to + ");"
+            + "INSERT INTO tblMCA620000 (uCompID, nClientId, nIsConsolidate, sFinYear, TagName, TagValue) SELECT uCompID, nClientId, 0, '" + year + "', 'AuditorsReport', 'A true and fair view' FROM tblClientMaster WHERE nClientId = " + from + ";"
+            + "INSERT INTO tblMCA630000 (uCompID, nClientId, nIsConsolidate, sFinYear, TagName, TagValue) SELECT uCompID, nClientId, 0, '" + year + "', 'DirectorsReport', 'Not chosen' FROM tblClientMaster WHERE nClientId = " + from + ";"
+            + "INSERT INTO tblMCA620000 (uCompID, nClientId, nIsConsolidate, sFinYear, TagName, TagValue) SELECT uCompID, nClientId, 0, '" + year + "', 'AuditorsReport', 'Replaced' FROM tblClientMaster WHERE nClientId = " + to);
+
+        string html = browser.Get("Forms/FrmImportClient.aspx");
+        Assert.Contains("<option selected=\"selected\" value=\"" + to + "\">client IC13TO</option>", html);
+        Assert.Contains("<option value=\"" + from + "\">client IC13FROM</option>", html);
+        // The same client and report type on both sides is refused by the page's script.
+        Assert.Contains("onclick=\"return test();", html);
+        Assert.Contains("alert('Data cannot be imported into the same company and nature of report.');", html);
+
+        browser.PostBack(new Dictionary<string, string> { { Site.Form + "CmbClientNameFrom", from }, { Site.Form + "ddlReportTypeFrom", "0" }, { Site.Form + "ddlReportTypeTo", "0" }, { Site.Form + "chkImportList$0", "on" }, { Site.Form + "BtnProceed", "Import" } });
+        Assert.Contains("alert('Data Import Successfully');", browser.Html);
+        var rows = Site.Query("SELECT TagValue FROM tblMCA620000 WHERE nClientId = " + to + " AND nIsConsolidate = 0 AND sFinYear = '" + year + "'").Rows;
+        Assert.Equal(1, rows.Count);
+        Assert.Equal("A true and fair view", rows[0][0]);
+        Assert.Equal(0, Site.Query("SELECT * FROM tblMCA630000 WHERE nClientId = " + to).Rows.Count);
+
+        browser.PostBack(new Dictionary<string, string> { { Site.Form + "BtnCancel", "Cancel" } });
+        Assert.EndsWith("/Forms/Home.aspx", browser.Url);
+    }
+
+    [Fact]
     public void XmlImportAddsTheClientOfAnInstanceAndRefusesATakenCode()
     {
         // The program's upload folder, as the installed site has it.
         Directory.CreateDirectory(Path.Combine(SiteFixture.Root, "web", "attachments"));
         string code = "XI" + DateTime.Now.Ticks % 100000000;
         var browser = Site.SignedIn();
-        var fields = new Dictionary<string, string> { { Form + "txtClientCode", code }, { Form + "btnImport", "Import" } };
+        var fields = new Dictionary<string, string> { { Site.Form + "txtClientCode", code }, { Site.Form + "btnImport", "Import" } };
 
         browser.Get("Forms/XMLImport.aspx");
-        browser.PostFile(fields, Form + "ofdAttachment1", code + ".xml", Instance("U72200MH2011PTC" + code.Substring(2, 6), "Lotus " + code + " Limited"));
+        browser.PostFile(fields, Site.Form + "ofdAttachment1", code + ".xml", Instance("U72200MH2011PTC" + code.Substring(2, 6), "Lotus " + code + " Limited"));
         Assert.Contains("alert('XML Imported successfully !');", browser.Html);
         var row = Site.Query("SELECT sCIN, sCompanyName, sAddress1, sPermanentAccountNo, nTaxonomyId, nStatus, dInsertDate FROM tblClientMaster WHERE sClientCode = '" + code + "'").Rows;
         Assert.Equal(1, row.Count);
@@ -44,11 +72,11 @@ public class ImportTests
         Assert.Equal("AAACL1234K", row[0]["sPermanentAccountNo"]);
         Assert.Equal(1, row[0]["nStatus"]);
 
-        browser.PostFile(fields, Form + "ofdAttachment1", code + ".xml", Instance("U72200MH2011PTC000000", "Other Limited"));
+        browser.PostFile(fields, Site.Form + "ofdAttachment1", code + ".xml", Instance("U72200MH2011PTC000000", "Other Limited"));
         Assert.Contains("alert('Client Code already exists for this Company, Please try again. !');", browser.Html);
         Assert.Equal(1, Site.Query("SELECT * FROM tblClientMaster WHERE sClientCode = '" + code + "'").Rows.Count);
 
-        browser.PostFile(fields, Form + "ofdAttachment1", code + ".txt", Encoding.UTF8.GetBytes("not xml"));
+        browser.PostFile(fields, Site.Form + "ofdAttachment1", code + ".txt", Encoding.UTF8.GetBytes("not xml"));
         Assert.Contains("alert('Upload only .xml for import !');", browser.Html);
     }
 
@@ -57,14 +85,14 @@ public class ImportTests
     {
         var browser = Site.SignedIn();
         browser.Get("Forms/FrmXmlViewer.aspx");
-        var view = new Dictionary<string, string> { { Form + "BtnView", "View" } };
-        browser.PostFile(view, Form + "ofdAttachment1", "viewer13.xml", Instance("U72200MH2011PTC131313", "Viewer &amp; Sons"));
+        var view = new Dictionary<string, string> { { Site.Form + "BtnView", "View" } };
+        browser.PostFile(view, Site.Form + "ofdAttachment1", "viewer13.xml", Instance("U72200MH2011PTC131313", "Viewer &amp; Sons"));
         Assert.Contains("<td>I2011</td><td>NameOfCompany</td><td>Viewer &amp; Sons</td>", browser.Html.Replace("\r", "").Replace("\n", "").Replace("\t", ""));
         Assert.Contains("<td>I2011</td><td>PermanentAccountNumberOfEntity</td><td>AAACL1234K</td>", browser.Html.Replace("\r", "").Replace("\n", "").Replace("\t", ""));
 
         browser.PostBack(view);
         Assert.Equal("Select File", Site.Text(browser.Html, "ctl00_ContentPlaceHolder1_LblError"));
-        browser.PostFile(view, Form + "ofdAttachment1", "viewer13.txt", Encoding.UTF8.GetBytes("<a>1</a>"));
+        browser.PostFile(view, Site.Form + "ofdAttachment1", "viewer13.txt", Encoding.UTF8.GetBytes("<a>1</a>"));
         Assert.Equal("Select XML File Only ", Site.Text(browser.Html, "ctl00_ContentPlaceHolder1_LblError"));
     }
 
@@ -78,7 +106,7 @@ public class ImportTests
         Assert.Contains("title=\"SubscribedShareCapital\"><span id=\"ctl00_ContentPlaceHolder1_FpSpread1_5_0\">Total subscribed share capital</span>", html);
         Assert.Contains("background-color:#add8e6\"><input type=\"text\" readonly=\"readonly\" id=\"ctl00_ContentPlaceHolder1_FpSpread1_5_1\"", html);
 
-        html = browser.PostBack(new Dictionary<string, string> { { Form + "FpSpread1$c3_1", "100" }, { Form + "FpSpread1$c4_1", "25" }, { Form + "Button1", "Save" } });
+        html = browser.PostBack(new Dictionary<string, string> { { Site.Form + "FpSpread1$c3_1", "100" }, { Site.Form + "FpSpread1$c4_1", "25" }, { Site.Form + "Button1", "Save" } });
         Assert.Contains("value=\"100\"", html);
         Assert.Contains("id=\"ctl00_ContentPlaceHolder1_FpSpread1_5_1\" value=\"125\"", html);
     }
@@ -89,7 +117,7 @@ public class ImportTests
         var browser = Site.SignedIn();
         int before = Site.Query("SELECT * FROM tblDownloadTracking WHERE sFileName = 'MSSoap.exe'").Rows.Count;
         browser.Get("Forms/frmImportExcelNew.aspx");
-        browser.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", Form + "lnkDonwload" } });
+        browser.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", Site.Form + "lnkDonwload" } });
         Assert.Equal("", browser.Html);
         Assert.Equal(before + 1, Site.Query("SELECT * FROM tblDownloadTracking WHERE sFileName = 'MSSoap.exe' AND nUserId IS NOT NULL").Rows.Count);
     }
