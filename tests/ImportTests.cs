@@ -57,7 +57,7 @@ public class ImportTests
     {
         // The program's upload folder, as the installed site has it.
         Directory.CreateDirectory(Path.Combine(SiteFixture.Root, "web", "attachments"));
-        string code = "XI" + DateTime.Now.Ticks % 100000000;
+        string code = "XI" + (DateTime.Now.Ticks % 100000000).ToString("D8");
         var browser = Site.SignedIn();
         var fields = new Dictionary<string, string> { { Site.Form + "txtClientCode", code }, { Site.Form + "btnImport", "Import" } };
 
@@ -71,6 +71,7 @@ public class ImportTests
         Assert.Equal("4 Hill Road, Pune", row[0]["sAddress1"]);
         Assert.Equal("AAACL1234K", row[0]["sPermanentAccountNo"]);
         Assert.Equal(1, row[0]["nStatus"]);
+        Assert.NotEqual(DBNull.Value, row[0]["dInsertDate"]);
 
         browser.PostFile(fields, Site.Form + "ofdAttachment1", code + ".xml", Instance("U72200MH2011PTC000000", "Other Limited"));
         Assert.Contains("alert('Client Code already exists for this Company, Please try again. !');", browser.Html);
