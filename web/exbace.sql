@@ -286,3 +286,30 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Directors and auditors
+-- The directors of a client, one row per director and financial year; the auditors of a company.
+CREATE TABLE tblDirectorMaster (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  nClientId int NOT NULL,
+  nUserId int NOT NULL DEFAULT 0,
+  sFinYear varchar(20) NOT NULL,
+  DIN varchar(20),
+  DirectorFirstName varchar(100),
+  DirectorMiddleName varchar(100),
+  DirectorLastName varchar(100),
+  DOB datetime NULL,
+  Designation varchar(100),
+  Qualification varchar(100)
+);
+
+CREATE TABLE tblAuditorMaster (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  MembershipNo varchar(50),
+  AuditorName varchar(200),
+  NameOfAuditFirm varchar(200),
+  PAN varchar(20),
+  AddressAuditor varchar(500)
+);

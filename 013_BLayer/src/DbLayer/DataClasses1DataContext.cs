@@ -42,5 +42,15 @@ namespace DbLayer
         {
             get { return GetTable<vwClientMaster>(); }
         }
+
+        public Table<tblDirectorMaster> tblDirectorMasters
+        {
+            get { return GetTable<tblDirectorMaster>(); }
+        }
+
+        public Table<tblAuditorMaster> tblAuditorMasters
+        {
+            get { return GetTable<tblAuditorMaster>(); }
+        }
     }
 }
