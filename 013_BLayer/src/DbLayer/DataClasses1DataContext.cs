@@ -52,5 +52,15 @@ namespace DbLayer
         {
             get { return GetTable<tblAuditorMaster>(); }
         }
+
+        public Table<tblAdvertise> tblAdvertises
+        {
+            get { return GetTable<tblAdvertise>(); }
+        }
+
+        public Table<tblAdminMenuClient> tblAdminMenuClients
+        {
+            get { return GetTable<tblAdminMenuClient>(); }
+        }
     }
 }
