@@ -14,7 +14,7 @@ public class DirectorTests
     {
         Site.Registered();
         if (Site.Query("SELECT * FROM tblClientMaster WHERE sClientCode = '" + Code + "'").Rows.Count == 0)
-            Site.Query("INSERT INTO tblClientMaster (uCompID, sClientCode, sCIN, sCompanyName) SELECT uCompID, '" + Code + "', 'U00000MH2000PTC000001', 'client' FROM tblCompany");
+            Site.Query("INSERT INTO tblClientMaster (uCompID, sClientCode, sCIN, sCompanyName) SELECT uCompID, '" + Code + "', 'U00000MH2000PTC000001', 'client' FROM tblUser WHERE sLoginId = 'Administrator'");
         Site.Query("DELETE FROM tblLastInformation");
         Site.Query("INSERT INTO tblLastInformation (nLoginId, nLastClientId, dLastChangeDate) SELECT u.nUserId, c.nClientId, GETDATE() FROM tblUser u, tblClientMaster c WHERE c.sClientCode = '" + Code + "'");
         return Site.SignedIn();
@@ -142,7 +142,7 @@ public class DirectorTests
     {
         Site.Registered();
         Site.Query("DELETE FROM tblAuditorMaster WHERE MembershipNo = '100010'");
-        Site.Query("INSERT INTO tblAuditorMaster (uCompID, MembershipNo, AuditorName, NameOfAuditFirm, PAN) SELECT uCompID, '100010', 'Kiran Shah', 'Shah and Co', 'ABCDE1234F' FROM tblCompany");
+        Site.Query("INSERT INTO tblAuditorMaster (uCompID, MembershipNo, AuditorName, NameOfAuditFirm, PAN) SELECT uCompID, '100010', 'Kiran Shah', 'Shah and Co', 'ABCDE1234F' FROM tblUser WHERE sLoginId = 'Administrator'");
         var browser = Site.SignedIn();
         browser.Get("Forms/AuditorMaster.aspx");
         Assert.Contains("<td>Kiran Shah</td>", browser.Html);
