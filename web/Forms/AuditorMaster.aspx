@@ -27,8 +27,8 @@
                     <td><%# Eval("PAN") %></td>
                     <td><%# Eval("AddressAuditor") %></td>
                     <td>
-                        <asp:ImageButton ID="imgEdit" runat="server" AlternateText="Edit" CommandArgument='<%# Eval("nId") %>' OnClick="imgEdit_Click" />
-                        <asp:ImageButton ID="imgDelete" runat="server" AlternateText="Delete" CommandArgument='<%# Eval("nId") %>' OnClick="imgDelete_Click" OnClientClick="return confirm('Delete this auditor?');" />
+                        <asp:ImageButton ID="imgEdit" runat="server" ImageUrl="~/Images/edit.png" AlternateText="Edit" CommandArgument='<%# Eval("nId") %>' OnClick="imgEdit_Click" />
+                        <asp:ImageButton ID="imgDelete" runat="server" ImageUrl="~/Images/delete.png" AlternateText="Delete" CommandArgument='<%# Eval("nId") %>' OnClick="imgDelete_Click" OnClientClick="return confirm('Delete this auditor?');" />
                     </td>
                 </tr>
             </ItemTemplate>
