@@ -6,36 +6,29 @@ using Xunit;
 [Collection("site")]
 public class DirectorTests
 {
-    const string P = "ctl00$ContentPlaceHolder1$";
-    const string Code = "DIR10";
+    const string P = Site.Form;
+    // The client's CIN has a signatories page in the registry stand-in.
+    const string Code = "DIR10", Cin = "U74999MH2010PTC010010";
 
-    // TEMP until the clients issue lands: a client of the firm, selected through the last information of the login.
-    static Browser ClientSelected()
+    /// <summary>The client (emptied of directors) and year 2011-2012 selected, on the director list.</summary>
+    static Browser OnDirectorList(out string client)
     {
-        Site.Registered();
-        if (Site.Query("SELECT * FROM tblClientMaster WHERE sClientCode = '" + Code + "'").Rows.Count == 0)
-            Site.Query("INSERT INTO tblClientMaster (uCompID, sClientCode, sCIN, sCompanyName) SELECT uCompID, '" + Code + "', 'U00000MH2000PTC000001', 'client' FROM tblUser WHERE sLoginId = 'Administrator'");
-        Site.Query("DELETE FROM tblLastInformation");
-        Site.Query("INSERT INTO tblLastInformation (nLoginId, nLastClientId, dLastChangeDate) SELECT u.nUserId, c.nClientId, GETDATE() FROM tblUser u, tblClientMaster c WHERE c.sClientCode = '" + Code + "'");
-        return Site.SignedIn();
-    }
-
-    /// <summary>The selected client with no directors yet, on its director list.</summary>
-    static Browser OnDirectorList()
-    {
-        var browser = ClientSelected();
-        Site.Query("DELETE FROM tblDirectorMaster WHERE nClientId IN (SELECT nClientId FROM tblClientMaster WHERE sClientCode = '" + Code + "')");
+        var browser = Site.SignedIn();
+        if (Site.SelectLink(browser.Get("Forms/frmSelectClientMaster.aspx"), Code) == "")
+            Site.AddClient(browser, Code, Cin, "client " + Code);
+        client = Site.SelectClient(browser, Code);
+        Site.SelectYear(browser, "2011-2012");
+        Site.Query("DELETE FROM tblDirectorMaster WHERE nClientId = " + client);
         browser.Get("Forms/DirectorMaster.aspx");
         return browser;
     }
 
-    static string Directors(string year)
+    static string Directors(string client, string year)
     {
-        var rows = Site.Query("SELECT d.DIN, d.DirectorFirstName, d.DirectorLastName, d.Designation FROM tblDirectorMaster d JOIN tblClientMaster c ON c.nClientId = d.nClientId"
-            + " WHERE c.sClientCode = '" + Code + "' AND d.sFinYear = '" + year + "' ORDER BY d.nId").Rows;
         var list = new List<string>();
-        foreach (System.Data.DataRow row in rows)
-            list.Add(string.Join(" ", row.ItemArray));
+        foreach (System.Data.DataRow row in Site.Query("SELECT DIN, DirectorFirstName, DirectorMiddleName, DirectorLastName, Designation FROM tblDirectorMaster"
+            + " WHERE nClientId = " + client + " AND sFinYear = '" + year + "' ORDER BY nId").Rows)
+            list.Add(Regex.Replace(string.Join(" ", row.ItemArray), " +", " "));
         return string.Join(", ", list);
     }
 
@@ -59,7 +52,8 @@ public class DirectorTests
     [Fact]
     public void DirectorsAreAddedAndEditedOnTheDetailPage()
     {
-        var browser = OnDirectorList();
+        string client;
+        var browser = OnDirectorList(out client);
         browser.PostBack(new Dictionary<string, string> { { P + "btnAddNew", "Add New" } });
         Assert.EndsWith("/Forms/DirectorMasterDetail.aspx?Action=Insert", browser.Url);
         Save(browser, "01000001", "Asha", "15/Mar/1970");
@@ -68,7 +62,7 @@ public class DirectorTests
         browser.Get("Forms/DirectorMasterDetail.aspx?Action=Insert");
         Save(browser, "01000002", "Ravi", "");
         Assert.Contains("<td>01000002</td>", browser.Html);
-        Assert.Equal("01000001 Asha Rao Director, 01000002 Ravi Rao Director", Directors("2011-2012"));
+        Assert.Equal("01000001 Asha Rao Director, 01000002 Ravi Rao Director", Directors(client, "2011-2012"));
 
         // Edit opens the director with its values; it keeps its own DIN.
         Click(browser, "01000001", "imgEdit");
@@ -77,13 +71,14 @@ public class DirectorTests
         Assert.Contains("value=\"Update\"", browser.Html);
         Save(browser, "01000001", "Usha", "15/Mar/1970");
         Assert.Contains("Director's info updated successfully !", browser.Html);
-        Assert.Equal("01000001 Usha Rao Director, 01000002 Ravi Rao Director", Directors("2011-2012"));
+        Assert.Equal("01000001 Usha Rao Director, 01000002 Ravi Rao Director", Directors(client, "2011-2012"));
     }
 
     [Fact]
     public void UnderAgeDirectorAndUsedDinAreRefused()
     {
-        var browser = OnDirectorList();
+        string client;
+        var browser = OnDirectorList(out client);
         browser.Get("Forms/DirectorMasterDetail.aspx?Action=Insert");
         Save(browser, "01000003", "Mira", "");
         browser.Get("Forms/DirectorMasterDetail.aspx?Action=Insert");
@@ -94,36 +89,60 @@ public class DirectorTests
         Assert.Contains("alert('Directors age cannot be less than 18 years !');", browser.Html);
         Save(browser, "01000003", "Other", "");
         Assert.Contains("alert('DIN already exists, Please try another !');", browser.Html);
-        Assert.Equal("01000003 Mira Rao Director", Directors("2011-2012"));
+        Assert.Equal("01000003 Mira Rao Director", Directors(client, "2011-2012"));
 
         Save(browser, "01000004", "Adult", DateTime.Now.AddYears(-18).ToString("dd/MMM/yyyy"));
         Assert.Contains("Director created successfully !", browser.Html);
     }
 
     [Fact]
-    public void ListNeedsAClientAndDeletesDirectors()
+    public void ListIsInTheMenuNeedsAClientAndDeletesDirectors()
     {
-        var browser = OnDirectorList();
+        string client;
+        var browser = OnDirectorList(out client);
+        Assert.Contains("<a href=\"DirectorMaster.aspx\"", browser.Html);
         browser.Get("Forms/DirectorMasterDetail.aspx?Action=Insert");
         Save(browser, "01000005", "Gone", "");
         Click(browser, "01000005", "imgDelete");
         Assert.EndsWith("/Forms/DirectorMaster.aspx?Action=Delete", browser.Url);
         Assert.Contains("Director deleted successfully !", browser.Html);
         Assert.DoesNotContain("<td>01000005</td>", browser.Html);
-        Assert.Equal("", Directors("2011-2012"));
+        Assert.Equal("", Directors(client, "2011-2012"));
 
-        Site.Query("DELETE FROM tblLastInformation");
+        Site.Query("UPDATE tblLastInformation SET nLastClientId = NULL");
         browser = Site.SignedIn();
         browser.Get("Forms/DirectorMaster.aspx");
         Assert.EndsWith("/Forms/frmSelectClientMaster.aspx", browser.Url);
     }
 
     [Fact]
+    public void DirectorsArePrefilledFromTheRegistry()
+    {
+        string client;
+        var browser = OnDirectorList(out client);
+        Site.Query("INSERT INTO tblDirectorMaster (uCompID, nClientId, sFinYear, DIN, DirectorFirstName, DirectorLastName, Designation)"
+            + " SELECT uCompID, nClientId, '2011-2012', '01000022', 'Sunita', 'Iyer', 'Director' FROM tblClientMaster WHERE nClientId = " + client);
+        browser.PostBack(new Dictionary<string, string> { { P + "btnPrefill", "Prefill from Registry" } });
+        Assert.EndsWith("/Forms/DirectorMaster.aspx?Action=Complete", browser.Url);
+        Assert.Contains("Process complete ! Please enter other mandatory details.", browser.Html);
+        // A director already there stays as it is; the secretary is no director.
+        Assert.Equal("01000022 Sunita Iyer Director, 01000021 Anil Kumar Rao Mehta Director", Directors(client, "2011-2012"));
+
+        // A client whose CIN the registry does not know.
+        Site.SelectClient(browser, Code + "X");
+        browser.Get("Forms/DirectorMaster.aspx");
+        browser.PostBack(new Dictionary<string, string> { { P + "btnPrefill", "Prefill from Registry" } });
+        Assert.EndsWith("/Forms/DirectorMaster.aspx?Action=NoDirector", browser.Url);
+        Assert.Contains("Director(s) doesnot exist(s) for Import !", browser.Html);
+    }
+
+    [Fact]
     public void DirectorsOfThePreviousYearAreImported()
     {
-        var browser = OnDirectorList();
+        string client;
+        var browser = OnDirectorList(out client);
         Site.Query("INSERT INTO tblDirectorMaster (uCompID, nClientId, sFinYear, DIN, DirectorFirstName, DirectorLastName, Designation)"
-            + " SELECT uCompID, nClientId, '2010-2011', d.DIN, d.F, 'Rao', 'Director' FROM tblClientMaster, (SELECT '01000006' AS DIN, 'Old' AS F UNION SELECT '01000007', 'Older') d WHERE sClientCode = '" + Code + "'");
+            + " SELECT uCompID, nClientId, '2010-2011', d.DIN, d.F, 'Rao', 'Director' FROM tblClientMaster, (SELECT '01000006' AS DIN, 'Old' AS F UNION SELECT '01000007', 'Older') d WHERE nClientId = " + client);
         browser.PostBack(new Dictionary<string, string> { { P + "btnImportOtherYear", "Import from Other Year" } });
         Assert.EndsWith("/Forms/FrmImportDirectorOtherYear.aspx", browser.Url);
         Assert.Contains("value=\"2011-2012\">Current Year</option>", browser.Html);
@@ -134,7 +153,7 @@ public class DirectorTests
         Assert.Contains("alert('1 Director(s) successfully imported in destination company !');", browser.Html);
         browser.PostBack(new Dictionary<string, string> { { P + "lstDirectors", id }, { P + "btnImport", "Import" } });
         Assert.Contains("alert('DIN of selected Director(s) already exists in the destination company !');", browser.Html);
-        Assert.Equal("01000006 Old Rao Director", Directors("2011-2012"));
+        Assert.Equal("01000006 Old Rao Director", Directors(client, "2011-2012"));
     }
 
     [Fact]

@@ -313,6 +313,11 @@ CREATE TABLE tblAuditorMaster (
   PAN varchar(20),
   AddressAuditor varchar(500)
 );
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (101, 80, 'Directors', '~/Forms/DirectorMaster.aspx', 1, 3),
+  (102, 80, 'Auditors', '~/Forms/AuditorMaster.aspx', 1, 4);
+
 -- Users, groups and their rights
 -- A group's users, its rights (nAllow 1 allowed, 0 refused; no row: not set), the clients it
 -- may work on (nClientId 0: all) and its access to the pages that work on a client (nAccess 1

@@ -151,8 +151,8 @@ public partial class Forms_DirectorMaster : System.Web.UI.Page
     {
         try 
 	    {	 
-            string URLLogin = "http://www.mca.gov.in/DCAPortalWeb/dca/MyMCALogin.do?method=setDefaultProperty&mode=39";
-            string URL = "http://www.mca.gov.in/DCAPortalWeb/dca/AuthorizedSignDtls.do?method=getdtls&companyCIN=" + CIN;
+            string URLLogin = System.Configuration.ConfigurationManager.AppSettings["RegistryUrl"] + "DCAPortalWeb/dca/MyMCALogin.do?method=setDefaultProperty&mode=39";
+            string URL = System.Configuration.ConfigurationManager.AppSettings["RegistryUrl"] + "DCAPortalWeb/dca/AuthorizedSignDtls.do?method=getdtls&companyCIN=" + CIN;
             DataTable dt = new DataTable();
 
             // Both requests share one cookie container, so the details request carries the session
