@@ -163,12 +163,15 @@ public partial class Forms_DirectorMaster : System.Web.UI.Page
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
             StreamReader sr = new StreamReader(response.GetResponseStream());
             string html = sr.ReadToEnd();
+            // Closing each response frees its connection: only two to one host are opened at a time.
+            response.Close();
 
             request = (HttpWebRequest)WebRequest.Create(URL);
             request.CookieContainer = cookies;
             response = (HttpWebResponse)request.GetResponse();
             sr = new StreamReader(response.GetResponseStream());
             html = sr.ReadToEnd();
+            response.Close();
 
             // Only the piece after the first "main-forms" table marker is used, and the marker is
             // put back so the cell parsing sees the full table markup.
