@@ -287,6 +287,37 @@ END //
 
 DELIMITER ;
 
+-- Directors and auditors
+-- The directors of a client, one row per director and financial year; the auditors of a company.
+CREATE TABLE tblDirectorMaster (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  nClientId int NOT NULL,
+  nUserId int NOT NULL DEFAULT 0,
+  sFinYear varchar(20) NOT NULL,
+  DIN varchar(20),
+  DirectorFirstName varchar(100),
+  DirectorMiddleName varchar(100),
+  DirectorLastName varchar(100),
+  DOB datetime NULL,
+  Designation varchar(100),
+  Qualification varchar(100)
+);
+
+CREATE TABLE tblAuditorMaster (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL,
+  MembershipNo varchar(50),
+  AuditorName varchar(200),
+  NameOfAuditFirm varchar(200),
+  PAN varchar(20),
+  AddressAuditor varchar(500)
+);
+
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (101, 80, 'Directors', '~/Forms/DirectorMaster.aspx', 1, 3),
+  (102, 80, 'Auditors', '~/Forms/AuditorMaster.aspx', 1, 4);
+
 -- Users, groups and their rights
 -- A group's users, its rights (nAllow 1 allowed, 0 refused; no row: not set), the clients it
 -- may work on (nClientId 0: all) and its access to the pages that work on a client (nAccess 1

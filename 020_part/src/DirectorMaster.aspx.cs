@@ -151,8 +151,8 @@ public partial class Forms_DirectorMaster : System.Web.UI.Page
     {
         try 
 	    {	 
-            string URLLogin = "http://www.mca.gov.in/DCAPortalWeb/dca/MyMCALogin.do?method=setDefaultProperty&mode=39";
-            string URL = "http://www.mca.gov.in/DCAPortalWeb/dca/AuthorizedSignDtls.do?method=getdtls&companyCIN=" + CIN;
+            string URLLogin = System.Configuration.ConfigurationManager.AppSettings["RegistryUrl"] + "DCAPortalWeb/dca/MyMCALogin.do?method=setDefaultProperty&mode=39";
+            string URL = System.Configuration.ConfigurationManager.AppSettings["RegistryUrl"] + "DCAPortalWeb/dca/AuthorizedSignDtls.do?method=getdtls&companyCIN=" + CIN;
             DataTable dt = new DataTable();
 
             // Both requests share one cookie container, so the details request carries the session
@@ -163,12 +163,15 @@ public partial class Forms_DirectorMaster : System.Web.UI.Page
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
             StreamReader sr = new StreamReader(response.GetResponseStream());
             string html = sr.ReadToEnd();
+            // Closing each response frees its connection: only two to one host are opened at a time.
+            response.Close();
 
             request = (HttpWebRequest)WebRequest.Create(URL);
             request.CookieContainer = cookies;
             response = (HttpWebResponse)request.GetResponse();
             sr = new StreamReader(response.GetResponseStream());
             html = sr.ReadToEnd();
+            response.Close();
 
             // Only the piece after the first "main-forms" table marker is used, and the marker is
             // put back so the cell parsing sees the full table markup.

@@ -43,6 +43,16 @@ namespace DbLayer
             get { return GetTable<vwClientMaster>(); }
         }
 
+        public Table<tblDirectorMaster> tblDirectorMasters
+        {
+            get { return GetTable<tblDirectorMaster>(); }
+        }
+
+        public Table<tblAuditorMaster> tblAuditorMasters
+        {
+            get { return GetTable<tblAuditorMaster>(); }
+        }
+
         public Table<tblAdvertise> tblAdvertises
         {
             get { return GetTable<tblAdvertise>(); }
