@@ -35,7 +35,7 @@ public class UsersTests
     public void UserAddedWithTwoGroupsIsShownForEditAndUpdated()
     {
         var browser = Site.SignedIn();
-        string comp = Site.Query("SELECT uCompID FROM tblCompany").Rows[0][0].ToString();
+        string comp = Site.Query("SELECT uCompID FROM tblCompany WHERE sCompanyId = 'GALNELIO'").Rows[0][0].ToString();
         Site.Query("INSERT INTO tblGroup (uCompID, sGroupName, sGroupDesc) VALUES ('" + comp + "', 'Audit9', ''), ('" + comp + "', 'Review9', '')");
         try
         {
