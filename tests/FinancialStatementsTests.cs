@@ -87,6 +87,26 @@ public class FinancialStatementsTests
     }
 
     [Fact]
+    public void ExcelServiceSavesTheDirectorMasterAndTheDirectorsSigningTheBoardReport()
+    {
+        string client;
+        Selected(out client);
+        Site.Query("DELETE FROM tblDirectorMaster WHERE nClientId = " + client);
+        Site.Query("DELETE FROM tblMCA630000_DetailsofDirectorsSigningBoardReport WHERE nClientId = " + client);
+        Assert.Equal("<msgbox>Save Record  </msgbox>", Save("<Forms><sDirectorMaster><CurrentYear><din>01234567</din><directorfirstname>Asha</directorfirstname>"
+            + "<directormiddlename>K</directormiddlename><directorlastname>Rao</directorlastname><dob>01/Jan/1970</dob><qualification>CA</qualification>"
+            + "<designation>Director</designation></CurrentYear></sDirectorMaster></Forms>"));
+        Save("<Forms><s630000><CurrentYear><din>01234567</din><a/><b/><c/><d/><dateofsigningboardreport>15/May/2012</dateofsigningboardreport></CurrentYear></s630000></Forms>");
+
+        var forms = new XmlDocument();
+        forms.LoadXml(Call("GetRecordNew", Signed() + "<sSheetName>DirectorMaster</sSheetName>"));
+        Assert.Equal("01234567 Asha K Rao 01/Jan/1970 CA Director", string.Join(" ", forms.SelectNodes("/Forms/sDirectorMaster/CurrentYear/*").Cast<XmlNode>().Select(n => n.InnerText)));
+        forms.LoadXml(Call("GetRecordNew", Signed() + "<sSheetName>630000</sSheetName>"));
+        Assert.Equal("Asha 15/May/2012", forms.SelectSingleNode("/Forms/s630000/CurrentYear/directorfirstname").InnerText + " "
+            + forms.SelectSingleNode("/Forms/s630000/CurrentYear/dateofsigningboardreport").InnerText);
+    }
+
+    [Fact]
     public void ExcelServiceRefusesAWrongPasswordAnUnknownCinAndSheet()
     {
         string client;

@@ -1274,6 +1274,100 @@ INSERT INTO tblMCAStracture (FormName, TableName, Label, FieldName, Abstract, Da
   ('640000', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', 'Name of manager', 'NameOfManager', 0, 'Text', 0),
   ('640000', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', 'Date of signing of balance sheet by manager', 'DateOfSigningOfBalanceSheetByManager', 0, 'Date', 0);
 
+-- The directors and auditors of a client's year as the reports show them (with the names from
+-- the director and auditor masters).
+CREATE TABLE tblMCA402300_DetailsOfDirectors (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DIN varchar(20), SharesHeldByDirector decimal(18,0), TotalSalarytoDirector decimal(18,2), BasicPayDirector decimal(18,2),
+  AllowancesDirector decimal(18,2), PerquisitesDirector decimal(18,2), CommissionDirector decimal(18,2),
+  SittingFeesDirector decimal(18,2), StockCompensationDirector decimal(18,2), PostRetirementBenefitsDirector decimal(18,2),
+  OtherCompensationDirector decimal(18,2), DirectorRemuneration decimal(18,2)
+);
+
+CREATE TABLE tblMCA630000_DetailsofDirectorsSigningBoardReport (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DIN varchar(20), DateOfSigningBoardReport datetime
+);
+
+CREATE TABLE tblMCA640000_DetailsofDirectorsSigningBalanceSheet (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DIN varchar(20), DateOfSigningOfBalanceSheetByDirector datetime
+);
+
+CREATE TABLE tblMCA620000_DetailsRegardingAuditors (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  MembershipNo varchar(50), SRNOfForm23B varchar(20), DateOfSigningAuditReportByAuditors datetime,
+  DateOfSigningOfBalanceSheetByAuditors datetime
+);
+
+CREATE VIEW vwDirector402300 AS
+  SELECT t.nId, t.uCompID, t.nClientId, t.sFinYear, t.nIsConsolidate, t.DIN, d.DirectorFirstName, d.DirectorMiddleName,
+    d.DirectorLastName, d.Designation, t.SharesHeldByDirector, t.TotalSalarytoDirector, t.BasicPayDirector,
+    t.AllowancesDirector, t.PerquisitesDirector, t.CommissionDirector, t.SittingFeesDirector, t.StockCompensationDirector,
+    t.PostRetirementBenefitsDirector, t.OtherCompensationDirector, t.DirectorRemuneration
+  FROM tblMCA402300_DetailsOfDirectors t LEFT JOIN tblDirectorMaster d ON d.nId = (SELECT m.nId FROM tblDirectorMaster m
+    WHERE m.uCompID = t.uCompID AND m.nClientId = t.nClientId AND m.DIN = t.DIN ORDER BY m.sFinYear = t.sFinYear DESC, m.nId LIMIT 1);
+
+CREATE VIEW vwDirector630000 AS
+  SELECT t.nId, t.uCompID, t.nClientId, t.sFinYear, t.nIsConsolidate, t.DIN, d.DirectorFirstName, d.DirectorMiddleName,
+    d.DirectorLastName, d.Designation, t.DateOfSigningBoardReport
+  FROM tblMCA630000_DetailsofDirectorsSigningBoardReport t LEFT JOIN tblDirectorMaster d ON d.nId = (SELECT m.nId FROM tblDirectorMaster m
+    WHERE m.uCompID = t.uCompID AND m.nClientId = t.nClientId AND m.DIN = t.DIN ORDER BY m.sFinYear = t.sFinYear DESC, m.nId LIMIT 1);
+
+CREATE VIEW vwDirector640000 AS
+  SELECT t.nId, t.uCompID, t.nClientId, t.sFinYear, t.nIsConsolidate, t.DIN, d.DirectorFirstName, d.DirectorMiddleName,
+    d.DirectorLastName, d.Designation, t.DateOfSigningOfBalanceSheetByDirector
+  FROM tblMCA640000_DetailsofDirectorsSigningBalanceSheet t LEFT JOIN tblDirectorMaster d ON d.nId = (SELECT m.nId FROM tblDirectorMaster m
+    WHERE m.uCompID = t.uCompID AND m.nClientId = t.nClientId AND m.DIN = t.DIN ORDER BY m.sFinYear = t.sFinYear DESC, m.nId LIMIT 1);
+
+CREATE VIEW vwAuditor AS
+  SELECT t.nId, t.uCompID, t.nClientId, t.sFinYear, t.nIsConsolidate, t.MembershipNo, a.AuditorName, a.NameOfAuditFirm,
+    a.PAN, a.AddressAuditor, t.SRNOfForm23B, t.DateOfSigningAuditReportByAuditors, t.DateOfSigningOfBalanceSheetByAuditors
+  FROM tblMCA620000_DetailsRegardingAuditors t LEFT JOIN tblAuditorMaster a ON a.nId = (SELECT m.nId FROM tblAuditorMaster m
+    WHERE m.uCompID = t.uCompID AND m.MembershipNo = t.MembershipNo ORDER BY m.nId LIMIT 1);
+
+INSERT INTO tblCustomMaster (FormId, FormName, TableName, ReportType, Status) VALUES
+  ('402300', 'Details of directors', 'vwDirector402300', '', '1'),
+  ('620000', 'Details regarding auditors', 'vwAuditor', '', '1'),
+  ('630000', 'Details of directors signing board report', 'vwDirector630000', '', '1'),
+  ('640000', 'Details of directors signing balance sheet', 'vwDirector640000', '', '1');
+
+INSERT INTO tblMCAExcelSheet (ExcelSheetName, FormId, TableName, IsTupple) VALUES
+  ('CompanyMaster', 'CompanyMaster', 'vwClientMaster', 2),
+  ('DirectorMaster', 'DirectorMaster', 'tblDirectorMaster', 2),
+  ('AuditorMaster', 'AuditorMaster', 'tblAuditorMaster', 2),
+  ('402300', '402300', 'vwDirector402300', 1),
+  ('620000', '620000', 'vwAuditor', 1),
+  ('630000', '630000', 'vwDirector630000', 1),
+  ('640000', '640000', 'vwDirector640000', 1);
+
+INSERT INTO tblMCAStracture (FormName, TableName, Label, FieldName, Abstract, DataType, CalculatedField) VALUES
+  ('402300', 'vwDirector402300', 'Details of directors [Abstract]', '', 1, 'Text', 0),
+  ('402300', 'vwDirector402300', 'Director identification number', 'DIN', 0, 'Text', 0),
+  ('402300', 'vwDirector402300', 'First name of director', 'DirectorFirstName', 0, 'Text', 0),
+  ('402300', 'vwDirector402300', 'Last name of director', 'DirectorLastName', 0, 'Text', 0),
+  ('402300', 'vwDirector402300', 'Shares held by director', 'SharesHeldByDirector', 0, 'Shares', 0),
+  ('402300', 'vwDirector402300', 'Remuneration of director', 'DirectorRemuneration', 0, 'Monetary', 0),
+  ('620000', 'vwAuditor', 'Details regarding auditors [Abstract]', '', 1, 'Text', 0),
+  ('620000', 'vwAuditor', 'Membership number of auditor', 'MembershipNo', 0, 'Text', 0),
+  ('620000', 'vwAuditor', 'Name of auditor', 'AuditorName', 0, 'Text', 0),
+  ('620000', 'vwAuditor', 'Name of audit firm', 'NameOfAuditFirm', 0, 'Text', 0),
+  ('620000', 'vwAuditor', 'Date of signing audit report by auditors', 'DateOfSigningAuditReportByAuditors', 0, 'Date', 0),
+  ('630000', 'vwDirector630000', 'Details of directors signing board report [Abstract]', '', 1, 'Text', 0),
+  ('630000', 'vwDirector630000', 'Director identification number', 'DIN', 0, 'Text', 0),
+  ('630000', 'vwDirector630000', 'First name of director', 'DirectorFirstName', 0, 'Text', 0),
+  ('630000', 'vwDirector630000', 'Last name of director', 'DirectorLastName', 0, 'Text', 0),
+  ('630000', 'vwDirector630000', 'Date of signing board report', 'DateOfSigningBoardReport', 0, 'Date', 0),
+  ('640000', 'vwDirector640000', 'Details of directors signing balance sheet [Abstract]', '', 1, 'Text', 0),
+  ('640000', 'vwDirector640000', 'Director identification number', 'DIN', 0, 'Text', 0),
+  ('640000', 'vwDirector640000', 'First name of director', 'DirectorFirstName', 0, 'Text', 0),
+  ('640000', 'vwDirector640000', 'Last name of director', 'DirectorLastName', 0, 'Text', 0),
+  ('640000', 'vwDirector640000', 'Date of signing of balance sheet by director', 'DateOfSigningOfBalanceSheetByDirector', 0, 'Date', 0);
+
 -- Their pages in the menu.
 INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
   (1201, 2, 'Custom Report Settings', '~/Forms/CustomUserMaster.aspx', 1, 12),
@@ -1339,6 +1433,11 @@ BEGIN
     SET @esQuery = CONCAT('SELECT nId FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ? AND nIsConsolidate = ? AND sFinYear = ? LIMIT 1');
     PREPARE esStmt FROM @esQuery;
     EXECUTE esStmt USING CAST(uCompID AS CHAR), nClientId, nIsConsolidate, sCYear;
+  ELSEIF Action = 'GetAnyRecord' AND TableName = 'tblDirectorMaster' THEN
+    -- the columns in the order the director master's import reads them
+    SELECT d.nId, d.uCompID, d.nClientId, d.nUserId, d.sFinYear, d.DIN, d.DirectorFirstName, d.DirectorMiddleName,
+      d.DirectorLastName, d.DOB, d.Qualification, d.Designation
+    FROM tblDirectorMaster d WHERE d.uCompID = uCompID AND d.nClientId = nClientId ORDER BY d.nId;
   ELSEIF Action = 'GetAnyRecord' AND nClientId IS NULL THEN
     SET @esQuery = CONCAT('SELECT * FROM ', sTable, ' WHERE uCompID = ?');
     PREPARE esStmt FROM @esQuery;
@@ -1471,6 +1570,92 @@ BEGIN
   SELECT '200000', 'Total expenses are negative'
   FROM tblMCA200000 t WHERE ReportType = 'PL' AND t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear
     AND t.nIsConsolidate = nIsConsolidate AND t.TotalExpenses < 0;
+END //
+
+-- The director master sent by the Excel add-in: the director of the DIN is updated in every
+-- year of the client; a new one is added with no year, since the service gives none.
+CREATE PROCEDURE spDirectorMaster(Action varchar(50), uCompID uuid, nClientId int, InsertId int,
+  DirDIN varchar(20), DirFN varchar(100), DirMN varchar(100), DirLN varchar(100), DirDob datetime,
+  DirQua varchar(100), DirDes varchar(100))
+BEGIN
+  IF Action = 'SaveDirecter' THEN
+    IF EXISTS (SELECT 1 FROM tblDirectorMaster d WHERE d.uCompID = uCompID AND d.nClientId = nClientId AND d.DIN = DirDIN) THEN
+      UPDATE tblDirectorMaster d SET d.DirectorFirstName = DirFN, d.DirectorMiddleName = DirMN, d.DirectorLastName = DirLN,
+        d.DOB = DirDob, d.Qualification = DirQua, d.Designation = DirDes, d.nUserId = InsertId
+      WHERE d.uCompID = uCompID AND d.nClientId = nClientId AND d.DIN = DirDIN;
+    ELSE
+      INSERT INTO tblDirectorMaster (uCompID, nClientId, nUserId, sFinYear, DIN, DirectorFirstName, DirectorMiddleName,
+        DirectorLastName, DOB, Designation, Qualification)
+      VALUES (uCompID, nClientId, InsertId, '', DirDIN, DirFN, DirMN, DirLN, DirDob, DirDes, DirQua);
+    END IF;
+  END IF;
+END //
+
+-- The auditor master sent by the Excel add-in: the company's auditor of the membership number.
+CREATE PROCEDURE spAuditorMaster(Action varchar(50), uCompID uuid, nClientId int, InsertId int,
+  MembershipNo varchar(50), AuditorName varchar(200), NameOfAuditFirm varchar(200), PAN varchar(20),
+  AddressAuditor varchar(500))
+BEGIN
+  IF Action = 'SaveAuditor' THEN
+    IF EXISTS (SELECT 1 FROM tblAuditorMaster a WHERE a.uCompID = uCompID AND a.MembershipNo = MembershipNo) THEN
+      UPDATE tblAuditorMaster a SET a.AuditorName = AuditorName, a.NameOfAuditFirm = NameOfAuditFirm, a.PAN = PAN,
+        a.AddressAuditor = AddressAuditor
+      WHERE a.uCompID = uCompID AND a.MembershipNo = MembershipNo;
+    ELSE
+      INSERT INTO tblAuditorMaster (uCompID, MembershipNo, AuditorName, NameOfAuditFirm, PAN, AddressAuditor)
+      VALUES (uCompID, MembershipNo, AuditorName, NameOfAuditFirm, PAN, AddressAuditor);
+    END IF;
+  END IF;
+END //
+
+CREATE PROCEDURE spDirector402300(Action varchar(50), uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, InsertId int, DirDIN varchar(20), SharesHeldByDirector decimal(18,0),
+  TotalSalarytoDirector decimal(18,2), BasicPayDirector decimal(18,2), AllowancesDirector decimal(18,2),
+  PerquisitesDirector decimal(18,2), CommissionDirector decimal(18,2), SittingFeesDirector decimal(18,2),
+  StockCompensationDirector decimal(18,2), PostRetirementBenefitsDirector decimal(18,2),
+  OtherCompensationDirector decimal(18,2), DirectorRemuneration decimal(18,2))
+BEGIN
+  IF Action = 'Savedirector402300' THEN
+    INSERT INTO tblMCA402300_DetailsOfDirectors (uCompID, nClientId, sFinYear, nIsConsolidate, uInsertBy, DIN,
+      SharesHeldByDirector, TotalSalarytoDirector, BasicPayDirector, AllowancesDirector, PerquisitesDirector,
+      CommissionDirector, SittingFeesDirector, StockCompensationDirector, PostRetirementBenefitsDirector,
+      OtherCompensationDirector, DirectorRemuneration)
+    VALUES (uCompID, nClientId, sCYear, nIsConsolidate, InsertId, DirDIN, SharesHeldByDirector, TotalSalarytoDirector,
+      BasicPayDirector, AllowancesDirector, PerquisitesDirector, CommissionDirector, SittingFeesDirector,
+      StockCompensationDirector, PostRetirementBenefitsDirector, OtherCompensationDirector, DirectorRemuneration);
+  END IF;
+END //
+
+CREATE PROCEDURE spDirector630000(Action varchar(50), uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, InsertId int, DirDIN varchar(20), DateOfSigningBoardReport datetime)
+BEGIN
+  IF Action = 'SaveDirecter630000' THEN
+    INSERT INTO tblMCA630000_DetailsofDirectorsSigningBoardReport (uCompID, nClientId, sFinYear, nIsConsolidate,
+      uInsertBy, DIN, DateOfSigningBoardReport)
+    VALUES (uCompID, nClientId, sCYear, nIsConsolidate, InsertId, DirDIN, DateOfSigningBoardReport);
+  END IF;
+END //
+
+CREATE PROCEDURE spDirector640000(Action varchar(50), uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, InsertId int, DirDIN varchar(20), DateOfSigningOfBalanceSheetByDirector datetime)
+BEGIN
+  IF Action = 'Savedirector640000' THEN
+    INSERT INTO tblMCA640000_DetailsofDirectorsSigningBalanceSheet (uCompID, nClientId, sFinYear, nIsConsolidate,
+      uInsertBy, DIN, DateOfSigningOfBalanceSheetByDirector)
+    VALUES (uCompID, nClientId, sCYear, nIsConsolidate, InsertId, DirDIN, DateOfSigningOfBalanceSheetByDirector);
+  END IF;
+END //
+
+CREATE PROCEDURE spAuditor620000(Action varchar(50), uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, InsertId int, MembershipNo varchar(50), SRNOfForm23B varchar(20),
+  DateOfSigningAuditReportByAuditors datetime, DateOfSigningOfBalanceSheetByAuditors datetime)
+BEGIN
+  IF Action = 'Saveauditors620000' THEN
+    INSERT INTO tblMCA620000_DetailsRegardingAuditors (uCompID, nClientId, sFinYear, nIsConsolidate, uInsertBy,
+      MembershipNo, SRNOfForm23B, DateOfSigningAuditReportByAuditors, DateOfSigningOfBalanceSheetByAuditors)
+    VALUES (uCompID, nClientId, sCYear, nIsConsolidate, InsertId, MembershipNo, SRNOfForm23B,
+      DateOfSigningAuditReportByAuditors, DateOfSigningOfBalanceSheetByAuditors);
+  END IF;
 END //
 
 DELIMITER ;
