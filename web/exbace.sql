@@ -877,3 +877,785 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Financial statements: the forms and their figures, the Excel web service, report settings,
+-- validation and exports
+
+-- The lines of each form, in order; the first is the form's title. A line with a FieldName is
+-- that column of the form's table; Abstract 1 marks a heading.
+CREATE TABLE tblMCAStracture (
+  nID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  FormName varchar(20) NOT NULL,
+  TableName varchar(128) NOT NULL,
+  Label varchar(500) NOT NULL,
+  FieldName varchar(128) NOT NULL DEFAULT '',
+  Abstract int NOT NULL DEFAULT 0,
+  DataType varchar(20) NOT NULL DEFAULT 'Monetary',
+  CalculatedField int NOT NULL DEFAULT 0
+);
+
+-- The sheets of the Excel add-in and the table each fills. IsTupple: 0 one row a year, 1 any
+-- number of rows a year, 2 a master table.
+CREATE TABLE tblMCAExcelSheet (
+  ExcelSheetName varchar(100) NOT NULL PRIMARY KEY,
+  FormId varchar(20) NOT NULL,
+  TableName varchar(128) NOT NULL,
+  IsTupple int NOT NULL
+);
+
+CREATE TABLE tblMCAFootNote (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL,
+  FormId varchar(128) NOT NULL, TagName varchar(128) NOT NULL, TagValue text
+);
+
+CREATE TABLE tblMCATextBlock (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL,
+  FormId varchar(20) NOT NULL, TagName varchar(128) NOT NULL, TagValue longtext
+);
+
+-- Options of a client's year; AutoUpdateStates 1 stops the refresh of calculated figures.
+CREATE TABLE tblMCAOption (
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, AutoUpdateStates int NOT NULL DEFAULT 0
+);
+
+-- The forms' tables: one row per client, year and report nature (nIsConsolidate), or any
+-- number of them for the tuple forms. The general information (tblMCA610000, of the clients'
+-- block) gets the fields the reports read.
+ALTER TABLE tblMCA610000
+  ADD uInsertBy int NULL, ADD dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ADD DateOfStartOfReportingPeriod datetime, ADD DateOfEndOfReportingPeriod datetime,
+  ADD TypeofBalancesheet varchar(100), ADD TypeOfIncomeStatement varchar(50),
+  ADD TypeofCashFlowStatement varchar(50), ADD LevelOfRoundingUsedInFinancialStatements varchar(50);
+
+CREATE TABLE tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ProductOrServiceCategoryITCCode varchar(50), DescriptionOfProductOrServiceCategory varchar(500),
+  TurnoverOfProductOrServiceCategory decimal(18,2)
+);
+
+CREATE TABLE tblMCA100000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ShareCapital decimal(18,2), ReservesAndSurplus decimal(18,2), LoanFunds decimal(18,2),
+  TotalSourcesOfFunds decimal(18,2), FixedAssets decimal(18,2), NetCurrentAssets decimal(18,2),
+  TotalApplicationOfFunds decimal(18,2)
+);
+
+CREATE TABLE tblMCA100100_DetailsOfEveryClassOfShareCapital (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ClassOfShareCapital varchar(200), NumberOfSharesAuthorised decimal(18,0),
+  NominalValuePerShare decimal(18,2), ValueOfSharesIssued decimal(18,2)
+);
+
+CREATE TABLE tblMCA200000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  RevenueFromOperations decimal(18,2), OtherIncome decimal(18,2), TotalRevenue decimal(18,2),
+  TotalExpenses decimal(18,2), ProfitBeforeTax decimal(18,2), TaxExpense decimal(18,2),
+  ProfitForPeriod decimal(18,2)
+);
+
+-- Names longer than MariaDB's 64 characters are shortened; the export gives the full ones.
+CREATE TABLE tblMCA401000_DetailsOfRelatedPartyTransactions (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfRelatedParty varchar(200), CINOfRelatedParty varchar(50),
+  CountryOfIncorporationOrResidenceOfRelatedParty varchar(100), PermanentAccountNumberOfRelatedParty varchar(20),
+  DescriptionOfNatureOfRelatedPartyRelationship varchar(500),
+  OutstandingBalancesForRelatedPartyTransaction decimal(18,2),
+  ProvisionsForDoubtfulDebtsOfRelatedPartyTransaction decimal(18,2),
+  ExpenseForBadAndDoubtfulDebtsForRelatedPartyTransaction decimal(18,2),
+  IdentificationNumberOfForeignRelatedParty varchar(100),
+  NatureOfIssuingAuthorityInCountryOfIncorporationOrResidence varchar(200),
+  ExplanationOfTermsOfOutstandingBalancesForRelatedParty varchar(1000),
+  ExplanationOfGuaranteesOfOutstandingBalancesForRelatedParty varchar(1000)
+);
+
+-- The amounts of each related party (nMasterId).
+CREATE TABLE tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nMasterId int NOT NULL, uCompID uuid NOT NULL, nClientId int NOT NULL,
+  DescriptionOfRelatedPartyTransaction varchar(500), AmountOfRelatedPartyTransaction decimal(18,2)
+);
+
+CREATE VIEW vwDetailsofamountandnatureofrelatedpartytransactions AS
+  SELECT a.nId, r.uCompID, r.nClientId, r.sFinYear, r.nIsConsolidate, r.NameOfRelatedParty,
+    a.DescriptionOfRelatedPartyTransaction, a.AmountOfRelatedPartyTransaction
+  FROM tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions a
+  JOIN tblMCA401000_DetailsOfRelatedPartyTransactions r ON r.nId = a.nMasterId;
+
+-- The forms a report can hold (ReportType BS or PL, '' both) and whether they show by default
+-- (Status 1 shows, 0 hides); a client's own choice for a year is kept in tblCustomClientData.
+CREATE TABLE tblCustomMaster (
+  FormId varchar(20) NOT NULL,
+  FormName varchar(200) NOT NULL,
+  TableName varchar(128) NOT NULL,
+  ReportType varchar(5) NOT NULL DEFAULT '',
+  Status varchar(5) NOT NULL DEFAULT '1'
+);
+
+CREATE TABLE tblCustomClientData (
+  nCompId varchar(50) NOT NULL, nClientId int NOT NULL, nFinYear varchar(20) NOT NULL,
+  IsConsolidated int NOT NULL DEFAULT 0,
+  FormId varchar(20) NOT NULL, FormName varchar(200) NOT NULL, TableName varchar(128) NOT NULL,
+  ReportType varchar(5) NOT NULL DEFAULT '', Status varchar(5) NOT NULL DEFAULT '1'
+);
+
+INSERT INTO tblCustomMaster (FormId, FormName, TableName, ReportType, Status) VALUES
+  ('100000', 'Balance sheet', 'tblMCA100000', 'BS', '1'),
+  ('100100', 'Details of every class of share capital', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'BS', '1'),
+  ('200000', 'Statement of profit and loss', 'tblMCA200000', 'PL', '1'),
+  ('401000', 'Related party transactions', 'tblMCA401000_DetailsOfRelatedPartyTransactions', '', '1'),
+  ('401000', 'Related party transactions', 'vwDetailsofamountandnatureofrelatedpartytransactions', '', '1');
+
+INSERT INTO tblMCAExcelSheet (ExcelSheetName, FormId, TableName, IsTupple) VALUES
+  ('610000', '610000', 'tblMCA610000', 0),
+  ('610000_DisclosureOfPrincipalProductOrServicesAbstract', '610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 1),
+  ('100000', '100000', 'tblMCA100000', 0),
+  ('100100_DetailsOfEveryClassOfShareCapital', '100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 1),
+  ('200000', '200000', 'tblMCA200000', 0),
+  ('401000_DetailsOfRelatedPartyTransactions', '401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 1);
+
+INSERT INTO tblMCAStracture (FormName, TableName, Label, FieldName, Abstract, DataType, CalculatedField) VALUES
+  ('610000', 'tblMCA610000', 'General information about financial statements [Abstract]', '', 1, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Name of company', 'NameOfCompany', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Corporate identity number', 'CorporateIdentityNumber', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Date of start of reporting period', 'DateOfStartOfReportingPeriod', 0, 'Date', 0),
+  ('610000', 'tblMCA610000', 'Date of end of reporting period', 'DateOfEndOfReportingPeriod', 0, 'Date', 0),
+  ('610000', 'tblMCA610000', 'Nature of report standalone consolidated', 'NatureOfReportStandaloneConsolidated', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Type of balance sheet', 'TypeofBalancesheet', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Type of income statement', 'TypeOfIncomeStatement', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Type of cash flow statement', 'TypeofCashFlowStatement', 0, 'Text', 0),
+  ('610000', 'tblMCA610000', 'Level of rounding used in financial statements', 'LevelOfRoundingUsedInFinancialStatements', 0, 'Text', 0),
+  ('610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 'Disclosure of principal product or services [Abstract]', '', 1, 'Text', 0),
+  ('610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 'Product or service category (ITC 4 digit) code', 'ProductOrServiceCategoryITCCode', 0, 'Text', 0),
+  ('610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 'Description of product or service category', 'DescriptionOfProductOrServiceCategory', 0, 'Text', 0),
+  ('610000', 'tblMCA610000_DisclosureOfPrincipalProductOrServicesAbstract', 'Turnover of product or service category', 'TurnoverOfProductOrServiceCategory', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', 'Balance sheet [Abstract]', '', 1, 'Text', 0),
+  ('100000', 'tblMCA100000', 'Sources of funds [Abstract]', '', 1, 'Text', 0),
+  ('100000', 'tblMCA100000', '  Share capital', 'ShareCapital', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', '  Reserves and surplus', 'ReservesAndSurplus', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', '  Loan funds', 'LoanFunds', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', '  Total sources of funds', 'TotalSourcesOfFunds', 0, 'Monetary', 1),
+  ('100000', 'tblMCA100000', 'Application of funds [Abstract]', '', 1, 'Text', 0),
+  ('100000', 'tblMCA100000', '  Fixed assets', 'FixedAssets', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', '  Net current assets', 'NetCurrentAssets', 0, 'Monetary', 0),
+  ('100000', 'tblMCA100000', '  Total application of funds', 'TotalApplicationOfFunds', 0, 'Monetary', 1),
+  ('100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'Details of every class of share capital [Abstract]', '', 1, 'Text', 0),
+  ('100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'Class of share capital', 'ClassOfShareCapital', 0, 'Text', 0),
+  ('100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'Number of shares authorised', 'NumberOfSharesAuthorised', 0, 'Shares', 0),
+  ('100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'Nominal value per share', 'NominalValuePerShare', 0, 'perShare', 0),
+  ('100100', 'tblMCA100100_DetailsOfEveryClassOfShareCapital', 'Value of shares issued', 'ValueOfSharesIssued', 0, 'Monetary', 0),
+  ('200000', 'tblMCA200000', 'Statement of profit and loss [Abstract]', '', 1, 'Text', 0),
+  ('200000', 'tblMCA200000', 'Revenue from operations', 'RevenueFromOperations', 0, 'Monetary', 0),
+  ('200000', 'tblMCA200000', 'Other income', 'OtherIncome', 0, 'Monetary', 0),
+  ('200000', 'tblMCA200000', 'Total revenue', 'TotalRevenue', 0, 'Monetary', 1),
+  ('200000', 'tblMCA200000', 'Total expenses', 'TotalExpenses', 0, 'Monetary', 0),
+  ('200000', 'tblMCA200000', 'Profit before tax', 'ProfitBeforeTax', 0, 'Monetary', 1),
+  ('200000', 'tblMCA200000', 'Tax expense', 'TaxExpense', 0, 'Monetary', 0),
+  ('200000', 'tblMCA200000', 'Profit for the period', 'ProfitForPeriod', 0, 'Monetary', 1),
+  ('401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 'Details of related party transactions [Abstract]', '', 1, 'Text', 0),
+  ('401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 'Name of related party', 'NameOfRelatedParty', 0, 'Text', 0),
+  ('401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 'Country of incorporation or residence of related party', 'CountryOfIncorporationOrResidenceOfRelatedParty', 0, 'Text', 0),
+  ('401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 'Description of nature of related party relationship', 'DescriptionOfNatureOfRelatedPartyRelationship', 0, 'Text', 0),
+  ('401000', 'tblMCA401000_DetailsOfRelatedPartyTransactions', 'Outstanding balances for related party transaction', 'OutstandingBalancesForRelatedPartyTransaction', 0, 'Monetary', 0),
+  ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Details of amount and nature of related party transactions [Abstract]', '', 1, 'Text', 0),
+  ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Name of related party', 'NameOfRelatedParty', 0, 'Text', 0),
+  ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Description of related party transaction', 'DescriptionOfRelatedPartyTransaction', 0, 'Text', 0),
+  ('401000', 'vwDetailsofamountandnatureofrelatedpartytransactions', 'Amount of related party transaction', 'AmountOfRelatedPartyTransaction', 0, 'Monetary', 0);
+
+-- The other forms of the reports, a few fields each.
+CREATE TABLE tblMCA100010 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ShareCapital decimal(18,2), ReservesAndSurplus decimal(18,2), CurrentLiabilities decimal(18,2), EquityAndLiabilities decimal(18,2), FixedAssets decimal(18,2), CurrentAssets decimal(18,2), Assets decimal(18,2)
+);
+CREATE TABLE tblMCA200010 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  Revenue decimal(18,2), Expenses decimal(18,2), ProfitLoss decimal(18,2)
+);
+CREATE TABLE tblMCA300000 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  CashFlowsFromOperatingActivities decimal(18,2), CashFlowsFromInvestingActivities decimal(18,2), CashFlowsFromFinancingActivities decimal(18,2)
+);
+CREATE TABLE tblMCA300010 (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ReceiptsFromCustomers decimal(18,2), PaymentsToSuppliersAndEmployees decimal(18,2), CashFlowsFromOperatingActivities decimal(18,2)
+);
+CREATE TABLE tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ClassOfShareCapital varchar(200), NumberOfSharesIssued decimal(18,0)
+);
+CREATE TABLE tblMCA101600_DetailsOfEveryClassOfDebenture (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  ClassOfDebenture varchar(200), ValueOfDebentures decimal(18,2)
+);
+CREATE TABLE tblMCA200300_DetailsOfGoods (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DescriptionOfGoods varchar(200), ValueOfGoodsSold decimal(18,2)
+);
+CREATE TABLE tblMCA200300_DetailsOfRawMaterialsConsumed (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DescriptionOfRawMaterial varchar(200), ValueOfRawMaterialsConsumed decimal(18,2)
+);
+CREATE TABLE tblMCA400700_DetailsOfAmalgamation (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfTransferorCompany varchar(200), DateOfAmalgamation datetime
+);
+CREATE TABLE tblMCA400900_DetailsOfPrimarySegments (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfSegment varchar(200), SegmentRevenue decimal(18,2)
+);
+CREATE TABLE tblMCA400900_DetailsOfSecondarySegments (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfSegment varchar(200), SegmentRevenue decimal(18,2)
+);
+CREATE TABLE tblMCA401300_DetailsOfSubsidiaries (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfSubsidiary varchar(200), CINOfSubsidiary varchar(200), ShareholdingInSubsidiary decimal(9,2)
+);
+CREATE TABLE tblMCA401500_DetailsOfInvestmentsInAssociates (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfAssociate varchar(200), InvestmentInAssociate decimal(18,2)
+);
+CREATE TABLE tblMCA401600_DetailsOfInvestmentsInJointVentures (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfJointVenture varchar(200), InvestmentInJointVenture decimal(18,2)
+);
+CREATE TABLE tblMCA402100_DetailsOfBalancesWithForeignBanks (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfForeignBank varchar(200), BalanceWithForeignBank decimal(18,2)
+);
+CREATE TABLE tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfEnterprise varchar(200), AmountDue decimal(18,2)
+);
+CREATE TABLE tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DescriptionOfInvestment varchar(200), ValueOfAcquisition decimal(18,2), ValueOfDisposal decimal(18,2)
+);
+CREATE TABLE tblMCA640000_DetailsOfManagerSigningBalanceSheet (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  NameOfManager varchar(200), DateOfSigningOfBalanceSheetByManager datetime
+);
+
+INSERT INTO tblCustomMaster (FormId, FormName, TableName, ReportType, Status) VALUES
+  ('100010', 'Balance sheet', 'tblMCA100010', 'BS', '1'),
+  ('200010', 'Statement of profit and loss', 'tblMCA200010', 'PL', '1'),
+  ('300000', 'Cash flow statement, indirect method', 'tblMCA300000', 'BS', '1'),
+  ('300010', 'Cash flow statement, direct method', 'tblMCA300010', 'BS', '1'),
+  ('101600', 'Details of every class of share capital issued during period', 'tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', 'BS', '1'),
+  ('101600', 'Details of every class of debenture', 'tblMCA101600_DetailsOfEveryClassOfDebenture', 'BS', '1'),
+  ('200300', 'Details of goods', 'tblMCA200300_DetailsOfGoods', 'PL', '1'),
+  ('200300', 'Details of raw materials consumed', 'tblMCA200300_DetailsOfRawMaterialsConsumed', 'PL', '1'),
+  ('400700', 'Details of amalgamation', 'tblMCA400700_DetailsOfAmalgamation', '', '1'),
+  ('400900', 'Details of primary segments', 'tblMCA400900_DetailsOfPrimarySegments', '', '1'),
+  ('400900', 'Details of secondary segments', 'tblMCA400900_DetailsOfSecondarySegments', '', '1'),
+  ('401300', 'Details of subsidiaries', 'tblMCA401300_DetailsOfSubsidiaries', '', '1'),
+  ('401500', 'Details of investments in associates', 'tblMCA401500_DetailsOfInvestmentsInAssociates', '', '1'),
+  ('401600', 'Details of investments in joint ventures', 'tblMCA401600_DetailsOfInvestmentsInJointVentures', '', '1'),
+  ('402100', 'Details of balances with foreign banks', 'tblMCA402100_DetailsOfBalancesWithForeignBanks', '', '1'),
+  ('402200', 'Details of amounts due to micro, small and medium enterprises', 'tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', '', '1'),
+  ('402500', 'Acquisition and disposal of current investments', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', '', '1'),
+  ('640000', 'Details of manager signing balance sheet', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', '', '1');
+
+INSERT INTO tblMCAExcelSheet (ExcelSheetName, FormId, TableName, IsTupple) VALUES
+  ('100010', '100010', 'tblMCA100010', 0),
+  ('200010', '200010', 'tblMCA200010', 0),
+  ('300000', '300000', 'tblMCA300000', 0),
+  ('300010', '300010', 'tblMCA300010', 0),
+  ('101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', '101600', 'tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', 1),
+  ('101600_DetailsOfEveryClassOfDebenture', '101600', 'tblMCA101600_DetailsOfEveryClassOfDebenture', 1),
+  ('200300_DetailsOfGoods', '200300', 'tblMCA200300_DetailsOfGoods', 1),
+  ('200300_DetailsOfRawMaterialsConsumed', '200300', 'tblMCA200300_DetailsOfRawMaterialsConsumed', 1),
+  ('400700_DetailsOfAmalgamation', '400700', 'tblMCA400700_DetailsOfAmalgamation', 1),
+  ('400900_DetailsOfPrimarySegments', '400900', 'tblMCA400900_DetailsOfPrimarySegments', 1),
+  ('400900_DetailsOfSecondarySegments', '400900', 'tblMCA400900_DetailsOfSecondarySegments', 1),
+  ('401300_DetailsOfSubsidiaries', '401300', 'tblMCA401300_DetailsOfSubsidiaries', 1),
+  ('401500_DetailsOfInvestmentsInAssociates', '401500', 'tblMCA401500_DetailsOfInvestmentsInAssociates', 1),
+  ('401600_DetailsOfInvestmentsInJointVentures', '401600', 'tblMCA401600_DetailsOfInvestmentsInJointVentures', 1),
+  ('402100_DetailsOfBalancesWithForeignBanks', '402100', 'tblMCA402100_DetailsOfBalancesWithForeignBanks', 1),
+  ('402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', '402200', 'tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', 1),
+  ('402500_AcquisitionAndDisposalOfCurrentInvestments', '402500', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', 1),
+  ('640000_DetailsOfManagerSigningBalanceSheet', '640000', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', 1);
+
+INSERT INTO tblMCAStracture (FormName, TableName, Label, FieldName, Abstract, DataType, CalculatedField) VALUES
+  ('100010', 'tblMCA100010', 'Balance sheet [Abstract]', '', 1, 'Text', 0),
+  ('100010', 'tblMCA100010', 'Share capital', 'ShareCapital', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Reserves and surplus', 'ReservesAndSurplus', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Current liabilities', 'CurrentLiabilities', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Total equity and liabilities', 'EquityAndLiabilities', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Fixed assets', 'FixedAssets', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Current assets', 'CurrentAssets', 0, 'Monetary', 0),
+  ('100010', 'tblMCA100010', 'Total assets', 'Assets', 0, 'Monetary', 0),
+  ('200010', 'tblMCA200010', 'Statement of profit and loss [Abstract]', '', 1, 'Text', 0),
+  ('200010', 'tblMCA200010', 'Revenue', 'Revenue', 0, 'Monetary', 0),
+  ('200010', 'tblMCA200010', 'Expenses', 'Expenses', 0, 'Monetary', 0),
+  ('200010', 'tblMCA200010', 'Profit or loss for the period', 'ProfitLoss', 0, 'Monetary', 0),
+  ('300000', 'tblMCA300000', 'Cash flow statement, indirect method [Abstract]', '', 1, 'Text', 0),
+  ('300000', 'tblMCA300000', 'Net cash flows from operating activities', 'CashFlowsFromOperatingActivities', 0, 'Monetary', 0),
+  ('300000', 'tblMCA300000', 'Net cash flows from investing activities', 'CashFlowsFromInvestingActivities', 0, 'Monetary', 0),
+  ('300000', 'tblMCA300000', 'Net cash flows from financing activities', 'CashFlowsFromFinancingActivities', 0, 'Monetary', 0),
+  ('300010', 'tblMCA300010', 'Cash flow statement, direct method [Abstract]', '', 1, 'Text', 0),
+  ('300010', 'tblMCA300010', 'Receipts from customers', 'ReceiptsFromCustomers', 0, 'Monetary', 0),
+  ('300010', 'tblMCA300010', 'Payments to suppliers and employees', 'PaymentsToSuppliersAndEmployees', 0, 'Monetary', 0),
+  ('300010', 'tblMCA300010', 'Net cash flows from operating activities', 'CashFlowsFromOperatingActivities', 0, 'Monetary', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', 'Details of every class of share capital issued during period [Abstract]', '', 1, 'Text', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', 'Class of share capital', 'ClassOfShareCapital', 0, 'Text', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfShareCapitalIssuedDuringPeriod', 'Number of shares issued', 'NumberOfSharesIssued', 0, 'Shares', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfDebenture', 'Details of every class of debenture [Abstract]', '', 1, 'Text', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfDebenture', 'Class of debenture', 'ClassOfDebenture', 0, 'Text', 0),
+  ('101600', 'tblMCA101600_DetailsOfEveryClassOfDebenture', 'Value of debentures', 'ValueOfDebentures', 0, 'Monetary', 0),
+  ('200300', 'tblMCA200300_DetailsOfGoods', 'Details of goods [Abstract]', '', 1, 'Text', 0),
+  ('200300', 'tblMCA200300_DetailsOfGoods', 'Description of goods', 'DescriptionOfGoods', 0, 'Text', 0),
+  ('200300', 'tblMCA200300_DetailsOfGoods', 'Value of goods sold', 'ValueOfGoodsSold', 0, 'Monetary', 0),
+  ('200300', 'tblMCA200300_DetailsOfRawMaterialsConsumed', 'Details of raw materials consumed [Abstract]', '', 1, 'Text', 0),
+  ('200300', 'tblMCA200300_DetailsOfRawMaterialsConsumed', 'Description of raw material', 'DescriptionOfRawMaterial', 0, 'Text', 0),
+  ('200300', 'tblMCA200300_DetailsOfRawMaterialsConsumed', 'Value of raw materials consumed', 'ValueOfRawMaterialsConsumed', 0, 'Monetary', 0),
+  ('400700', 'tblMCA400700_DetailsOfAmalgamation', 'Details of amalgamation [Abstract]', '', 1, 'Text', 0),
+  ('400700', 'tblMCA400700_DetailsOfAmalgamation', 'Name of transferor company', 'NameOfTransferorCompany', 0, 'Text', 0),
+  ('400700', 'tblMCA400700_DetailsOfAmalgamation', 'Date of amalgamation', 'DateOfAmalgamation', 0, 'Date', 0),
+  ('400900', 'tblMCA400900_DetailsOfPrimarySegments', 'Details of primary segments [Abstract]', '', 1, 'Text', 0),
+  ('400900', 'tblMCA400900_DetailsOfPrimarySegments', 'Name of segment', 'NameOfSegment', 0, 'Text', 0),
+  ('400900', 'tblMCA400900_DetailsOfPrimarySegments', 'Segment revenue', 'SegmentRevenue', 0, 'Monetary', 0),
+  ('400900', 'tblMCA400900_DetailsOfSecondarySegments', 'Details of secondary segments [Abstract]', '', 1, 'Text', 0),
+  ('400900', 'tblMCA400900_DetailsOfSecondarySegments', 'Name of segment', 'NameOfSegment', 0, 'Text', 0),
+  ('400900', 'tblMCA400900_DetailsOfSecondarySegments', 'Segment revenue', 'SegmentRevenue', 0, 'Monetary', 0),
+  ('401300', 'tblMCA401300_DetailsOfSubsidiaries', 'Details of subsidiaries [Abstract]', '', 1, 'Text', 0),
+  ('401300', 'tblMCA401300_DetailsOfSubsidiaries', 'Name of subsidiary', 'NameOfSubsidiary', 0, 'Text', 0),
+  ('401300', 'tblMCA401300_DetailsOfSubsidiaries', 'CIN of subsidiary', 'CINOfSubsidiary', 0, 'Text', 0),
+  ('401300', 'tblMCA401300_DetailsOfSubsidiaries', 'Percentage of shareholding in subsidiary', 'ShareholdingInSubsidiary', 0, 'Pure', 0),
+  ('401500', 'tblMCA401500_DetailsOfInvestmentsInAssociates', 'Details of investments in associates [Abstract]', '', 1, 'Text', 0),
+  ('401500', 'tblMCA401500_DetailsOfInvestmentsInAssociates', 'Name of associate', 'NameOfAssociate', 0, 'Text', 0),
+  ('401500', 'tblMCA401500_DetailsOfInvestmentsInAssociates', 'Investment in associate', 'InvestmentInAssociate', 0, 'Monetary', 0),
+  ('401600', 'tblMCA401600_DetailsOfInvestmentsInJointVentures', 'Details of investments in joint ventures [Abstract]', '', 1, 'Text', 0),
+  ('401600', 'tblMCA401600_DetailsOfInvestmentsInJointVentures', 'Name of joint venture', 'NameOfJointVenture', 0, 'Text', 0),
+  ('401600', 'tblMCA401600_DetailsOfInvestmentsInJointVentures', 'Investment in joint venture', 'InvestmentInJointVenture', 0, 'Monetary', 0),
+  ('402100', 'tblMCA402100_DetailsOfBalancesWithForeignBanks', 'Details of balances with foreign banks [Abstract]', '', 1, 'Text', 0),
+  ('402100', 'tblMCA402100_DetailsOfBalancesWithForeignBanks', 'Name of foreign bank', 'NameOfForeignBank', 0, 'Text', 0),
+  ('402100', 'tblMCA402100_DetailsOfBalancesWithForeignBanks', 'Balance with foreign bank', 'BalanceWithForeignBank', 0, 'Monetary', 0),
+  ('402200', 'tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', 'Details of amounts due to micro, small and medium enterprises [Abstract]', '', 1, 'Text', 0),
+  ('402200', 'tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', 'Name of enterprise', 'NameOfEnterprise', 0, 'Text', 0),
+  ('402200', 'tblMCA402200_DetailsOfAmountsDueToMicroSmallMediumEnterprises', 'Amount due', 'AmountDue', 0, 'Monetary', 0),
+  ('402500', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', 'Acquisition and disposal of current investments [Abstract]', '', 1, 'Text', 0),
+  ('402500', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', 'Description of investment', 'DescriptionOfInvestment', 0, 'Text', 0),
+  ('402500', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', 'Value of acquisition', 'ValueOfAcquisition', 0, 'Monetary', 0),
+  ('402500', 'tblMCA402500_AcquisitionAndDisposalOfCurrentInvestments', 'Value of disposal', 'ValueOfDisposal', 0, 'Monetary', 0),
+  ('640000', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', 'Details of manager signing balance sheet [Abstract]', '', 1, 'Text', 0),
+  ('640000', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', 'Name of manager', 'NameOfManager', 0, 'Text', 0),
+  ('640000', 'tblMCA640000_DetailsOfManagerSigningBalanceSheet', 'Date of signing of balance sheet by manager', 'DateOfSigningOfBalanceSheetByManager', 0, 'Date', 0);
+
+-- The directors and auditors of a client's year as the reports show them (with the names from
+-- the director and auditor masters).
+CREATE TABLE tblMCA402300_DetailsOfDirectors (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DIN varchar(20), SharesHeldByDirector decimal(18,0), TotalSalarytoDirector decimal(18,2), BasicPayDirector decimal(18,2),
+  AllowancesDirector decimal(18,2), PerquisitesDirector decimal(18,2), CommissionDirector decimal(18,2),
+  SittingFeesDirector decimal(18,2), StockCompensationDirector decimal(18,2), PostRetirementBenefitsDirector decimal(18,2),
+  OtherCompensationDirector decimal(18,2), DirectorRemuneration decimal(18,2)
+);
+
+CREATE TABLE tblMCA630000_DetailsofDirectorsSigningBoardReport (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DIN varchar(20), DateOfSigningBoardReport datetime
+);
+
+CREATE TABLE tblMCA640000_DetailsofDirectorsSigningBalanceSheet (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  DIN varchar(20), DateOfSigningOfBalanceSheetByDirector datetime
+);
+
+CREATE TABLE tblMCA620000_DetailsRegardingAuditors (
+  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY, uCompID uuid NOT NULL, nClientId int NOT NULL, sFinYear varchar(20) NOT NULL,
+  nIsConsolidate int NOT NULL DEFAULT 0, uInsertBy int NULL, dInsertDate datetime DEFAULT CURRENT_TIMESTAMP,
+  MembershipNo varchar(50), SRNOfForm23B varchar(20), DateOfSigningAuditReportByAuditors datetime,
+  DateOfSigningOfBalanceSheetByAuditors datetime
+);
+
+CREATE VIEW vwDirector402300 AS
+  SELECT t.nId, t.uCompID, t.nClientId, t.sFinYear, t.nIsConsolidate, t.DIN, d.DirectorFirstName, d.DirectorMiddleName,
+    d.DirectorLastName, d.Designation, t.SharesHeldByDirector, t.TotalSalarytoDirector, t.BasicPayDirector,
+    t.AllowancesDirector, t.PerquisitesDirector, t.CommissionDirector, t.SittingFeesDirector, t.StockCompensationDirector,
+    t.PostRetirementBenefitsDirector, t.OtherCompensationDirector, t.DirectorRemuneration
+  FROM tblMCA402300_DetailsOfDirectors t LEFT JOIN tblDirectorMaster d ON d.nId = (SELECT m.nId FROM tblDirectorMaster m
+    WHERE m.uCompID = t.uCompID AND m.nClientId = t.nClientId AND m.DIN = t.DIN ORDER BY m.sFinYear = t.sFinYear DESC, m.nId LIMIT 1);
+
+CREATE VIEW vwDirector630000 AS
+  SELECT t.nId, t.uCompID, t.nClientId, t.sFinYear, t.nIsConsolidate, t.DIN, d.DirectorFirstName, d.DirectorMiddleName,
+    d.DirectorLastName, d.Designation, t.DateOfSigningBoardReport
+  FROM tblMCA630000_DetailsofDirectorsSigningBoardReport t LEFT JOIN tblDirectorMaster d ON d.nId = (SELECT m.nId FROM tblDirectorMaster m
+    WHERE m.uCompID = t.uCompID AND m.nClientId = t.nClientId AND m.DIN = t.DIN ORDER BY m.sFinYear = t.sFinYear DESC, m.nId LIMIT 1);
+
+CREATE VIEW vwDirector640000 AS
+  SELECT t.nId, t.uCompID, t.nClientId, t.sFinYear, t.nIsConsolidate, t.DIN, d.DirectorFirstName, d.DirectorMiddleName,
+    d.DirectorLastName, d.Designation, t.DateOfSigningOfBalanceSheetByDirector
+  FROM tblMCA640000_DetailsofDirectorsSigningBalanceSheet t LEFT JOIN tblDirectorMaster d ON d.nId = (SELECT m.nId FROM tblDirectorMaster m
+    WHERE m.uCompID = t.uCompID AND m.nClientId = t.nClientId AND m.DIN = t.DIN ORDER BY m.sFinYear = t.sFinYear DESC, m.nId LIMIT 1);
+
+CREATE VIEW vwAuditor AS
+  SELECT t.nId, t.uCompID, t.nClientId, t.sFinYear, t.nIsConsolidate, t.MembershipNo, a.AuditorName, a.NameOfAuditFirm,
+    a.PAN, a.AddressAuditor, t.SRNOfForm23B, t.DateOfSigningAuditReportByAuditors, t.DateOfSigningOfBalanceSheetByAuditors
+  FROM tblMCA620000_DetailsRegardingAuditors t LEFT JOIN tblAuditorMaster a ON a.nId = (SELECT m.nId FROM tblAuditorMaster m
+    WHERE m.uCompID = t.uCompID AND m.MembershipNo = t.MembershipNo ORDER BY m.nId LIMIT 1);
+
+INSERT INTO tblCustomMaster (FormId, FormName, TableName, ReportType, Status) VALUES
+  ('402300', 'Details of directors', 'vwDirector402300', '', '1'),
+  ('620000', 'Details regarding auditors', 'vwAuditor', '', '1'),
+  ('630000', 'Details of directors signing board report', 'vwDirector630000', '', '1'),
+  ('640000', 'Details of directors signing balance sheet', 'vwDirector640000', '', '1');
+
+INSERT INTO tblMCAExcelSheet (ExcelSheetName, FormId, TableName, IsTupple) VALUES
+  ('CompanyMaster', 'CompanyMaster', 'vwClientMaster', 2),
+  ('DirectorMaster', 'DirectorMaster', 'tblDirectorMaster', 2),
+  ('AuditorMaster', 'AuditorMaster', 'tblAuditorMaster', 2),
+  ('402300', '402300', 'vwDirector402300', 1),
+  ('620000', '620000', 'vwAuditor', 1),
+  ('630000', '630000', 'vwDirector630000', 1),
+  ('640000', '640000', 'vwDirector640000', 1);
+
+INSERT INTO tblMCAStracture (FormName, TableName, Label, FieldName, Abstract, DataType, CalculatedField) VALUES
+  ('402300', 'vwDirector402300', 'Details of directors [Abstract]', '', 1, 'Text', 0),
+  ('402300', 'vwDirector402300', 'Director identification number', 'DIN', 0, 'Text', 0),
+  ('402300', 'vwDirector402300', 'First name of director', 'DirectorFirstName', 0, 'Text', 0),
+  ('402300', 'vwDirector402300', 'Last name of director', 'DirectorLastName', 0, 'Text', 0),
+  ('402300', 'vwDirector402300', 'Shares held by director', 'SharesHeldByDirector', 0, 'Shares', 0),
+  ('402300', 'vwDirector402300', 'Remuneration of director', 'DirectorRemuneration', 0, 'Monetary', 0),
+  ('620000', 'vwAuditor', 'Details regarding auditors [Abstract]', '', 1, 'Text', 0),
+  ('620000', 'vwAuditor', 'Membership number of auditor', 'MembershipNo', 0, 'Text', 0),
+  ('620000', 'vwAuditor', 'Name of auditor', 'AuditorName', 0, 'Text', 0),
+  ('620000', 'vwAuditor', 'Name of audit firm', 'NameOfAuditFirm', 0, 'Text', 0),
+  ('620000', 'vwAuditor', 'Date of signing audit report by auditors', 'DateOfSigningAuditReportByAuditors', 0, 'Date', 0),
+  ('630000', 'vwDirector630000', 'Details of directors signing board report [Abstract]', '', 1, 'Text', 0),
+  ('630000', 'vwDirector630000', 'Director identification number', 'DIN', 0, 'Text', 0),
+  ('630000', 'vwDirector630000', 'First name of director', 'DirectorFirstName', 0, 'Text', 0),
+  ('630000', 'vwDirector630000', 'Last name of director', 'DirectorLastName', 0, 'Text', 0),
+  ('630000', 'vwDirector630000', 'Date of signing board report', 'DateOfSigningBoardReport', 0, 'Date', 0),
+  ('640000', 'vwDirector640000', 'Details of directors signing balance sheet [Abstract]', '', 1, 'Text', 0),
+  ('640000', 'vwDirector640000', 'Director identification number', 'DIN', 0, 'Text', 0),
+  ('640000', 'vwDirector640000', 'First name of director', 'DirectorFirstName', 0, 'Text', 0),
+  ('640000', 'vwDirector640000', 'Last name of director', 'DirectorLastName', 0, 'Text', 0),
+  ('640000', 'vwDirector640000', 'Date of signing of balance sheet by director', 'DateOfSigningOfBalanceSheetByDirector', 0, 'Date', 0);
+
+-- Their pages in the menu.
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (1201, 2, 'Custom Report Settings', '~/Forms/CustomUserMaster.aspx', 1, 12),
+  (1202, 2, 'Export (example)', '~/Forms/frmExportExample.aspx', 1, 13);
+
+DELIMITER //
+
+-- Runs a T-SQL batch. Its T-SQL body, EXEC(@Query), is in its comment: the SQL Server
+-- stand-in runs the batch.
+CREATE PROCEDURE spRunQuery(Query longtext) COMMENT 'EXEC(@Query)'
+BEGIN
+END //
+
+-- The lines of a form with the figures of a client's year and the year before, their
+-- footnotes and text blocks (the lines in ParentChildList left out; with bFieldsOnly
+-- only the lines with a field).
+CREATE PROCEDURE spMCAFormValues(TableName varchar(128), FormName varchar(20), uCompID uuid,
+  nClientId int, sCYear varchar(20), nIsConsolidate int, ParentChildList varchar(4000), bFieldsOnly int)
+BEGIN
+  SET SESSION group_concat_max_len = 1000000;
+  SET @fvComp = uCompID, @fvClient = nClientId, @fvCons = nIsConsolidate, @fvForm = FormName,
+    @fvFoot = SUBSTRING(TableName, 7), @fvCY = sCYear,
+    @fvPY = CONCAT(SUBSTRING_INDEX(sCYear, '-', 1) - 1, '-', SUBSTRING_INDEX(sCYear, '-', -1) - 1);
+  SELECT GROUP_CONCAT(CONCAT('SELECT ', s.nID, ' AS nID, ', QUOTE(s.Label), ' AS Label',
+      IF(s.FieldName = '', ', NULL AS cYear, NULL AS pYear, NULL AS CFootNote, NULL AS PFootNote, NULL AS CTextBlock, NULL AS PTextBlock', CONCAT(
+        ', (SELECT CAST(`', s.FieldName, '` AS CHAR) FROM `', REPLACE(TableName, '`', '``'), '` t WHERE t.uCompID = @fvComp AND t.nClientId = @fvClient AND t.nIsConsolidate = @fvCons AND t.sFinYear = @fvCY LIMIT 1) AS cYear',
+        ', (SELECT CAST(`', s.FieldName, '` AS CHAR) FROM `', REPLACE(TableName, '`', '``'), '` t WHERE t.uCompID = @fvComp AND t.nClientId = @fvClient AND t.nIsConsolidate = @fvCons AND t.sFinYear = @fvPY LIMIT 1) AS pYear',
+        ', (SELECT f.TagValue FROM tblMCAFootNote f WHERE f.uCompID = @fvComp AND f.nClientId = @fvClient AND f.nIsConsolidate = @fvCons AND f.FormId = @fvFoot AND f.sFinYear = @fvCY AND f.TagName = ', QUOTE(s.FieldName), ' LIMIT 1) AS CFootNote',
+        ', (SELECT f.TagValue FROM tblMCAFootNote f WHERE f.uCompID = @fvComp AND f.nClientId = @fvClient AND f.nIsConsolidate = @fvCons AND f.FormId = @fvFoot AND f.sFinYear = @fvPY AND f.TagName = ', QUOTE(s.FieldName), ' LIMIT 1) AS PFootNote',
+        ', (SELECT b.TagValue FROM tblMCATextBlock b WHERE b.uCompID = @fvComp AND b.nClientId = @fvClient AND b.nIsConsolidate = @fvCons AND b.FormId = @fvForm AND b.sFinYear = @fvCY AND b.TagName = ', QUOTE(s.FieldName), ' LIMIT 1) AS CTextBlock',
+        ', (SELECT b.TagValue FROM tblMCATextBlock b WHERE b.uCompID = @fvComp AND b.nClientId = @fvClient AND b.nIsConsolidate = @fvCons AND b.FormId = @fvForm AND b.sFinYear = @fvPY AND b.TagName = ', QUOTE(s.FieldName), ' LIMIT 1) AS PTextBlock')),
+      ', ', QUOTE(s.FieldName), ' AS FieldName, ', QUOTE(s.DataType), ' AS DataType, ', s.CalculatedField, ' AS CalculatedField')
+    ORDER BY s.nID SEPARATOR ' UNION ALL ') INTO @fvQuery
+  FROM tblMCAStracture s
+  WHERE s.FormName = FormName AND s.TableName = TableName
+    AND FIND_IN_SET(s.nID, IFNULL(ParentChildList, '')) = 0 AND (bFieldsOnly = 0 OR s.FieldName <> '');
+  SET @fvQuery = CONCAT('SELECT Label, cYear, pYear, CFootNote, PFootNote, CTextBlock, PTextBlock, FieldName, DataType, CalculatedField FROM (',
+    IFNULL(@fvQuery, 'SELECT 0 AS nID, NULL AS Label, NULL AS cYear, NULL AS pYear, NULL AS CFootNote, NULL AS PFootNote, NULL AS CTextBlock, NULL AS PTextBlock, NULL AS FieldName, NULL AS DataType, NULL AS CalculatedField FROM DUAL WHERE 1 = 0'),
+    ') x ORDER BY nID');
+  PREPARE fvStmt FROM @fvQuery;
+  EXECUTE fvStmt;
+  DEALLOCATE PREPARE fvStmt;
+END //
+
+-- What the Excel add-in's web service reads and writes. (A uuid is given to EXECUTE as text: MariaDB
+-- matches nothing with the uuid itself.)
+CREATE PROCEDURE spExcelImportServices(Action varchar(50), SheetName varchar(100), uCompID uuid,
+  nClientId int, nIsConsolidate int, TableName varchar(128), sCYear varchar(20),
+  COLUMNNAME varchar(128), FormName varchar(20), TagName varchar(128), TagValue longtext, InsertId int)
+BEGIN
+  DECLARE sTable varchar(260) DEFAULT CONCAT('`', REPLACE(IFNULL(TableName, ''), '`', '``'), '`');
+  DECLARE sPYear varchar(20) DEFAULT CONCAT(SUBSTRING_INDEX(sCYear, '-', 1) - 1, '-', SUBSTRING_INDEX(sCYear, '-', -1) - 1);
+  IF Action = 'GetCompanysId' THEN
+    SELECT c.sCompanyId FROM tblCompany c ORDER BY c.dCreatedDate LIMIT 1;
+  ELSEIF Action = 'GetTablesName' THEN
+    SELECT e.ExcelSheetName, e.TableName, e.IsTupple, e.FormId FROM tblMCAExcelSheet e
+    WHERE SheetName = 'ALL' OR e.ExcelSheetName = SheetName;
+  ELSEIF Action = 'RemoveRecord' THEN
+    SET @esQuery = CONCAT('DELETE FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ? AND nIsConsolidate = ?');
+    PREPARE esStmt FROM @esQuery;
+    EXECUTE esStmt USING CAST(uCompID AS CHAR), nClientId, nIsConsolidate;
+  ELSEIF Action = 'GetAnyRecord' AND COLUMNNAME IS NOT NULL THEN
+    SET @esQuery = CONCAT('SELECT nId FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ? AND nIsConsolidate = ? AND sFinYear = ? LIMIT 1');
+    PREPARE esStmt FROM @esQuery;
+    EXECUTE esStmt USING CAST(uCompID AS CHAR), nClientId, nIsConsolidate, sCYear;
+  ELSEIF Action = 'GetAnyRecord' AND TableName = 'tblDirectorMaster' THEN
+    -- the columns in the order the director master's import reads them
+    SELECT d.nId, d.uCompID, d.nClientId, d.nUserId, d.sFinYear, d.DIN, d.DirectorFirstName, d.DirectorMiddleName,
+      d.DirectorLastName, d.DOB, d.Qualification, d.Designation
+    FROM tblDirectorMaster d WHERE d.uCompID = uCompID AND d.nClientId = nClientId ORDER BY d.nId;
+  ELSEIF Action = 'GetAnyRecord' AND nClientId IS NULL THEN
+    SET @esQuery = CONCAT('SELECT * FROM ', sTable, ' WHERE uCompID = ?');
+    PREPARE esStmt FROM @esQuery;
+    EXECUTE esStmt USING CAST(uCompID AS CHAR);
+  ELSEIF Action = 'GetAnyRecord' THEN
+    SET @esQuery = CONCAT('SELECT * FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ?');
+    PREPARE esStmt FROM @esQuery;
+    EXECUTE esStmt USING CAST(uCompID AS CHAR), nClientId;
+  ELSEIF Action = 'GetRecord' THEN
+    CALL spMCAFormValues(TableName, FormName, uCompID, nClientId, sCYear, nIsConsolidate, '', 1);
+  ELSEIF Action = 'GettuppleRecord' THEN
+    SET @esQuery = CONCAT('SELECT * FROM ', sTable, ' WHERE uCompID = ? AND nClientId = ? AND nIsConsolidate = ? AND sFinYear IN (?, ?) ORDER BY sFinYear DESC, nId');
+    PREPARE esStmt FROM @esQuery;
+    EXECUTE esStmt USING CAST(uCompID AS CHAR), nClientId, nIsConsolidate, sCYear, sPYear;
+  ELSEIF Action = 'GettuppleRecordWithNasted' THEN
+    -- the amounts of each party as "description|amount!description|amount"
+    SELECT r.nId, r.uCompID, r.nClientId, r.sFinYear, r.nIsConsolidate, r.uInsertBy, r.dInsertDate,
+      r.NameOfRelatedParty, r.CINOfRelatedParty, r.CountryOfIncorporationOrResidenceOfRelatedParty,
+      r.PermanentAccountNumberOfRelatedParty, r.DescriptionOfNatureOfRelatedPartyRelationship,
+      r.OutstandingBalancesForRelatedPartyTransaction,
+      r.ProvisionsForDoubtfulDebtsOfRelatedPartyTransaction AS ProvisionsForDoubtfulDebtsRelatedToOutstandingBalancesOfRelatedPartyTransaction,
+      r.ExpenseForBadAndDoubtfulDebtsForRelatedPartyTransaction AS ExpenseRecognisedDuringPeriodForBadAndDoubtfulDebtsForRelatedPartyTransaction,
+      r.IdentificationNumberOfForeignRelatedParty AS IdentificationNumberOfForeignRelatedPartyInCountryOfIncorporationOrResidence,
+      r.ExplanationOfTermsOfOutstandingBalancesForRelatedParty AS ExplanationOfTermsAndConditionsOfOutstandingBalancesForRelatedPartyTransaction,
+      r.ExplanationOfGuaranteesOfOutstandingBalancesForRelatedParty AS ExplanationOfDetailsOfGuaranteesGivenOrReceivedOfOutstandingBalancesForRelatedPartyTransaction,
+      r.NatureOfIssuingAuthorityInCountryOfIncorporationOrResidence,
+      (SELECT GROUP_CONCAT(CONCAT(a.DescriptionOfRelatedPartyTransaction, '|', a.AmountOfRelatedPartyTransaction) ORDER BY a.nId SEPARATOR '!')
+      FROM tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions a WHERE a.nMasterId = r.nId) AS NestedValue
+    FROM tblMCA401000_DetailsOfRelatedPartyTransactions r
+    WHERE r.uCompID = uCompID AND r.nClientId = nClientId AND r.nIsConsolidate = nIsConsolidate AND r.sFinYear IN (sCYear, sPYear)
+    ORDER BY r.sFinYear DESC, r.nId;
+  ELSEIF Action = 'GetTextBlcok' THEN
+    SELECT DISTINCT e.FormId FROM tblMCAExcelSheet e WHERE SheetName = 'ALL' OR e.ExcelSheetName = SheetName OR e.FormId = SheetName;
+    SELECT b.FormId, b.sFinYear, b.TagName, b.TagValue FROM tblMCATextBlock b
+    WHERE b.uCompID = uCompID AND b.nClientId = nClientId AND b.nIsConsolidate = nIsConsolidate ORDER BY b.nId;
+  ELSEIF Action = 'SaveTextBlock' THEN
+    DELETE b FROM tblMCATextBlock b WHERE b.uCompID = uCompID AND b.nClientId = nClientId
+      AND b.nIsConsolidate = nIsConsolidate AND b.sFinYear = sCYear AND b.FormId = FormName AND b.TagName = TagName;
+    INSERT INTO tblMCATextBlock (uCompID, nClientId, sFinYear, nIsConsolidate, uInsertBy, FormId, TagName, TagValue)
+    VALUES (uCompID, nClientId, sCYear, nIsConsolidate, InsertId, FormName, TagName, TagValue);
+  END IF;
+END //
+
+-- The related-party amounts of a client, before its related parties are imported again.
+CREATE PROCEDURE spImportXML(Action varchar(50), uCompID uuid, nClientId int, IsConsolidated int)
+BEGIN
+  IF Action = 'DeleteRelatedPartyTuppleRecord' THEN
+    DELETE a FROM tblMCA401000_Detailsofamountandnatureofrelatedpartytransactions a
+      JOIN tblMCA401000_DetailsOfRelatedPartyTransactions r ON r.nId = a.nMasterId
+    WHERE r.uCompID = uCompID AND r.nClientId = nClientId AND r.nIsConsolidate = IsConsolidated;
+  END IF;
+END //
+
+-- The forms of a report of the client's year: its own choice where it made one, else the
+-- default.
+CREATE PROCEDURE spCustomReportlist(ReportType varchar(5), CompId uuid, ClientId int,
+  FinYear varchar(20), IsConsolidated int)
+BEGIN
+  SELECT m.TableName, m.FormId AS FormID FROM tblCustomMaster m
+  LEFT JOIN tblCustomClientData c ON c.FormId = m.FormId AND c.TableName = m.TableName
+    AND c.nCompId = CompId AND c.nClientId = ClientId AND c.nFinYear = FinYear AND c.IsConsolidated = IsConsolidated
+  WHERE (m.ReportType = ReportType OR m.ReportType = '') AND IFNULL(c.Status, m.Status) = '1'
+  ORDER BY m.FormId, m.TableName;
+END //
+
+-- The lines of the forms a report leaves out: those that are neither a heading nor a field.
+CREATE PROCEDURE spMCAPreChildExe(Action varchar(50), CompID uuid, ClientId int, FinYear varchar(20),
+  nIsConsolidate int)
+BEGIN
+  IF Action = 'Report' THEN
+    SELECT IFNULL(GROUP_CONCAT(s.nID), '') AS ParentChildList FROM tblMCAStracture s
+    WHERE s.Abstract = 0 AND s.FieldName = '';
+  END IF;
+END //
+
+-- A form of a report: its title, then a line per row of its structure.
+CREATE PROCEDURE spDocExport(uCompID uuid, nClientId int, sCYear varchar(20), ParentChildList varchar(4000),
+  nIsConsolidate int, FormName varchar(20), Tablename varchar(128))
+BEGIN
+  CALL spMCAFormValues(Tablename, FormName, uCompID, nClientId, sCYear, nIsConsolidate, ParentChildList, 0);
+END //
+
+-- Refreshes the calculated figures of a client's year.
+CREATE PROCEDURE spAutoUpdate(uCompID uuid, nClientId int, sFinYear varchar(20), nIsConsolidate int,
+  uInsertBy int, ReportType varchar(5))
+BEGIN
+  UPDATE tblMCA100000 t SET
+    t.TotalSourcesOfFunds = IFNULL(t.ShareCapital, 0) + IFNULL(t.ReservesAndSurplus, 0) + IFNULL(t.LoanFunds, 0),
+    t.TotalApplicationOfFunds = IFNULL(t.FixedAssets, 0) + IFNULL(t.NetCurrentAssets, 0), t.uInsertBy = uInsertBy
+  WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sFinYear AND t.nIsConsolidate = nIsConsolidate;
+  UPDATE tblMCA200000 t SET
+    t.TotalRevenue = IFNULL(t.RevenueFromOperations, 0) + IFNULL(t.OtherIncome, 0),
+    t.ProfitBeforeTax = IFNULL(t.RevenueFromOperations, 0) + IFNULL(t.OtherIncome, 0) - IFNULL(t.TotalExpenses, 0),
+    t.ProfitForPeriod = IFNULL(t.RevenueFromOperations, 0) + IFNULL(t.OtherIncome, 0) - IFNULL(t.TotalExpenses, 0) - IFNULL(t.TaxExpense, 0),
+    t.uInsertBy = uInsertBy
+  WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sFinYear AND t.nIsConsolidate = nIsConsolidate;
+END //
+
+CREATE PROCEDURE spMCAOption(Action varchar(50), uCompID uuid, nClientId int, sFinYear varchar(20),
+  nIsConsolidate int, ReportType varchar(5))
+BEGIN
+  IF Action = 'AutoUpdateStates' THEN
+    SELECT o.AutoUpdateStates FROM tblMCAOption o WHERE o.uCompID = uCompID AND o.nClientId = nClientId
+      AND o.sFinYear = sFinYear AND o.nIsConsolidate = nIsConsolidate;
+  END IF;
+END //
+
+-- The forms a report needs that hold no figures for the year.
+CREATE PROCEDURE spValidationCheckForms(uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, ReportType varchar(5))
+BEGIN
+  SELECT '610000' AS FormId, 'General information about financial statements has no figures for the year' AS ErrorMessage
+  FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblMCA610000 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear)
+  UNION ALL
+  SELECT '100000', 'Balance sheet has no figures for the year' FROM DUAL WHERE ReportType = 'BS'
+    AND NOT EXISTS (SELECT 1 FROM tblMCA100000 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear AND t.nIsConsolidate = nIsConsolidate)
+  UNION ALL
+  SELECT '200000', 'Statement of profit and loss has no figures for the year' FROM DUAL WHERE ReportType = 'PL'
+    AND NOT EXISTS (SELECT 1 FROM tblMCA200000 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear AND t.nIsConsolidate = nIsConsolidate);
+END //
+
+-- The figures of the year that break a rule of their form.
+CREATE PROCEDURE spValidationError(uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, ReportType varchar(5))
+BEGIN
+  SELECT '100000' AS FormId, 'Total sources of funds do not equal total application of funds' AS ErrorMessage
+  FROM tblMCA100000 t WHERE ReportType = 'BS' AND t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear
+    AND t.nIsConsolidate = nIsConsolidate AND IFNULL(t.TotalSourcesOfFunds, 0) <> IFNULL(t.TotalApplicationOfFunds, 0)
+  UNION ALL
+  SELECT '200000', 'Total expenses are negative'
+  FROM tblMCA200000 t WHERE ReportType = 'PL' AND t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear
+    AND t.nIsConsolidate = nIsConsolidate AND t.TotalExpenses < 0;
+END //
+
+-- The director master sent by the Excel add-in: the director of the DIN is updated in every
+-- year of the client; a new one is added with no year, since the service gives none.
+CREATE PROCEDURE spDirectorMaster(Action varchar(50), uCompID uuid, nClientId int, InsertId int,
+  DirDIN varchar(20), DirFN varchar(100), DirMN varchar(100), DirLN varchar(100), DirDob datetime,
+  DirQua varchar(100), DirDes varchar(100))
+BEGIN
+  IF Action = 'SaveDirecter' THEN
+    IF EXISTS (SELECT 1 FROM tblDirectorMaster d WHERE d.uCompID = uCompID AND d.nClientId = nClientId AND d.DIN = DirDIN) THEN
+      UPDATE tblDirectorMaster d SET d.DirectorFirstName = DirFN, d.DirectorMiddleName = DirMN, d.DirectorLastName = DirLN,
+        d.DOB = DirDob, d.Qualification = DirQua, d.Designation = DirDes, d.nUserId = InsertId
+      WHERE d.uCompID = uCompID AND d.nClientId = nClientId AND d.DIN = DirDIN;
+    ELSE
+      INSERT INTO tblDirectorMaster (uCompID, nClientId, nUserId, sFinYear, DIN, DirectorFirstName, DirectorMiddleName,
+        DirectorLastName, DOB, Designation, Qualification)
+      VALUES (uCompID, nClientId, InsertId, '', DirDIN, DirFN, DirMN, DirLN, DirDob, DirDes, DirQua);
+    END IF;
+  END IF;
+END //
+
+-- The auditor master sent by the Excel add-in: the company's auditor of the membership number.
+CREATE PROCEDURE spAuditorMaster(Action varchar(50), uCompID uuid, nClientId int, InsertId int,
+  MembershipNo varchar(50), AuditorName varchar(200), NameOfAuditFirm varchar(200), PAN varchar(20),
+  AddressAuditor varchar(500))
+BEGIN
+  IF Action = 'SaveAuditor' THEN
+    IF EXISTS (SELECT 1 FROM tblAuditorMaster a WHERE a.uCompID = uCompID AND a.MembershipNo = MembershipNo) THEN
+      UPDATE tblAuditorMaster a SET a.AuditorName = AuditorName, a.NameOfAuditFirm = NameOfAuditFirm, a.PAN = PAN,
+        a.AddressAuditor = AddressAuditor
+      WHERE a.uCompID = uCompID AND a.MembershipNo = MembershipNo;
+    ELSE
+      INSERT INTO tblAuditorMaster (uCompID, MembershipNo, AuditorName, NameOfAuditFirm, PAN, AddressAuditor)
+      VALUES (uCompID, MembershipNo, AuditorName, NameOfAuditFirm, PAN, AddressAuditor);
+    END IF;
+  END IF;
+END //
+
+CREATE PROCEDURE spDirector402300(Action varchar(50), uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, InsertId int, DirDIN varchar(20), SharesHeldByDirector decimal(18,0),
+  TotalSalarytoDirector decimal(18,2), BasicPayDirector decimal(18,2), AllowancesDirector decimal(18,2),
+  PerquisitesDirector decimal(18,2), CommissionDirector decimal(18,2), SittingFeesDirector decimal(18,2),
+  StockCompensationDirector decimal(18,2), PostRetirementBenefitsDirector decimal(18,2),
+  OtherCompensationDirector decimal(18,2), DirectorRemuneration decimal(18,2))
+BEGIN
+  IF Action = 'Savedirector402300' THEN
+    INSERT INTO tblMCA402300_DetailsOfDirectors (uCompID, nClientId, sFinYear, nIsConsolidate, uInsertBy, DIN,
+      SharesHeldByDirector, TotalSalarytoDirector, BasicPayDirector, AllowancesDirector, PerquisitesDirector,
+      CommissionDirector, SittingFeesDirector, StockCompensationDirector, PostRetirementBenefitsDirector,
+      OtherCompensationDirector, DirectorRemuneration)
+    VALUES (uCompID, nClientId, sCYear, nIsConsolidate, InsertId, DirDIN, SharesHeldByDirector, TotalSalarytoDirector,
+      BasicPayDirector, AllowancesDirector, PerquisitesDirector, CommissionDirector, SittingFeesDirector,
+      StockCompensationDirector, PostRetirementBenefitsDirector, OtherCompensationDirector, DirectorRemuneration);
+  END IF;
+END //
+
+CREATE PROCEDURE spDirector630000(Action varchar(50), uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, InsertId int, DirDIN varchar(20), DateOfSigningBoardReport datetime)
+BEGIN
+  IF Action = 'SaveDirecter630000' THEN
+    INSERT INTO tblMCA630000_DetailsofDirectorsSigningBoardReport (uCompID, nClientId, sFinYear, nIsConsolidate,
+      uInsertBy, DIN, DateOfSigningBoardReport)
+    VALUES (uCompID, nClientId, sCYear, nIsConsolidate, InsertId, DirDIN, DateOfSigningBoardReport);
+  END IF;
+END //
+
+CREATE PROCEDURE spDirector640000(Action varchar(50), uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, InsertId int, DirDIN varchar(20), DateOfSigningOfBalanceSheetByDirector datetime)
+BEGIN
+  IF Action = 'Savedirector640000' THEN
+    INSERT INTO tblMCA640000_DetailsofDirectorsSigningBalanceSheet (uCompID, nClientId, sFinYear, nIsConsolidate,
+      uInsertBy, DIN, DateOfSigningOfBalanceSheetByDirector)
+    VALUES (uCompID, nClientId, sCYear, nIsConsolidate, InsertId, DirDIN, DateOfSigningOfBalanceSheetByDirector);
+  END IF;
+END //
+
+CREATE PROCEDURE spAuditor620000(Action varchar(50), uCompID uuid, nClientId int, sCYear varchar(20),
+  nIsConsolidate int, InsertId int, MembershipNo varchar(50), SRNOfForm23B varchar(20),
+  DateOfSigningAuditReportByAuditors datetime, DateOfSigningOfBalanceSheetByAuditors datetime)
+BEGIN
+  IF Action = 'Saveauditors620000' THEN
+    INSERT INTO tblMCA620000_DetailsRegardingAuditors (uCompID, nClientId, sFinYear, nIsConsolidate, uInsertBy,
+      MembershipNo, SRNOfForm23B, DateOfSigningAuditReportByAuditors, DateOfSigningOfBalanceSheetByAuditors)
+    VALUES (uCompID, nClientId, sCYear, nIsConsolidate, InsertId, MembershipNo, SRNOfForm23B,
+      DateOfSigningAuditReportByAuditors, DateOfSigningOfBalanceSheetByAuditors);
+  END IF;
+END //
+
+DELIMITER ;
