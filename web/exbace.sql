@@ -512,6 +512,11 @@ CREATE TABLE tblAdminMenu (
   sUrlPath varchar(200) NOT NULL
 );
 
+INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrder) VALUES
+  (1401, 2, 'Backup', '~/Forms/BackupRestore.aspx?Type=Backup', 0, 14),
+  (1402, 2, 'Restore', '~/Forms/BackupRestore.aspx?Type=Restore', 0, 15),
+  (1403, 2, 'Mail Configurations', '~/Forms/FrmMailConfigrationView.aspx', 0, 16);
+
 DELIMITER //
 
 CREATE PROCEDURE spMailConfig(Action varchar(50), uCompID uuid, nMailConfigId int)
