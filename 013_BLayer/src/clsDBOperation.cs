@@ -90,7 +90,7 @@ public class clsDBOperation
         return ExecuteScalar(sQuery, CommandType.Text, null);
     }
 
-    public void FillDropDownList(DropDownList ddl, string sCommandText, CommandType cmdType, Hashtable hstParameters, string sTextField, string sValueField)
+    public void FillDropDownList(ListControl ddl, string sCommandText, CommandType cmdType, Hashtable hstParameters, string sTextField, string sValueField)
     {
         ddl.DataSource = GetDataTable(sCommandText, cmdType, hstParameters);
         ddl.DataTextField = sTextField;

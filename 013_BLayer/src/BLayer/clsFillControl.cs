@@ -10,25 +10,30 @@ namespace BLayer
     {
         clsDBOperation objMain = new clsDBOperation();
 
-        private void Fill(DropDownList ddl, string sAction, string sName, string sValue)
+        /// <summary>A list from one of the list procedures (rows of nId, sName), with "Select One"
+        /// first when bSelectOne.</summary>
+        private void Fill(ListControl ctl, string sProcedure, string sAction, string sName, object oValue, bool bSelectOne)
         {
             Hashtable hst = new Hashtable();
             hst.Add("Action", sAction);
-            hst.Add(sName, sValue);
-            objMain.FillDropDownList(ddl, "spFillControl", CommandType.StoredProcedure, hst, "sName", "nId");
-            ddl.Items.Insert(0, new ListItem("Select One", "0"));
+            hst.Add(sName, oValue);
+            objMain.FillDropDownList(ctl, sProcedure, CommandType.StoredProcedure, hst, "sName", "nId");
+            if (bSelectOne)
+            {
+                ctl.Items.Insert(0, new ListItem("Select One", "0"));
+            }
         }
 
         /// <summary>The states of a country.</summary>
         public void fillStates(DropDownList ddl, string nCountryID)
         {
-            Fill(ddl, "States", "nCountryID", nCountryID);
+            Fill(ddl, "spFillControl", "States", "nCountryID", nCountryID, true);
         }
 
         /// <summary>The cities of a state.</summary>
         public void fillDistrict(DropDownList ddl, string nStateID)
         {
-            Fill(ddl, "Cities", "nStateID", nStateID);
+            Fill(ddl, "spFillControl", "Cities", "nStateID", nStateID, true);
         }
 
         private void FillList(DropDownList ddl, string sQuery)
@@ -39,7 +44,7 @@ namespace BLayer
 
         public void fillCountry(DropDownList ddl)
         {
-            FillList(ddl, "SELECT nCountryID AS nId, sCountryName AS sName FROM tblCountry ORDER BY sCountryName");
+            Fill(ddl, "spFillTxControl", "Countries", "nId", null, true);
         }
 
         public void FillSecreatQuestion(DropDownList ddl)
@@ -57,48 +62,26 @@ namespace BLayer
         /// types, 3 types of company, 4 share capital, 5 classes of company.</summary>
         public void FillItemList(ListControl ctl, int nListId)
         {
-            Hashtable hst = new Hashtable();
-            hst.Add("Action", "ItemList");
-            hst.Add("nId", nListId);
-            ctl.DataSource = objMain.GetDataTable("spFillTxControl", CommandType.StoredProcedure, hst);
-            ctl.DataTextField = "sName";
-            ctl.DataValueField = "nId";
-            ctl.DataBind();
-            if (ctl is DropDownList)
-            {
-                ctl.Items.Insert(0, new ListItem("Select One", "0"));
-            }
+            Fill(ctl, "spFillTxControl", "ItemList", "nId", nListId, ctl is DropDownList);
         }
 
         /// <summary>The countries of the taxonomy's address lists, with the named one selected.</summary>
         public void FillTxContory(DropDownList ddl, string sCountryName, bool bSelectOne)
         {
-            FillTx(ddl, "Countries", null, bSelectOne);
+            Fill(ddl, "spFillTxControl", "Countries", "nId", null, bSelectOne);
             ddl.SelectedIndex = ddl.Items.IndexOf(ddl.Items.FindByText(sCountryName));
         }
 
         /// <summary>The states of a country, named in capitals as the taxonomy writes them.</summary>
         public void FillTxState(DropDownList ddl, string nCountryId, bool bSelectOne)
         {
-            FillTx(ddl, "States", nCountryId, bSelectOne);
+            Fill(ddl, "spFillTxControl", "States", "nId", nCountryId, bSelectOne);
         }
 
         /// <summary>The districts of a state.</summary>
         public void FillTxDistrict(DropDownList ddl, string nStateId, bool bSelectOne)
         {
-            FillTx(ddl, "Districts", nStateId, bSelectOne);
-        }
-
-        private void FillTx(DropDownList ddl, string sAction, string nId, bool bSelectOne)
-        {
-            Hashtable hst = new Hashtable();
-            hst.Add("Action", sAction);
-            hst.Add("nId", nId);
-            objMain.FillDropDownList(ddl, "spFillTxControl", CommandType.StoredProcedure, hst, "sName", "nId");
-            if (bSelectOne)
-            {
-                ddl.Items.Insert(0, new ListItem("Select One", "0"));
-            }
+            Fill(ddl, "spFillTxControl", "Districts", "nId", nStateId, bSelectOne);
         }
 
         /// <summary>The user's favourite pages.</summary>
