@@ -359,33 +359,31 @@ sealed class Bridge : IDisposable
     {
         var proc = name.Replace("[", "").Replace("]", "");
         if (proc.Contains('.')) proc = proc.Substring(proc.LastIndexOf('.') + 1);
+        static string Norm(string n) => n.TrimStart('@').ToLowerInvariant();
+        // The procedure's comment (null when there is no such procedure). A procedure whose T-SQL
+        // body is EXEC(@param) says so in its comment: the parameter's text is run here as a
+        // T-SQL batch.
+        string comment;
+        using (var c = new MySqlCommand("SELECT ROUTINE_COMMENT FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE() AND ROUTINE_NAME = @n AND ROUTINE_TYPE = 'PROCEDURE'", Conn))
+        {
+            c.Parameters.AddWithValue("@n", proc);
+            comment = c.ExecuteScalar() as string;
+        }
+        if (comment == null) throw new TdsError(2812, $"Could not find stored procedure '{name}'.");
+        var exec = System.Text.RegularExpressions.Regex.Match(comment, @"^EXEC\s*\(\s*@(\w+)\s*\)$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        if (exec.Success)
+        {
+            var text = ps.FirstOrDefault(x => Norm(x.Name) == exec.Groups[1].Value.ToLowerInvariant())?.Value as string ?? "";
+            foreach (var st in Rewriter.Parse(text, _ => false)) RunStmt(st, new List<Param>(), w, doneToken);
+            if (rpc) { w.U8(0x79); w.I32(0); }   // RETURNSTATUS 0
+            return;
+        }
         var decl = new List<(string name, string mode)>();
         using (var c = new MySqlCommand("SELECT PARAMETER_NAME, PARAMETER_MODE FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = DATABASE() AND SPECIFIC_NAME = @n AND ROUTINE_TYPE = 'PROCEDURE' AND ORDINAL_POSITION > 0 ORDER BY ORDINAL_POSITION", Conn))
         {
             c.Parameters.AddWithValue("@n", proc);
             using var rd = c.ExecuteReader();
             while (rd.Read()) decl.Add((rd.GetString(0), rd.GetString(1)));
-        }
-        if (decl.Count == 0)
-        {
-            using var c = new MySqlCommand("SELECT COUNT(*) FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE() AND ROUTINE_NAME = @n AND ROUTINE_TYPE = 'PROCEDURE'", Conn);
-            c.Parameters.AddWithValue("@n", proc);
-            if (System.Convert.ToInt64(c.ExecuteScalar()) == 0) throw new TdsError(2812, $"Could not find stored procedure '{name}'.");
-        }
-        static string Norm(string n) => n.TrimStart('@').ToLowerInvariant();
-        // A procedure whose T-SQL body is EXEC(@param) says so in its comment: the parameter's
-        // text is run here as a T-SQL batch.
-        using (var c = new MySqlCommand("SELECT ROUTINE_COMMENT FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE() AND ROUTINE_NAME = @n AND ROUTINE_TYPE = 'PROCEDURE'", Conn))
-        {
-            c.Parameters.AddWithValue("@n", proc);
-            var exec = System.Text.RegularExpressions.Regex.Match(System.Convert.ToString(c.ExecuteScalar()) ?? "", @"^EXEC\s*\(\s*@(\w+)\s*\)$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            if (exec.Success)
-            {
-                var text = ps.FirstOrDefault(x => Norm(x.Name) == exec.Groups[1].Value.ToLowerInvariant())?.Value as string ?? "";
-                foreach (var st in Rewriter.Parse(text, _ => false)) RunStmt(st, new List<Param>(), w, doneToken);
-                if (rpc) { w.U8(0x79); w.I32(0); }   // RETURNSTATUS 0
-                return;
-            }
         }
         var args = new List<string>();
         var sets = new List<string>();
