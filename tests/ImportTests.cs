@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Web;
 using Xunit;
@@ -9,7 +11,7 @@ using Xunit;
 public class ImportTests
 {
     /// <summary>A small XBRL instance with the company facts XMLImport reads.</summary>
-    static byte[] Instance(string cin, string name)
+    static byte[] Instance(string cin, string name, string facts = "")
     {
         return Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n"
             + "<xbrli:xbrl xmlns:xbrli=\"http://www.xbrl.org/2003/instance\" xmlns:in-gaap=\"http://www.icai.org/xbrl/taxonomy/2011-03-31/in-gaap\">\n"
@@ -19,20 +21,29 @@ public class ImportTests
             + "  <in-gaap:NameOfCompany contextRef=\"I2011\" id=\"f2\">" + name + "</in-gaap:NameOfCompany>\n"
             + "  <in-gaap:AddressOfRegisteredOfficeOfCompany contextRef=\"I2011\" id=\"f3\">4 Hill Road, Pune</in-gaap:AddressOfRegisteredOfficeOfCompany>\n"
             + "  <in-gaap:PermanentAccountNumberOfEntity contextRef=\"I2011\" id=\"f4\">AAACL1234K</in-gaap:PermanentAccountNumberOfEntity>\n"
-            + "</xbrli:xbrl>\n");
+            + facts + "</xbrli:xbrl>\n");
+    }
+
+    /// <summary>The rows of a query, a row's values joined by spaces and the rows by "|".</summary>
+    static string Rows(string sql)
+    {
+        return string.Join("|", Site.Query(sql).Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
     }
 
     [Fact]
-    public void ImportCopiesTheChosenFormsOfOneClientIntoTheSelectedOne()
+    public void ImportCopiesTheAuditorsReportOfOneClientIntoTheSelectedOneForTheYearAndTheYearBefore()
     {
         var browser = Site.SignedIn();
         string from = Site.SelectClient(browser, "IC13FROM"), to = Site.SelectClient(browser, "IC13TO");
-        string year = "2011-2012";
-        Site.SelectYear(browser, year);
-        Site.Query("DELETE FROM tblMCA620000 WHERE nClientId IN (" + from + ", " + to + "); DELETE FROM tblMCA630000 WHERE nClientId IN (" + from + ", " + to + ");"
-            + "INSERT INTO tblMCA620000 (uCompID, nClientId, nIsConsolidate, sFinYear, TagName, TagValue) SELECT uCompID, nClientId, 0, '" + year + "', 'AuditorsReport', 'A true and fair view' FROM tblClientMaster WHERE nClientId = " + from + ";"
-            + "INSERT INTO tblMCA630000 (uCompID, nClientId, nIsConsolidate, sFinYear, TagName, TagValue) SELECT uCompID, nClientId, 0, '" + year + "', 'DirectorsReport', 'Not chosen' FROM tblClientMaster WHERE nClientId = " + from + ";"
-            + "INSERT INTO tblMCA620000 (uCompID, nClientId, nIsConsolidate, sFinYear, TagName, TagValue) SELECT uCompID, nClientId, 0, '" + year + "', 'AuditorsReport', 'Replaced' FROM tblClientMaster WHERE nClientId = " + to);
+        Site.SelectYear(browser, "2011-2012");
+        string text = "INSERT INTO tblMCATextBlock (uCompID, nClientId, sFinYear, nIsConsolidate, FormId, TagName, TagValue) SELECT uCompID, nClientId, ";
+        string auditor = "INSERT INTO tblMCA620000_DetailsRegardingAuditors (uCompID, nClientId, sFinYear, nIsConsolidate, MembershipNo) SELECT uCompID, nClientId, ";
+        string source = " FROM tblClientMaster WHERE nClientId = " + from + ";";
+        Site.Query("DELETE FROM tblMCATextBlock WHERE nClientId IN (" + from + ", " + to + "); DELETE FROM tblMCA620000_DetailsRegardingAuditors WHERE nClientId IN (" + from + ", " + to + ");"
+            + "INSERT INTO tblAuditorMaster (uCompID, MembershipNo, AuditorName) SELECT uCompID, '181818', 'Meera Iyer'" + source.Replace(";", " AND NOT EXISTS (SELECT 1 FROM tblAuditorMaster WHERE MembershipNo = '181818');")
+            + text + "'2011-2012', 0, '620000', 'AuditorsReport', 'A true and fair view'" + source + text + "'2010-2011', 0, '620000', 'AuditorsReport', 'Fair last year'" + source
+            + text + "'2011-2012', 0, '630000', 'DirectorsReport', 'Not chosen'" + source + auditor + "'2011-2012', 0, '181818'" + source + auditor + "'2010-2011', 0, '181818'" + source
+            + text + "'2011-2012', 0, '620000', 'AuditorsReport', 'Replaced' FROM tblClientMaster WHERE nClientId = " + to);
 
         string html = browser.Get("Forms/FrmImportClient.aspx");
         Assert.Contains("<option selected=\"selected\" value=\"" + to + "\">client IC13TO</option>", html);
@@ -43,10 +54,8 @@ public class ImportTests
 
         browser.PostBack(new Dictionary<string, string> { { Site.Form + "CmbClientNameFrom", from }, { Site.Form + "ddlReportTypeFrom", "0" }, { Site.Form + "ddlReportTypeTo", "0" }, { Site.Form + "chkImportList$0", "on" }, { Site.Form + "BtnProceed", "Import" } });
         Assert.Contains("alert('Data Import Successfully');", browser.Html);
-        var rows = Site.Query("SELECT TagValue FROM tblMCA620000 WHERE nClientId = " + to + " AND nIsConsolidate = 0 AND sFinYear = '" + year + "'").Rows;
-        Assert.Equal(1, rows.Count);
-        Assert.Equal("A true and fair view", rows[0][0]);
-        Assert.Equal(0, Site.Query("SELECT * FROM tblMCA630000 WHERE nClientId = " + to).Rows.Count);
+        Assert.Equal("620000 2010-2011 Fair last year|620000 2011-2012 A true and fair view", Rows("SELECT FormId, sFinYear, TagValue FROM tblMCATextBlock WHERE nClientId = " + to + " ORDER BY sFinYear"));
+        Assert.Equal("2010-2011 Meera Iyer|2011-2012 Meera Iyer", Rows("SELECT sFinYear, AuditorName FROM vwAuditor WHERE nClientId = " + to + " AND nIsConsolidate = 0 ORDER BY sFinYear"));
 
         browser.PostBack(new Dictionary<string, string> { { Site.Form + "BtnCancel", "Cancel" } });
         Assert.EndsWith("/Forms/Home.aspx", browser.Url);
@@ -79,6 +88,37 @@ public class ImportTests
 
         browser.PostFile(fields, Site.Form + "ofdAttachment1", code + ".txt", Encoding.UTF8.GetBytes("not xml"));
         Assert.Contains("alert('Upload only .xml for import !');", browser.Html);
+    }
+
+    [Fact]
+    public void XmlImportWritesTheFiguresOfTheInstanceIntoTheNewClientsBalanceSheet()
+    {
+        string code = "XF" + (DateTime.Now.Ticks % 100000000).ToString("D8");
+        var browser = Site.SignedIn();
+        browser.Get("Forms/XMLImport.aspx");
+        browser.PostFile(new Dictionary<string, string> { { Site.Form + "txtClientCode", code }, { Site.Form + "btnImport", "Import" } }, Site.Form + "ofdAttachment1", code + ".xml",
+            Instance("U72200MH2011PTC" + code.Substring(2, 6), "Figures Limited", "  <xbrli:context id=\"D2012\"><xbrli:entity><xbrli:identifier scheme=\"http://www.mca.gov.in/CIN\">x</xbrli:identifier></xbrli:entity>"
+            + "<xbrli:period><xbrli:startDate>2011-04-01</xbrli:startDate><xbrli:endDate>2012-03-31</xbrli:endDate></xbrli:period></xbrli:context>\n"
+            + "  <xbrli:unit id=\"INR\"><xbrli:measure>iso4217:INR</xbrli:measure></xbrli:unit>\n"
+            + "  <in-gaap:ShareCapital contextRef=\"D2012\" unitRef=\"INR\" decimals=\"0\">500</in-gaap:ShareCapital>\n"
+            + "  <in-gaap:ReservesAndSurplus contextRef=\"D2012\" unitRef=\"INR\" decimals=\"0\">120</in-gaap:ReservesAndSurplus>\n"
+            + "  <in-gaap:ShareCapital contextRef=\"I2011\" unitRef=\"INR\" decimals=\"0\">400</in-gaap:ShareCapital>\n"
+            + "  <in-gaap:ReservesAndSurplus contextRef=\"I2011\" unitRef=\"INR\" decimals=\"0\">90</in-gaap:ReservesAndSurplus>\n"));
+        Assert.Contains("alert('XML Imported successfully !');", browser.Html);
+        Assert.Equal("2010-2011 400.00 90.00|2011-2012 500.00 120.00", Rows("SELECT b.sFinYear, b.ShareCapital, b.ReservesAndSurplus FROM tblMCA100000 b"
+            + " JOIN tblClientMaster c ON c.nClientId = b.nClientId AND c.uCompID = b.uCompID WHERE c.sClientCode = '" + code + "' AND b.nIsConsolidate = 0 ORDER BY b.sFinYear"));
+    }
+
+    [Fact]
+    public void XmlImportAcceptsACodeUsedOnlyByAnotherCompany()
+    {
+        string code = "XO" + (DateTime.Now.Ticks % 100000000).ToString("D8");
+        Site.Query("INSERT INTO tblClientMaster (uCompID, sClientCode, sCIN, sCompanyName, nStatus) VALUES (UUID(), '" + code + "', 'U00000XX2011PTC000001', 'Other firm client', 1)");
+        var browser = Site.SignedIn();
+        browser.Get("Forms/XMLImport.aspx");
+        browser.PostFile(new Dictionary<string, string> { { Site.Form + "txtClientCode", code }, { Site.Form + "btnImport", "Import" } }, Site.Form + "ofdAttachment1", code + ".xml", Instance("U72200MH2011PTC" + code.Substring(2, 6), "Own Limited"));
+        Assert.Contains("alert('XML Imported successfully !');", browser.Html);
+        Assert.Equal(2, Site.Query("SELECT * FROM tblClientMaster WHERE sClientCode = '" + code + "'").Rows.Count);
     }
 
     [Fact]

@@ -774,23 +774,6 @@ DELIMITER ;
 -- When a client was added (XMLImport).
 ALTER TABLE tblClientMaster ADD dInsertDate datetime NULL;
 
--- Forms of a client's filing that FrmImportClient copies from one client to another: the tags
--- of each form for a client, report type (nIsConsolidate) and year.
-CREATE TABLE tblMCA620000 (
-  nId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  uCompID uuid NOT NULL,
-  nClientId int NOT NULL,
-  nIsConsolidate int NOT NULL DEFAULT 0,
-  sFinYear varchar(20) NOT NULL,
-  TagName varchar(200) NOT NULL,
-  TagValue text,
-  uInsertBy int,
-  dInsertDate datetime
-);
-CREATE TABLE tblMCA630000 LIKE tblMCA620000;
-CREATE TABLE tblMCA400100 LIKE tblMCA620000;
-CREATE TABLE tblMCA400200 LIKE tblMCA620000;
-
 -- The rows of the financial-statement forms that grid.aspx draws, in nOrder; formulas refer to
 -- the grid's cells (column B current year, C previous year).
 CREATE TABLE tblSYFormsDetail (
@@ -842,23 +825,40 @@ BEGIN
   ORDER BY nClientId <> 0, sCompanyName;
 END //
 
--- Copies the rows of the named form tables ("tblMCA620000,tblMCA630000") of one client and
--- report type for the year into another, in place of that client's rows.
+-- Copies what the program stores for the named forms ("tblMCA620000,tblMCA630000"): their text
+-- blocks and the auditors' (620000) and directors' (630000) details, of one client and report
+-- type for the year and the year before into another, in place of that client's rows.
 CREATE PROCEDURE SP_ImportOneClientToAnother(FromClientId int, FromConsolidated int, ToClientId int,
   ToConsolidated int, CYear varchar(20), InsertBy int, TableName varchar(500))
 BEGIN
   DECLARE sList varchar(501) DEFAULT CONCAT(TableName, ',');
-  DECLARE sTable varchar(100);
+  DECLARE sForm varchar(100);
+  DECLARE PYear varchar(20) DEFAULT CONCAT(SUBSTRING_INDEX(CYear, '-', 1) - 1, '-', SUBSTRING_INDEX(CYear, '-', -1) - 1);
   WHILE sList <> '' DO
-    SET sTable = SUBSTRING_INDEX(sList, ',', 1);
-    SET sList = SUBSTRING(sList, LENGTH(sTable) + 2);
-    IF sTable REGEXP '^tblMCA[0-9]{6}$' THEN
-      EXECUTE IMMEDIATE CONCAT('DELETE FROM ', sTable, ' WHERE nClientId = ? AND nIsConsolidate = ? AND sFinYear = ?')
-        USING ToClientId, ToConsolidated, CYear;
-      EXECUTE IMMEDIATE CONCAT('INSERT INTO ', sTable, ' (uCompID, nClientId, nIsConsolidate, sFinYear, TagName,',
-        ' TagValue, uInsertBy, dInsertDate) SELECT t.uCompID, ?, ?, t.sFinYear, t.TagName, t.TagValue, ?, NOW()',
-        ' FROM ', sTable, ' t WHERE t.nClientId = ? AND t.nIsConsolidate = ? AND t.sFinYear = ?')
-        USING ToClientId, ToConsolidated, InsertBy, FromClientId, FromConsolidated, CYear;
+    SET sForm = SUBSTRING(SUBSTRING_INDEX(sList, ',', 1), 7);
+    SET sList = SUBSTRING(sList, LENGTH(SUBSTRING_INDEX(sList, ',', 1)) + 2);
+    DELETE b FROM tblMCATextBlock b
+    WHERE b.nClientId = ToClientId AND b.nIsConsolidate = ToConsolidated AND b.FormId = sForm AND b.sFinYear IN (CYear, PYear);
+    INSERT INTO tblMCATextBlock (uCompID, nClientId, sFinYear, nIsConsolidate, uInsertBy, FormId, TagName, TagValue)
+    SELECT b.uCompID, ToClientId, b.sFinYear, ToConsolidated, InsertBy, b.FormId, b.TagName, b.TagValue FROM tblMCATextBlock b
+    WHERE b.nClientId = FromClientId AND b.nIsConsolidate = FromConsolidated AND b.FormId = sForm AND b.sFinYear IN (CYear, PYear)
+    ORDER BY b.nId;
+    IF sForm = '620000' THEN
+      DELETE t FROM tblMCA620000_DetailsRegardingAuditors t
+      WHERE t.nClientId = ToClientId AND t.nIsConsolidate = ToConsolidated AND t.sFinYear IN (CYear, PYear);
+      INSERT INTO tblMCA620000_DetailsRegardingAuditors (uCompID, nClientId, sFinYear, nIsConsolidate, uInsertBy, dInsertDate,
+        MembershipNo, SRNOfForm23B, DateOfSigningAuditReportByAuditors, DateOfSigningOfBalanceSheetByAuditors)
+      SELECT t.uCompID, ToClientId, t.sFinYear, ToConsolidated, InsertBy, NOW(), t.MembershipNo, t.SRNOfForm23B,
+        t.DateOfSigningAuditReportByAuditors, t.DateOfSigningOfBalanceSheetByAuditors FROM tblMCA620000_DetailsRegardingAuditors t
+      WHERE t.nClientId = FromClientId AND t.nIsConsolidate = FromConsolidated AND t.sFinYear IN (CYear, PYear) ORDER BY t.nId;
+    ELSEIF sForm = '630000' THEN
+      DELETE t FROM tblMCA630000_DetailsofDirectorsSigningBoardReport t
+      WHERE t.nClientId = ToClientId AND t.nIsConsolidate = ToConsolidated AND t.sFinYear IN (CYear, PYear);
+      INSERT INTO tblMCA630000_DetailsofDirectorsSigningBoardReport (uCompID, nClientId, sFinYear, nIsConsolidate, uInsertBy,
+        dInsertDate, DIN, DateOfSigningBoardReport)
+      SELECT t.uCompID, ToClientId, t.sFinYear, ToConsolidated, InsertBy, NOW(), t.DIN, t.DateOfSigningBoardReport
+      FROM tblMCA630000_DetailsofDirectorsSigningBoardReport t
+      WHERE t.nClientId = FromClientId AND t.nIsConsolidate = FromConsolidated AND t.sFinYear IN (CYear, PYear) ORDER BY t.nId;
     END IF;
   END WHILE;
 END //

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Web;
 using DbLayer;
 
 /// <summary>Adds the client read from an XBRL instance to the client register.</summary>
@@ -7,10 +8,11 @@ public class BLLXMLImport
 {
     DataClasses1DataContext DCDC = new DataClasses1DataContext();
 
-    /// <summary>True when an active client already holds the code.</summary>
+    /// <summary>True when an active client of the company signed in already holds the code.</summary>
     public bool IsExistClientCode(string sClientCode)
     {
-        return DCDC.tblClientMasters.Any(e => e.sClientCode == sClientCode && e.nStatus == 1);
+        Guid CompId = new Guid(HttpContext.Current.Session["CompID"].ToString());
+        return DCDC.tblClientMasters.Any(e => e.sClientCode == sClientCode && e.uCompID == CompId && e.nStatus == 1);
     }
 
     /// <summary>Adds the client; without a date of incorporation it gets the register's "no date", 1900-01-01.</summary>

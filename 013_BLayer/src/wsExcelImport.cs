@@ -446,6 +446,15 @@ public class wsExcelImport : System.Web.Services.WebService
         return sValue;
     }
 
+    /// <summary>Saves the figures of a form (a node of the forms SaveRecord is sent) for the client, as SaveRecord does.</summary>
+    public string SaveForm(string sTableName, Guid uCompId, string nClientId, string sIsConsolidate, string sFinyear, string sUid, XmlNode xmForms)
+    {
+        objMain = new clsDBOperation();
+        hst = new Hashtable();
+        Uid = sUid;
+        return InsertRecord(sTableName, uCompId, nClientId, sIsConsolidate, sFinyear, sUid, xmForms, "0");
+    }
+
     private string InsertRecord(string sTableName, Guid uCompId, string nClientId, string sIsConsolidate, string Finyear, string uInsertBy, XmlNode xmForms, string sType)
     {
         if (sTableName.ToLower() == "tblmca610000")

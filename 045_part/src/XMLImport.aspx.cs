@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Xml;
@@ -58,7 +59,7 @@ public partial class Forms_XMLImport : System.Web.UI.Page, System.Web.SessionSta
                 tblClient.dInsertDate = DateTime.Now;
                 BllXML.Save(tblClient);
 
-                ImportTransactionData();
+                ImportTransactionData(tblClient.nClientId, Server.MapPath(PathToSave));
 
                 System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "OK", "alert('XML Imported successfully !');", true);
 
@@ -77,8 +78,53 @@ public partial class Forms_XMLImport : System.Web.UI.Page, System.Web.SessionSta
         }
         
     }
-    private void ImportTransactionData()
+    /// <summary>
+    /// Writes each fact of the instance that is a field of a form of one row a year into that form's
+    /// table for the client, standalone, in the financial year in which its context's period ends.
+    /// </summary>
+    private void ImportTransactionData(int nClientId, string sFileName)
     {
+        XmlDocument xbrl = new XmlDocument();
+        XmlReaderSettings settings = new XmlReaderSettings();
+        settings.DtdProcessing = DtdProcessing.Ignore;
+        settings.XmlResolver = null;
+        using (XmlReader reader = XmlReader.Create(sFileName, settings))
+        {
+            xbrl.Load(reader);
+        }
+        Dictionary<string, string> years = new Dictionary<string, string>();
+        foreach (XmlElement context in xbrl.GetElementsByTagName("context", "http://www.xbrl.org/2003/instance"))
+        {
+            XmlNode end = context.SelectSingleNode("*[local-name()='period']/*[local-name()='instant' or local-name()='endDate']");
+            if (end == null) continue;
+            DateTime dEnd = Convert.ToDateTime(end.InnerText);
+            int nYear = dEnd.Month > 3 ? dEnd.Year : dEnd.Year - 1;
+            years[context.GetAttribute("id")] = nYear + "-" + (nYear + 1);
+        }
 
+        DataTable fields = new clsDBOperation().GetDataSet("SELECT s.TableName, s.FieldName FROM tblMCAStracture s JOIN tblMCAExcelSheet e ON e.TableName = s.TableName WHERE e.IsTupple = 0 AND s.FieldName <> ''").Tables[0];
+        Dictionary<string, Dictionary<string, string>> forms = new Dictionary<string, Dictionary<string, string>>();
+        foreach (XmlNode fact in xbrl.DocumentElement.ChildNodes)
+        {
+            if (fact.Attributes == null || fact.Attributes["contextRef"] == null || !years.ContainsKey(fact.Attributes["contextRef"].Value) || fact.InnerText == "") continue;
+            foreach (DataRow field in fields.Select("FieldName = '" + fact.LocalName + "'"))
+            {
+                string key = field["TableName"] + "|" + years[fact.Attributes["contextRef"].Value];
+                if (!forms.ContainsKey(key)) forms[key] = new Dictionary<string, string>();
+                forms[key][field["FieldName"].ToString()] = fact.InnerText;
+            }
+        }
+
+        wsExcelImport objService = new wsExcelImport();
+        foreach (KeyValuePair<string, Dictionary<string, string>> form in forms)
+        {
+            XmlDocument xmForm = new XmlDocument();
+            XmlNode year = xmForm.AppendChild(xmForm.CreateElement("Form")).AppendChild(xmForm.CreateElement("CurrentYear"));
+            foreach (KeyValuePair<string, string> value in form.Value)
+            {
+                year.AppendChild(xmForm.CreateElement(value.Key)).InnerText = value.Value;
+            }
+            objService.SaveForm(form.Key.Split('|')[0], new Guid(Session["CompId"].ToString()), nClientId.ToString(), "0", form.Key.Split('|')[1], Session["UserID"].ToString(), xmForm.DocumentElement);
+        }
     }
 }
