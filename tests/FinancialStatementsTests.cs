@@ -150,11 +150,47 @@ public class FinancialStatementsTests
         Assert.Equal("0", Site.Query("SELECT Status FROM tblCustomClientData WHERE nClientId = " + client + " AND FormId = '100100'").Rows[0][0]);
     }
 
-    static string BalanceSheet(string fixedAssets)
+    static string GeneralInformation(string typeOfBalanceSheet)
     {
         return Save("<Forms><s610000><CurrentYear><NameOfCompany>Rao Steels Ltd</NameOfCompany><DateOfStartOfReportingPeriod>2011-04-01</DateOfStartOfReportingPeriod>"
-            + "<DateOfEndOfReportingPeriod>2012-03-31</DateOfEndOfReportingPeriod><TypeofBalancesheet>Sources and application of funds [vertical format]</TypeofBalancesheet>"
-            + "<LevelOfRoundingUsedInFinancialStatements>Actual</LevelOfRoundingUsedInFinancialStatements></CurrentYear></s610000></Forms>")
+            + "<DateOfEndOfReportingPeriod>2012-03-31</DateOfEndOfReportingPeriod><TypeofBalancesheet>" + typeOfBalanceSheet + "</TypeofBalancesheet>"
+            + "<LevelOfRoundingUsedInFinancialStatements>Actual</LevelOfRoundingUsedInFinancialStatements></CurrentYear></s610000></Forms>");
+    }
+
+    [Fact]
+    public void TwoRowsOfOneFormKeepTheirOwnStatuses()
+    {
+        string client;
+        var browser = Selected(out client);
+        string goods = Regex.Match(browser.Get("Forms/CustomUserMaster.aspx"), ">Details of goods</span>.*?name=\"([^\"]*ddlStatus)\"", RegexOptions.Singleline).Groups[1].Value;
+        browser.PostBack(new Dictionary<string, string> { { goods, "0" }, { Site.Form + "btnApply", "Apply" } });
+        string html = browser.Get("Forms/CustomUserMaster.aspx");
+        Assert.Equal("0", Regex.Match(html, ">Details of goods</span>.*?selected=\"selected\" value=\"(\\d)\"", RegexOptions.Singleline).Groups[1].Value);
+        Assert.Equal("1", Regex.Match(html, ">Details of raw materials consumed</span>.*?selected=\"selected\" value=\"(\\d)\"", RegexOptions.Singleline).Groups[1].Value);
+        Assert.Equal("tblMCA200300_DetailsOfGoods", Site.Query("SELECT TableName FROM tblCustomClientData WHERE FormId = '200300' AND Status = '0' AND nClientId = " + client).Rows[0][0]);
+    }
+
+    [Fact]
+    public void DirectorsSentByTheServiceAreOnTheDirectorList()
+    {
+        string client;
+        var browser = Selected(out client);
+        Site.Query("DELETE FROM tblDirectorMaster WHERE nClientId = " + client);
+        string director = "<CurrentYear><din>{0}</din><directorfirstname>{1}</directorfirstname><directormiddlename/><directorlastname>Rao</directorlastname>"
+            + "<dob/><qualification>CA</qualification><designation>Director</designation></CurrentYear>";
+        Save("<Forms><sDirectorMaster>" + string.Format(director, "01234571", "Asha") + string.Format(director, "01234572", "Ravi") + "</sDirectorMaster></Forms>");
+        browser.Get("Forms/DirectorMaster.aspx");
+        Assert.Contains("<td>01234571</td>", browser.Html);
+        string edit = Regex.Match(browser.Html, "<td>01234572</td>.*?name=\"([^\"]*\\$imgEdit)\"", RegexOptions.Singleline).Groups[1].Value;
+        browser.PostBack(new Dictionary<string, string> { { edit + ".x", "3" }, { edit + ".y", "3" } });
+        Assert.Contains("value=\"Ravi\"", browser.Html);
+        browser.PostBack(new Dictionary<string, string> { { Site.Form + "txtDIN", "01234572" }, { Site.Form + "txtFirstName", "Ravi Kumar" }, { Site.Form + "txtLastName", "Rao" }, { Site.Form + "btnSave", "Update" } });
+        Assert.Contains("<td>Ravi Kumar</td>", browser.Html);
+    }
+
+    static string BalanceSheet(string fixedAssets)
+    {
+        return GeneralInformation("Sources and application of funds [vertical format]")
             + Save("<Forms><s100000><CurrentYear><ShareCapital>100</ShareCapital><ReservesAndSurplus>50</ReservesAndSurplus><FixedAssets>" + fixedAssets + "</FixedAssets>"
             + "<NetCurrentAssets>30</NetCurrentAssets></CurrentYear></s100000></Forms>");
     }
@@ -171,6 +207,22 @@ public class FinancialStatementsTests
         // The calculated figures were refreshed first.
         var totals = Site.Query("SELECT TotalSourcesOfFunds, TotalApplicationOfFunds FROM tblMCA100000 WHERE nClientId = " + client + " AND sFinYear = '2011-2012'");
         Assert.Equal("150.00 140.00", totals.Rows[0][0] + " " + totals.Rows[0][1]);
+    }
+
+    [Fact]
+    public void ReportOfTheHorizontalBalanceSheetIsMade()
+    {
+        string client;
+        var browser = Selected(out client);
+        Site.Query("DELETE FROM tblMCA100010 WHERE nClientId = " + client);
+        GeneralInformation("Total assets and liabilities [horizontal format]");
+        Save("<Forms><s100010><CurrentYear><ShareCapital>100</ShareCapital><EquityAndLiabilities>100</EquityAndLiabilities><FixedAssets>100</FixedAssets><Assets>100</Assets></CurrentYear></s100010></Forms>");
+        // A consolidated report: the general information is kept once a year, as standalone.
+        Site.Query("UPDATE tblMCA100010 SET nIsConsolidate = 1 WHERE nClientId = " + client);
+        Site.SelectYear(browser, "2011-2012", "1");
+        browser.Get("Forms/frmExportExample.aspx");
+        browser.PostBack(new Dictionary<string, string> { { Site.Form + "btnPdfBS", "Balance Sheet (PDF)" } });
+        Assert.StartsWith("%PDF-", browser.Html);
     }
 
     /// <summary>The newest report of the client made in ~/attachments (PD_ or WD_), with the given extension.</summary>

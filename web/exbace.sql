@@ -1550,30 +1550,46 @@ BEGIN
   END IF;
 END //
 
+-- The form a report of the type shows for the client's year, as the exports choose it from the
+-- general information (one row a year, for standalone and consolidated): 100010 for the horizontal
+-- balance sheet, 200010 for an income statement other than "Main"; 100000 or 200000 otherwise.
+CREATE FUNCTION fnStatementForm(uCompID uuid, nClientId int, sCYear varchar(20), ReportType varchar(5)) RETURNS varchar(6)
+  RETURN IFNULL((SELECT IF(ReportType = 'BS', IF(g.TypeofBalancesheet = 'Total assets and liabilities [horizontal format]', '100010', '100000'),
+    IF(g.TypeOfIncomeStatement = 'Main', '200000', '200010')) FROM tblMCA610000 g
+    WHERE g.uCompID = uCompID AND g.nClientId = nClientId AND g.sFinYear = sCYear LIMIT 1), IF(ReportType = 'BS', '100000', '200000')) //
+
 -- The forms a report needs that hold no figures for the year.
 CREATE PROCEDURE spValidationCheckForms(uCompID uuid, nClientId int, sCYear varchar(20),
   nIsConsolidate int, ReportType varchar(5))
 BEGIN
+  DECLARE Form varchar(6) DEFAULT fnStatementForm(uCompID, nClientId, sCYear, ReportType);
   SELECT '610000' AS FormId, 'General information about financial statements has no figures for the year' AS ErrorMessage
   FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblMCA610000 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear)
   UNION ALL
-  SELECT '100000', 'Balance sheet has no figures for the year' FROM DUAL WHERE ReportType = 'BS'
+  SELECT '100000', 'Balance sheet has no figures for the year' FROM DUAL WHERE Form = '100000'
     AND NOT EXISTS (SELECT 1 FROM tblMCA100000 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear AND t.nIsConsolidate = nIsConsolidate)
   UNION ALL
-  SELECT '200000', 'Statement of profit and loss has no figures for the year' FROM DUAL WHERE ReportType = 'PL'
-    AND NOT EXISTS (SELECT 1 FROM tblMCA200000 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear AND t.nIsConsolidate = nIsConsolidate);
+  SELECT '100010', 'Balance sheet has no figures for the year' FROM DUAL WHERE Form = '100010'
+    AND NOT EXISTS (SELECT 1 FROM tblMCA100010 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear AND t.nIsConsolidate = nIsConsolidate)
+  UNION ALL
+  SELECT '200000', 'Statement of profit and loss has no figures for the year' FROM DUAL WHERE Form = '200000'
+    AND NOT EXISTS (SELECT 1 FROM tblMCA200000 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear AND t.nIsConsolidate = nIsConsolidate)
+  UNION ALL
+  SELECT '200010', 'Statement of profit and loss has no figures for the year' FROM DUAL WHERE Form = '200010'
+    AND NOT EXISTS (SELECT 1 FROM tblMCA200010 t WHERE t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear AND t.nIsConsolidate = nIsConsolidate);
 END //
 
--- The figures of the year that break a rule of their form.
+-- The figures of the year, in the form the report shows, that break a rule of that form.
 CREATE PROCEDURE spValidationError(uCompID uuid, nClientId int, sCYear varchar(20),
   nIsConsolidate int, ReportType varchar(5))
 BEGIN
+  DECLARE Form varchar(6) DEFAULT fnStatementForm(uCompID, nClientId, sCYear, ReportType);
   SELECT '100000' AS FormId, 'Total sources of funds do not equal total application of funds' AS ErrorMessage
-  FROM tblMCA100000 t WHERE ReportType = 'BS' AND t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear
+  FROM tblMCA100000 t WHERE Form = '100000' AND t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear
     AND t.nIsConsolidate = nIsConsolidate AND IFNULL(t.TotalSourcesOfFunds, 0) <> IFNULL(t.TotalApplicationOfFunds, 0)
   UNION ALL
   SELECT '200000', 'Total expenses are negative'
-  FROM tblMCA200000 t WHERE ReportType = 'PL' AND t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear
+  FROM tblMCA200000 t WHERE Form = '200000' AND t.uCompID = uCompID AND t.nClientId = nClientId AND t.sFinYear = sCYear
     AND t.nIsConsolidate = nIsConsolidate AND t.TotalExpenses < 0;
 END //
 

@@ -40,15 +40,16 @@ public class BLLCustomUserMaster
         return objMain.GetDataTable("SELECT DISTINCT FormId, FormName, Status FROM tblCustomClientData" + ScopeWhere + " ORDER BY FormId", CommandType.Text, Scope());
     }
 
-    /// <summary>Sets the chosen status of each form (arrays aligned by index).</summary>
+    /// <summary>Sets the chosen status of each row, known by its form and header (arrays aligned by index).</summary>
     public void SaveSettings(string[] sFormIds, string[] sHeaders, string[] sStatuses)
     {
         for (int i = 0; i < sFormIds.Length; i++)
         {
             Hashtable hst = Scope();
             hst.Add("FormId", sFormIds[i]);
+            hst.Add("FormName", sHeaders[i]);
             hst.Add("Status", sStatuses[i]);
-            objMain.ExecuteNonQuery("UPDATE tblCustomClientData SET Status=@Status" + ScopeWhere + " AND FormId=@FormId", CommandType.Text, hst);
+            objMain.ExecuteNonQuery("UPDATE tblCustomClientData SET Status=@Status" + ScopeWhere + " AND FormId=@FormId AND FormName=@FormName", CommandType.Text, hst);
         }
     }
 }

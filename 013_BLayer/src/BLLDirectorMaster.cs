@@ -5,8 +5,9 @@ using System.Web;
 using DbLayer;
 
 /// <summary>
-/// The directors of the selected client, one row per director and financial year. The DIN
-/// checks look in the client of the session.
+/// The directors of the selected client, one row per director and financial year (those the Excel
+/// add-in sent have no year and are listed in every year). The DIN checks look in the client of
+/// the session.
 /// </summary>
 public class BLLDirectorMaster
 {
@@ -15,7 +16,7 @@ public class BLLDirectorMaster
     public IEnumerable<tblDirectorMaster> FillDirectorMaster(int ClientId, string FinYear)
     {
         return (from e in DCDC.tblDirectorMasters
-                where e.nClientId == ClientId && e.sFinYear == FinYear
+                where e.nClientId == ClientId && (e.sFinYear == FinYear || e.sFinYear == "")
                 orderby e.nId
                 select e).ToList();
     }
