@@ -10,7 +10,7 @@ public class DirectorTests
     // The client's CIN has a signatories page in the registry stand-in.
     const string Code = "DIR10", Cin = "U74999MH2010PTC010010";
 
-    /// <summary>The client (emptied of directors) and year 2011-2012 selected, on the director list.</summary>
+    /// <summary>The client (emptied of directors and of form 640000's signers) and year 2011-2012 selected, on the director list.</summary>
     static Browser OnDirectorList(out string client)
     {
         var browser = Site.SignedIn();
@@ -18,7 +18,7 @@ public class DirectorTests
             Site.AddClient(browser, Code, Cin, "client " + Code);
         client = Site.SelectClient(browser, Code);
         Site.SelectYear(browser, "2011-2012");
-        Site.Query("DELETE FROM tblDirectorMaster WHERE nClientId = " + client);
+        Site.Query("DELETE FROM tblMCA640000_DetailsofDirectorsSigningBalanceSheet WHERE nClientId = " + client + "; DELETE FROM tblDirectorMaster WHERE nClientId = " + client);
         browser.Get("Forms/DirectorMaster.aspx");
         return browser;
     }
@@ -172,5 +172,32 @@ public class DirectorTests
         Assert.Contains("Auditor deleted successfully !", browser.Html);
         Assert.DoesNotContain("Kiran Shah", browser.Html);
         Assert.Equal(0, Site.Query("SELECT * FROM tblAuditorMaster WHERE MembershipNo = '100010'").Rows.Count);
+    }
+
+    [Fact]
+    public void DirectorAndAuditorNamedInAFormAreNotDeleted()
+    {
+        string client;
+        var browser = OnDirectorList(out client);
+        Site.Query("DELETE FROM tblMCA620000_DetailsRegardingAuditors WHERE MembershipNo = '100011'; DELETE FROM tblAuditorMaster WHERE MembershipNo = '100011';"
+            + "INSERT INTO tblMCA640000_DetailsofDirectorsSigningBalanceSheet (uCompID, nClientId, sFinYear, DIN) SELECT uCompID, nClientId, '2011-2012', '01000008' FROM tblClientMaster WHERE nClientId = " + client + ";"
+            + "INSERT INTO tblMCA620000_DetailsRegardingAuditors (uCompID, nClientId, sFinYear, MembershipNo) SELECT uCompID, nClientId, '2011-2012', '100011' FROM tblClientMaster WHERE nClientId = " + client + ";"
+            + "INSERT INTO tblAuditorMaster (uCompID, MembershipNo, AuditorName) SELECT uCompID, '100011', 'Used Auditor' FROM tblClientMaster WHERE nClientId = " + client);
+        browser.Get("Forms/DirectorMasterDetail.aspx?Action=Insert");
+        Save(browser, "01000008", "Signer", "");
+        browser.Get("Forms/DirectorMasterDetail.aspx?Action=Insert");
+        Save(browser, "01000009", "Unused", "");
+
+        Click(browser, "01000008", "imgDelete");
+        Assert.EndsWith("/Forms/DirectorMaster.aspx?Action=Reference", browser.Url);
+        Assert.Contains("Record you are trying to delete is already in use or referenced somewhere else! So cannot be deleted !", browser.Html);
+        Click(browser, "01000009", "imgDelete");
+        Assert.Contains("Director deleted successfully !", browser.Html);
+        Assert.Equal("01000008 Signer Rao Director", Directors(client, "2011-2012"));
+
+        browser.Get("Forms/AuditorMaster.aspx");
+        Click(browser, "100011", "imgDelete");
+        Assert.Contains("alert('Record you are trying to delete is already in use or referenced somewhere else! So cannot be deleted.');", browser.Html);
+        Assert.Equal(1, Site.Query("SELECT * FROM tblAuditorMaster WHERE MembershipNo = '100011'").Rows.Count);
     }
 }

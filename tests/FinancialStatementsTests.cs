@@ -91,8 +91,8 @@ public class FinancialStatementsTests
     {
         string client;
         Selected(out client);
-        Site.Query("DELETE FROM tblDirectorMaster WHERE nClientId = " + client);
         Site.Query("DELETE FROM tblMCA630000_DetailsofDirectorsSigningBoardReport WHERE nClientId = " + client);
+        Site.Query("DELETE FROM tblDirectorMaster WHERE nClientId = " + client);
         Assert.Equal("<msgbox>Save Record  </msgbox>", Save("<Forms><sDirectorMaster><CurrentYear><din>01234567</din><directorfirstname>Asha</directorfirstname>"
             + "<directormiddlename>K</directormiddlename><directorlastname>Rao</directorlastname><dob>01/Jan/1970</dob><qualification>CA</qualification>"
             + "<designation>Director</designation></CurrentYear></sDirectorMaster></Forms>"));

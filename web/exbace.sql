@@ -1309,6 +1309,23 @@ CREATE TABLE tblMCA620000_DetailsRegardingAuditors (
   DateOfSigningOfBalanceSheetByAuditors datetime
 );
 
+-- A director whose DIN these tables hold for the client (in any year: the views below name it from
+-- any year's row), or an auditor whose membership number form 620000 holds for the company, is
+-- not deleted: the delete fails as against a foreign key, and the master pages say it is in use.
+DELIMITER //
+CREATE TRIGGER trgDirectorMasterDelete BEFORE DELETE ON tblDirectorMaster FOR EACH ROW
+  IF EXISTS (SELECT 1 FROM tblMCA402300_DetailsOfDirectors t WHERE t.uCompID = OLD.uCompID AND t.nClientId = OLD.nClientId AND t.DIN = OLD.DIN)
+    OR EXISTS (SELECT 1 FROM tblMCA630000_DetailsofDirectorsSigningBoardReport t WHERE t.uCompID = OLD.uCompID AND t.nClientId = OLD.nClientId AND t.DIN = OLD.DIN)
+    OR EXISTS (SELECT 1 FROM tblMCA640000_DetailsofDirectorsSigningBalanceSheet t WHERE t.uCompID = OLD.uCompID AND t.nClientId = OLD.nClientId AND t.DIN = OLD.DIN) THEN
+    SIGNAL SQLSTATE '23000' SET MYSQL_ERRNO = 1451, MESSAGE_TEXT = 'The director is named in the forms of the client.';
+  END IF //
+
+CREATE TRIGGER trgAuditorMasterDelete BEFORE DELETE ON tblAuditorMaster FOR EACH ROW
+  IF EXISTS (SELECT 1 FROM tblMCA620000_DetailsRegardingAuditors t WHERE t.uCompID = OLD.uCompID AND t.MembershipNo = OLD.MembershipNo) THEN
+    SIGNAL SQLSTATE '23000' SET MYSQL_ERRNO = 1451, MESSAGE_TEXT = 'The auditor is named in form 620000.';
+  END IF //
+DELIMITER ;
+
 CREATE VIEW vwDirector402300 AS
   SELECT t.nId, t.uCompID, t.nClientId, t.sFinYear, t.nIsConsolidate, t.DIN, d.DirectorFirstName, d.DirectorMiddleName,
     d.DirectorLastName, d.Designation, t.SharesHeldByDirector, t.TotalSalarytoDirector, t.BasicPayDirector,
