@@ -106,6 +106,8 @@ public class AdminAndCmsTests
 
         browser.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", "lbkbtnCheckComanyId" }, { "txtCompanyId", "GALNELIO" } });
         Assert.Contains("Company ID Already Exists , Enter New Id !", Site.Text(browser.Html, "lblAvailable"));
+        browser.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", "lbkbtnCheckComanyId" }, { "txtCompanyId", Unique("SU") } });
+        Assert.Contains("Company ID is available.", Site.Text(browser.Html, "lblAvailable"));
     }
 
     [Fact]
@@ -113,21 +115,21 @@ public class AdminAndCmsTests
     {
         var browser = new Browser();
         browser.Get("CMS/Company/frmAddCompany.aspx");
-        browser.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", Content + "ddlState" }, { Content + "ddlState", "2" } });
-        Assert.Contains("<option value=\"3\">Surat</option>", browser.Html);
+        browser.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", Content + "ddlState" }, { Content + "ddlState", "4" } });
+        Assert.Contains("<option value=\"8\">Pune</option>", browser.Html);
 
         string code = Unique("CM");
         browser.PostBack(new Dictionary<string, string>
         {
             { Content + "txtCompanyName", "Cms Company" }, { Content + "txtCompanyId", code }, { Content + "txtOfficeNo", "1" },
-            { Content + "txtArea", "ring road" }, { Content + "ddlCountry", "1" }, { Content + "ddlState", "2" },
-            { Content + "ddlCity", "3" }, { Content + "txtPin", "395001" }, { Content + "btnsave", "Save" }
+            { Content + "txtArea", "ring road" }, { Content + "ddlCountry", "1" }, { Content + "ddlState", "4" },
+            { Content + "ddlCity", "8" }, { Content + "txtPin", "411001" }, { Content + "btnsave", "Save" }
         });
         Assert.EndsWith("frmAddCompany.aspx?Mesg=Save", browser.Url);
         Assert.Contains("Record saved successfully.", browser.Html);
-        var row = Site.Query("SELECT sCompanyName, nCityID FROM tblCompany WHERE sCompanyId = '" + code + "'").Rows[0];
+        var row = Site.Query("SELECT sCompanyName, nCityID, nStateID, nCountryID FROM tblCompany WHERE sCompanyId = '" + code + "'").Rows[0];
         Assert.Equal("Cms Company", row["sCompanyName"]);
-        Assert.Equal(3, Convert.ToInt32(row["nCityID"]));
+        Assert.Equal("8 4 1", row["nCityID"] + " " + row["nStateID"] + " " + row["nCountryID"]);
     }
 
     [Fact]

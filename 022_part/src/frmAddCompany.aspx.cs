@@ -59,9 +59,8 @@ public partial class CMS_Company_frmAddCompany : System.Web.UI.Page,IRequiresSes
         // Convert.ToInt16 throws if no city is selected or the value is outside the Int16 range;
         // the exception is caught in btnsave_Click and its message shown in lblMessage.
         Prop.nCityID = Convert.ToInt16(ddlCity.SelectedValue);
-        // State and country are always stored as 2 and 1, whatever ddlState and ddlCountry show.
-        Prop.nStateID = 2;
-        Prop.nCountryID = 1;
+        Prop.nStateID = Convert.ToInt16(ddlState.SelectedValue);
+        Prop.nCountryID = Convert.ToInt16(ddlCountry.SelectedValue);
         Prop.sPIN = txtPin.Text;
 
     }

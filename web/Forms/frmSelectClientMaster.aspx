@@ -13,8 +13,8 @@
                     <td><%# Eval("sClientCode") %></td>
                     <td><asp:LinkButton ID="lnkSelect" runat="server" CausesValidation="false" CommandArgument='<%# Eval("nClientId") %>' Text='<%# Eval("sCompanyName") %>' OnClick="lnkSelect_Click" /></td>
                     <td><%# Eval("sCIN") %></td>
-                    <td><asp:ImageButton ID="imgEdit" runat="server" AlternateText="Edit" CausesValidation="false" CommandArgument='<%# Eval("nClientId") %>' OnClick="imgEdit_Click" /></td>
-                    <td><asp:ImageButton ID="imgDelete" runat="server" AlternateText="Delete" CausesValidation="false" CommandArgument='<%# Eval("nClientId") %>' OnClick="imgDelete_Click" OnClientClick="return confirm('Delete this company?');" /></td>
+                    <td><asp:ImageButton ID="imgEdit" runat="server" ImageUrl="~/Images/edit.png" AlternateText="Edit" CausesValidation="false" CommandArgument='<%# Eval("nClientId") %>' OnClick="imgEdit_Click" /></td>
+                    <td><asp:ImageButton ID="imgDelete" runat="server" ImageUrl="~/Images/delete.png" AlternateText="Delete" CausesValidation="false" CommandArgument='<%# Eval("nClientId") %>' OnClick="imgDelete_Click" OnClientClick="return confirm('Delete this company?');" /></td>
                 </tr>
             </ItemTemplate>
         </asp:Repeater>
