@@ -126,30 +126,21 @@ public class ImportTests
     [Fact]
     public void NumberAndDateBoxesGetTheirChecks()
     {
-        // An example page of the control, for the time of the test.
-        string page = Path.Combine(SiteFixture.Root, "web", "Forms", "GALNELIOTextTest.aspx");
-        File.WriteAllText(page, "<%@ Page Language=\"C#\" %>\n<%@ Register Src=\"~/CONTROLS/GALNELIOText.ascx\" TagName=\"GALNELIOText\" TagPrefix=\"uc1\" %>\n"
-            + "<html><head><script src=\"../Jquery/JScript.js\" type=\"text/javascript\"></script></head><body><form runat=\"server\">\n"
-            + "<uc1:GALNELIOText ID=\"txtData\" runat=\"server\" Type=\"Data\" />\n"
-            + "<uc1:GALNELIOText ID=\"txtFloat\" runat=\"server\" Type=\"Float\" Text=\"12.50000\" />\n"
-            + "<uc1:GALNELIOText ID=\"txtDate\" runat=\"server\" Type=\"Date\" />\n</form></body></html>\n");
-        try
-        {
-            string html = HttpUtility.HtmlDecode(new Browser().Get("Forms/GALNELIOTextTest.aspx"));
-            Assert.Contains("CheckValidNumberFormat('txtData_GALNELIOText','14','0')", html);
-            Assert.Contains("var v='0123456789',", html);
-            Assert.Contains("CheckValidNumberFormat('txtFloat_GALNELIOText','14','2')", html);
-            Assert.Contains("value=\"12.5\"", html);
-            Assert.Contains("CheckValidDate('txtDate_GALNELIOText')", html);
-            Assert.Contains("showChooser(this, 'txtDate_GALNELIOText', 'chooserSpan', 1950, 2015, 'd/M/Y', false);", html);
+        // The example page of the controls (~/Forms/frmTextBoxExample.aspx).
+        const string Id = "ctl00_ContentPlaceHolder1_";
+        string html = HttpUtility.HtmlDecode(Site.SignedIn().Get("Forms/frmTextBoxExample.aspx"));
+        Assert.Contains("CheckValidNumberFormat('" + Id + "txtData_GALNELIOText','14','0')", html);
+        Assert.Contains("var v='0123456789',", html);
+        Assert.Contains("CheckValidNumberFormat('" + Id + "txtFloat_GALNELIOText','14','2')", html);
+        Assert.Contains("value=\"12.5\"", html);
+        Assert.Contains("CheckValidDate('" + Id + "txtDate_GALNELIOText')", html);
+        Assert.Contains("showChooser(this, '" + Id + "txtDate_GALNELIOText', 'chooserSpan', 1950, 2015, 'd/M/Y', false);", html);
+        // The required date may not be left empty.
+        Assert.Contains(Id + "txtDateReq_RqDate.evaluationfunction = \"RequiredFieldValidatorEvaluateIsValid\"", html);
+        Assert.Contains(Id + "txtDateReq_RqDate.controltovalidate = \"" + Id + "txtDateReq_TextBox1\"", html);
 
-            string script = new Browser().Get("Jquery/JScript.js");
-            foreach (string function in new[] { "CheckValidNumberFormat", "CheckValidDate", "CheckValidPercentageFormat", "showChooser", "disableAllkey" })
-                Assert.Contains("function " + function + "(", script);
-        }
-        finally
-        {
-            File.Delete(page);
-        }
+        string script = new Browser().Get("Jquery/JScript.js");
+        foreach (string function in new[] { "CheckValidNumberFormat", "CheckValidDate", "CheckValidPercentageFormat", "showChooser", "disableAllkey" })
+            Assert.Contains("function " + function + "(", script);
     }
 }

@@ -829,7 +829,8 @@ INSERT INTO tblMenu (nMenuId, nParentId, sMenuName, sUrlPath, bNeedClient, nOrde
   (132, 130, 'XML Import', '~/Forms/XMLImport.aspx', 0, 2),
   (133, 130, 'XML Viewer', '~/Forms/FrmXmlViewer.aspx', 0, 3),
   (134, 130, 'Financial Statement Grid', '~/Forms/grid.aspx', 0, 4),
-  (135, 130, 'Download SOAP Toolkit', '~/Forms/frmImportExcelNew.aspx', 0, 5);
+  (135, 130, 'Download SOAP Toolkit', '~/Forms/frmImportExcelNew.aspx', 0, 5),
+  (136, 130, 'Text Boxes (example)', '~/Forms/frmTextBoxExample.aspx', 0, 6);
 
 DELIMITER //
 
