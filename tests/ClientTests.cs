@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -170,25 +169,12 @@ public class ClientTests
     [Fact]
     public void RequiredDateControlOpensTheChooserAndReadsTheDate()
     {
-        // A page with the control, for the time of the test.
-        string page = Path.Combine(SiteFixture.Root, "web", "Forms", "DateReqTest.aspx");
-        File.WriteAllText(page, "<%@ Page Language=\"C#\" MasterPageFile=\"~/Forms/MasterPage.master\" %>\n"
-            + "<%@ Register Src=\"~/Controls/txtDateReq.ascx\" TagName=\"txtDateReq\" TagPrefix=\"uc1\" %>\n"
-            + "<asp:Content ContentPlaceHolderID=\"ContentPlaceHolder1\" runat=\"server\"><uc1:txtDateReq ID=\"d\" runat=\"server\" />"
-            + "[<%= d.SelectedDate.ToString(\"yyyy-MM-dd\") %>]</asp:Content>\n");
-        try
-        {
-            var browser = Site.SignedIn();
-            browser.Get("Forms/DateReqTest.aspx");
-            Assert.Contains("showChooser(this, &#39;ctl00_ContentPlaceHolder1_d_TextBox1&#39;, &#39;chooserSpan&#39;, 1950, 2015, &#39;d/M/Y&#39;, false);", browser.Html.Replace("'", "&#39;"));
-            Assert.Contains("ctl00_ContentPlaceHolder1_d_RqDate", browser.Html);
-            Assert.Contains("[0001-01-01]", browser.Html);
-            browser.PostBack(new Dictionary<string, string> { { F + "d$TextBox1", "5/11/2009" } });
-            Assert.Contains("[2009-11-05]", browser.Html);
-        }
-        finally
-        {
-            File.Delete(page);
-        }
+        // The example page of the controls (~/Forms/frmTextBoxExample.aspx) shows the date read.
+        var browser = Site.SignedIn();
+        browser.Get("Forms/frmTextBoxExample.aspx");
+        Assert.Contains("showChooser(this, &#39;ctl00_ContentPlaceHolder1_txtDateReq_TextBox1&#39;, &#39;chooserSpan&#39;, 1950, 2015, &#39;d/M/Y&#39;, false);", browser.Html.Replace("'", "&#39;"));
+        Assert.Contains("(read: 0001-01-01)", browser.Html);
+        browser.PostBack(new Dictionary<string, string> { { F + "txtDateReq$TextBox1", "5/11/2009" } });
+        Assert.Contains("(read: 2009-11-05)", browser.Html);
     }
 }

@@ -175,7 +175,7 @@ public class FinancialStatementsTests
     {
         string client;
         var browser = Selected(out client);
-        Site.Query("DELETE FROM tblDirectorMaster WHERE nClientId = " + client);
+        Site.Query("DELETE FROM tblMCA630000_DetailsofDirectorsSigningBoardReport WHERE nClientId = " + client + "; DELETE FROM tblDirectorMaster WHERE nClientId = " + client);
         string director = "<CurrentYear><din>{0}</din><directorfirstname>{1}</directorfirstname><directormiddlename/><directorlastname>Rao</directorlastname>"
             + "<dob/><qualification>CA</qualification><designation>Director</designation></CurrentYear>";
         Save("<Forms><sDirectorMaster>" + string.Format(director, "01234571", "Asha") + string.Format(director, "01234572", "Ravi") + "</sDirectorMaster></Forms>");

@@ -7,6 +7,7 @@
     Data <uc1:GALNELIOText ID="txtData" runat="server" Type="Data" /><br />
     Float <uc1:GALNELIOText ID="txtFloat" runat="server" Type="Float" Text="12.50000" /><br />
     Date <uc1:GALNELIOText ID="txtDate" runat="server" Type="Date" /><br />
-    Required date <uc1:txtDateReq ID="txtDateReq" runat="server" /><br />
+    Required date <uc1:txtDateReq ID="txtDateReq" runat="server" />
+    (read: <%= txtDateReq.SelectedDate.ToString("yyyy-MM-dd") %>)<br />
     <asp:Button ID="btnSubmit" runat="server" Text="Submit" />
 </asp:Content>
