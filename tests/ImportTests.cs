@@ -24,6 +24,12 @@ public class ImportTests
             + facts + "</xbrli:xbrl>\n");
     }
 
+    /// <summary>A client code no other run uses: the prefix and eight digits.</summary>
+    static string Unique(string prefix)
+    {
+        return prefix + (DateTime.Now.Ticks % 100000000).ToString("D8");
+    }
+
     /// <summary>The rows of a query, a row's values joined by spaces and the rows by "|".</summary>
     static string Rows(string sql)
     {
@@ -66,7 +72,7 @@ public class ImportTests
     {
         // The program's upload folder, as the installed site has it.
         Directory.CreateDirectory(Path.Combine(SiteFixture.Root, "web", "attachments"));
-        string code = "XI" + (DateTime.Now.Ticks % 100000000).ToString("D8");
+        string code = Unique("XI");
         var browser = Site.SignedIn();
         var fields = new Dictionary<string, string> { { Site.Form + "txtClientCode", code }, { Site.Form + "btnImport", "Import" } };
 
@@ -93,7 +99,7 @@ public class ImportTests
     [Fact]
     public void XmlImportWritesTheFiguresOfTheInstanceIntoTheNewClientsBalanceSheet()
     {
-        string code = "XF" + (DateTime.Now.Ticks % 100000000).ToString("D8");
+        string code = Unique("XF");
         var browser = Site.SignedIn();
         browser.Get("Forms/XMLImport.aspx");
         browser.PostFile(new Dictionary<string, string> { { Site.Form + "txtClientCode", code }, { Site.Form + "btnImport", "Import" } }, Site.Form + "ofdAttachment1", code + ".xml",
@@ -112,7 +118,7 @@ public class ImportTests
     [Fact]
     public void XmlImportAcceptsACodeUsedOnlyByAnotherCompany()
     {
-        string code = "XO" + (DateTime.Now.Ticks % 100000000).ToString("D8");
+        string code = Unique("XO");
         Site.Query("INSERT INTO tblClientMaster (uCompID, sClientCode, sCIN, sCompanyName, nStatus) VALUES (UUID(), '" + code + "', 'U00000XX2011PTC000001', 'Other firm client', 1)");
         var browser = Site.SignedIn();
         browser.Get("Forms/XMLImport.aspx");

@@ -826,6 +826,10 @@ BEGIN
   ORDER BY nClientId <> 0, sCompanyName;
 END //
 
+-- The financial year before the given one ("2011-2012" gives "2010-2011").
+CREATE FUNCTION fnPreviousYear(sYear varchar(20)) RETURNS varchar(20)
+  RETURN CONCAT(SUBSTRING_INDEX(sYear, '-', 1) - 1, '-', SUBSTRING_INDEX(sYear, '-', -1) - 1) //
+
 -- Copies what the program stores for the named forms ("tblMCA620000,tblMCA630000"): their text
 -- blocks and the auditors' (620000) and directors' (630000) details, of one client and report
 -- type for the year and the year before into another, in place of that client's rows.
@@ -834,7 +838,7 @@ CREATE PROCEDURE SP_ImportOneClientToAnother(FromClientId int, FromConsolidated 
 BEGIN
   DECLARE sList varchar(501) DEFAULT CONCAT(TableName, ',');
   DECLARE sForm varchar(100);
-  DECLARE PYear varchar(20) DEFAULT CONCAT(SUBSTRING_INDEX(CYear, '-', 1) - 1, '-', SUBSTRING_INDEX(CYear, '-', -1) - 1);
+  DECLARE PYear varchar(20) DEFAULT fnPreviousYear(CYear);
   WHILE sList <> '' DO
     SET sForm = SUBSTRING(SUBSTRING_INDEX(sList, ',', 1), 7);
     SET sList = SUBSTRING(sList, LENGTH(SUBSTRING_INDEX(sList, ',', 1)) + 2);
@@ -1413,7 +1417,7 @@ BEGIN
   SET SESSION group_concat_max_len = 1000000;
   SET @fvComp = uCompID, @fvClient = nClientId, @fvCons = nIsConsolidate, @fvForm = FormName,
     @fvFoot = SUBSTRING(TableName, 7), @fvCY = sCYear,
-    @fvPY = CONCAT(SUBSTRING_INDEX(sCYear, '-', 1) - 1, '-', SUBSTRING_INDEX(sCYear, '-', -1) - 1);
+    @fvPY = fnPreviousYear(sCYear);
   SELECT GROUP_CONCAT(CONCAT('SELECT ', s.nID, ' AS nID, ', QUOTE(s.Label), ' AS Label',
       IF(s.FieldName = '', ', NULL AS cYear, NULL AS pYear, NULL AS CFootNote, NULL AS PFootNote, NULL AS CTextBlock, NULL AS PTextBlock', CONCAT(
         ', (SELECT CAST(`', s.FieldName, '` AS CHAR) FROM `', REPLACE(TableName, '`', '``'), '` t WHERE t.uCompID = @fvComp AND t.nClientId = @fvClient AND t.nIsConsolidate = @fvCons AND t.sFinYear = @fvCY LIMIT 1) AS cYear',
@@ -1442,7 +1446,7 @@ CREATE PROCEDURE spExcelImportServices(Action varchar(50), SheetName varchar(100
   COLUMNNAME varchar(128), FormName varchar(20), TagName varchar(128), TagValue longtext, InsertId int)
 BEGIN
   DECLARE sTable varchar(260) DEFAULT CONCAT('`', REPLACE(IFNULL(TableName, ''), '`', '``'), '`');
-  DECLARE sPYear varchar(20) DEFAULT CONCAT(SUBSTRING_INDEX(sCYear, '-', 1) - 1, '-', SUBSTRING_INDEX(sCYear, '-', -1) - 1);
+  DECLARE sPYear varchar(20) DEFAULT fnPreviousYear(sCYear);
   IF Action = 'GetCompanysId' THEN
     SELECT c.sCompanyId FROM tblCompany c ORDER BY c.dCreatedDate LIMIT 1;
   ELSEIF Action = 'GetTablesName' THEN
