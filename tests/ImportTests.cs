@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 using Xunit;
 
@@ -65,6 +66,18 @@ public class ImportTests
 
         browser.PostBack(new Dictionary<string, string> { { Site.Form + "BtnCancel", "Cancel" } });
         Assert.EndsWith("/Forms/Home.aspx", browser.Url);
+    }
+
+    [Fact]
+    public void ImportWithNoDataTickedAsksForIt()
+    {
+        var browser = Site.SignedIn();
+        string from = Site.SelectClient(browser, "IC13FROM");
+        Site.SelectClient(browser, "IC13TO");
+        browser.Get("Forms/FrmImportClient.aspx");
+        browser.PostBack(new Dictionary<string, string> { { Site.Form + "CmbClientNameFrom", from }, { Site.Form + "ddlReportTypeFrom", "0" }, { Site.Form + "ddlReportTypeTo", "1" }, { Site.Form + "BtnProceed", "Import" } });
+        // Once in the page's own check, and once more as the answer to the click.
+        Assert.Equal(2, Regex.Matches(browser.Html, Regex.Escape("alert('Select data to import.');")).Count);
     }
 
     [Fact]

@@ -65,6 +65,11 @@ public partial class Forms_FrmImportClient : System.Web.UI.Page
                     tableName = tableName + "tblMCA" + chkImportList.Items[i].Value.ToString() + ",";
                 }                
             }            
+            if (tableName == "")
+            {
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "Alert", "alert('Select data to import.');", true);
+                return;
+            }
 
             clsDBOperation OBJDB = new clsDBOperation();
             Hashtable Hst = new Hashtable();
