@@ -207,6 +207,9 @@ public class TaxonomyTests
             string html = browser.Get("Forms/FrmTaxonomyPlanToCompany.aspx");
             Assert.Contains("value=\"" + uCompID + "\">" + company + "<", html);
             Post(browser, lists, "__EVENTTARGET", F + "CmbTaxonomy");
+            // Save with no company chosen asks for one.
+            html = Post(browser, lists, "CmbCompany", "0", "btnSave", "Save");
+            Assert.Equal("Select Company Name", Message(html));
             html = Post(browser, lists, "btnSave", "Save");
             Assert.Equal("Plan Assigned Successfully", Message(html));
             Assert.Matches(Regex.Escape(company) + "</span>\\s*</td>\\s*<td[^>]*>\\s*<span[^>]*>" + Regex.Escape(basic) + "<", html);

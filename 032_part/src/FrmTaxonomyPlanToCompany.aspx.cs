@@ -33,6 +33,11 @@ public partial class Forms_FrmTaxonomyPlanToCompany : System.Web.UI.Page
     }
     protected void BtnSave_Click(object sender, EventArgs e)
     {
+        if (CmbCompany.SelectedItem.Value == "0")
+        {
+            lblAvailable.Text = "Select Company Name";
+            return;
+        }
         setProperty();
         string sMsg = "";
         // The button caption doubles as the mode flag. "Save" inserts a new assignment. Any other
