@@ -69,9 +69,9 @@ public class Forms_BackupRestore : System.Web.UI.Page, System.Web.SessionState.I
         
         // The data source is split on the backslash that separates server from instance, e.g.
         // ".\SQLEXPRESS" gives "." and "SQLEXPRESS". A name with no instance part yields one
-        // element, and the server name then stays empty.
+        // element, the server name itself.
         string[] temstr = dc.Connection.DataSource.ToString().Split((char)'\\');
-            if (temstr.Length >= 2)
+            if (temstr.Length >= 1)
             {
                 // "." and "localhost" are replaced with this machine's name so the page shows a
                 // real host name.

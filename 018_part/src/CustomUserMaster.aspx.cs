@@ -63,9 +63,9 @@ public partial class Forms_CustomUserMaster : System.Web.UI.Page
 
         // Dropping the trailing "@" makes Split give exactly one entry per row; rows "5" and "7"
         // build "5@7@", which becomes "5@7" and then {"5","7"}.
-        strStatus = strStatus.Substring(0, strStatus.Length - 1);
-        strFormid = strFormid.Substring(0, strFormid.Length - 1);
-        strHeader = strHeader.Substring(0, strHeader.Length - 1);
+        strStatus = strStatus.Substring(0, Math.Max(0, strStatus.Length - 1));
+        strFormid = strFormid.Substring(0, Math.Max(0, strFormid.Length - 1));
+        strHeader = strHeader.Substring(0, Math.Max(0, strHeader.Length - 1));
         string[] sFinalStatus = strStatus.Split('@');
         string[] sFinalFormid = strFormid.Split('@');
         string[] sFinalHeader = strHeader.Split('@');

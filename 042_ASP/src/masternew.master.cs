@@ -55,7 +55,7 @@ public class MasterPageNew : System.Web.UI.MasterPage
         // Safari is matched case-insensitively anywhere in the user agent. Such browsers are
         // forced to the uplevel target so Web Forms renders full script-capable markup for them.
         // This runs for every added control, so the header lookup repeats per control.
-        if (Request.ServerVariables["http_user_agent"].IndexOf("Safari", StringComparison.CurrentCultureIgnoreCase) != -1)
+        if ((Request.ServerVariables["http_user_agent"] ?? "").IndexOf("Safari", StringComparison.CurrentCultureIgnoreCase) != -1)
         {
             Page.ClientTarget = "uplevel";
         }

@@ -523,8 +523,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private void __BuildControlTree(forms_masterpagenew_master __ctrl) {
             global::System.Web.UI.IParserAccessor __parser = ((global::System.Web.UI.IParserAccessor)(__ctrl));
-            __parser.AddParsedSubObject(new global::System.Web.UI.LiteralControl("\r\n\r\n<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0 Transitional//EN\" \"http://w" +
-                        "ww.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd\">\r\n"));
+            __parser.AddParsedSubObject(new global::System.Web.UI.LiteralControl("\r\n\r\n"));
             __parser.AddParsedSubObject(new global::System.Web.UI.LiteralControl("\r\n<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0 Transitional//EN\" \"http://w" +
                         "ww.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd\">\r\n<html xmlns=\"http://www.w3" +
                         ".org/1999/xhtml\">\r\n"));
