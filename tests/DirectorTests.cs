@@ -125,7 +125,7 @@ public class DirectorTests
         browser.PostBack(new Dictionary<string, string> { { P + "btnPrefill", "Prefill from Registry" } });
         Assert.EndsWith("/Forms/DirectorMaster.aspx?Action=Complete", browser.Url);
         Assert.Contains("Process complete ! Please enter other mandatory details.", browser.Html);
-        // A director already there stays as it is; the secretary is no director.
+        // A director already there stays as it is; the secretary is no director, nor the row without a designation.
         Assert.Equal("01000022 Sunita Iyer Director, 01000021 Anil Kumar Rao Mehta Director", Directors(client, "2011-2012"));
 
         // A client whose CIN the registry does not know.

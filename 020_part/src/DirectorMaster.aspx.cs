@@ -248,9 +248,9 @@ public partial class Forms_DirectorMaster : System.Web.UI.Page
         string CeCi;
         CeCi = "";
         string[] Cell = Row[rowno].Split(new string[] { "<td" }, StringSplitOptions.None);
-        // A row with fewer than two cells yields an empty string instead of indexing past the
+        // A row without the cell colno yields an empty string instead of indexing past the
         // array.
-        if (Cell.Length > 2)
+        if (Cell.Length > colno)
         {
             CeCi = "<td" + Cell[colno].ToString();
             CeCi = CeCi.Replace("\n", "");
