@@ -133,8 +133,11 @@ public class ImportTests
         var browser = Site.SignedIn();
         browser.Get("Forms/FrmXmlViewer.aspx");
         var view = new Dictionary<string, string> { { Site.Form + "BtnView", "View" } };
-        browser.PostFile(view, Site.Form + "ofdAttachment1", "viewer13.xml", Instance("U72200MH2011PTC131313", "Viewer &amp; Sons"));
+        browser.PostFile(view, Site.Form + "ofdAttachment1", "viewer13.xml", Instance("U72200MH2011PTC131313", "Viewer &amp; Sons",
+            "  <in-gaap:NatureOfReport contextRef=\"I2011\">Standalone</in-gaap:NatureOfReport>\n"));
         Assert.Contains("<td>I2011</td><td>NameOfCompany</td><td>Viewer &amp; Sons</td>", browser.Html.Replace("\r", "").Replace("\n", "").Replace("\t", ""));
+        // A fact whose only attribute is its context.
+        Assert.Contains("<td>I2011</td><td>NatureOfReport</td><td>Standalone</td>", browser.Html.Replace("\r", "").Replace("\n", "").Replace("\t", ""));
         Assert.Contains("<td>I2011</td><td>PermanentAccountNumberOfEntity</td><td>AAACL1234K</td>", browser.Html.Replace("\r", "").Replace("\n", "").Replace("\t", ""));
 
         browser.PostBack(view);

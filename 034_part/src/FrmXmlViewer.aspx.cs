@@ -43,7 +43,9 @@ public partial class Forms_FrmXmlViewer : System.Web.UI.Page
 
 
                     strfilePath = Path.GetFileName(ofdAttachment1.PostedFile.FileName);
-                    strfilePath = "../attachments/" + strfilePath;
+                    // Each upload gets a name of its own, so two uploads of the same file name at
+                    // the same time do not overwrite each other.
+                    strfilePath = "../attachments/" + Guid.NewGuid().ToString() + Path.GetExtension(strfilePath);
 
 
                     ofdAttachment1.PostedFile.SaveAs(Server.MapPath(strfilePath));
@@ -93,9 +95,9 @@ public partial class Forms_FrmXmlViewer : System.Web.UI.Page
                 if (nodeReader.Name != "" && nodeReader.NodeType != XmlNodeType.EndElement)
                 {
                     strTagName = nodeReader.LocalName;
-                    // The context is read only when the element has more than one attribute. An
-                    // element with a single contextRef attribute keeps the context from earlier.
-                    if (nodeReader.AttributeCount > 1)
+                    // The context is read from the element's attributes, whether contextRef is its
+                    // only attribute or one of several.
+                    if (nodeReader.AttributeCount > 0)
                     {
                         // The counter runs from 1, so the attribute index is i - 1.
                         for (int i = 1; i <= nodeReader.AttributeCount; i++)
