@@ -54,7 +54,9 @@ public class FrameTests
     {
         var browser = Site.SignedIn();
         Assert.Contains("Reset(1);", browser.Get("Forms/Home.aspx"));
-        browser.PostBack(new Dictionary<string, string> { { Panel + ".x", "3" }, { Panel + ".y", "3" } });
+        string html = browser.PostBack(new Dictionary<string, string> { { Panel + ".x", "3" }, { Panel + ".y", "3" } });
+        // The click's own page closes the panel after the state it had.
+        Assert.True(html.LastIndexOf("Reset(0);") > html.LastIndexOf("Reset(1);"));
         Assert.Contains("Reset(0);", browser.Get("Forms/Home.aspx"));
         browser.PostBack(new Dictionary<string, string> { { Panel + ".x", "3" }, { Panel + ".y", "3" } });
         Assert.Contains("Reset(1);", browser.Get("Forms/Home.aspx"));

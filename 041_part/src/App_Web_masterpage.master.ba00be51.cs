@@ -53,9 +53,8 @@ public class MasterPage : System.Web.UI.MasterPage {
     protected global::System.Web.UI.HtmlControls.HtmlForm oForm;
     
     protected override void AddedControl(System.Web.UI.Control control, int index) {
-        // Throws when the request carries no user agent header, because the server variable is
-        // then null.
-        if (Request.ServerVariables["http_user_agent"].IndexOf("Safari", StringComparison.CurrentCultureIgnoreCase) != -1) {
+        // A request without a user agent header is taken as no Safari.
+        if ((Request.ServerVariables["http_user_agent"] ?? "").IndexOf("Safari", StringComparison.CurrentCultureIgnoreCase) != -1) {
             // Force a uplevel rendering. Safari version several, Until version 4, specifies itself as downlevel. Since it is WebKit based, it should be safe to treat it as uplevel.
             this.Page.ClientTarget = "uplevel";
         }
@@ -63,7 +62,7 @@ public class MasterPage : System.Web.UI.MasterPage {
     }
     
     protected void Page_Load(object sender, EventArgs e) {
-        if (Request.ServerVariables["http_user_agent"].IndexOf("Safari", StringComparison.CurrentCultureIgnoreCase) != -1)
+        if ((Request.ServerVariables["http_user_agent"] ?? "").IndexOf("Safari", StringComparison.CurrentCultureIgnoreCase) != -1)
         {
             // Clears the uplevel target forced in AddedControl once the controls have been added,
             // so the page falls back to default detection for the rest of the request.
@@ -182,7 +181,7 @@ public class MasterPage : System.Web.UI.MasterPage {
 
     /// <summary>
     /// Toggles the stored panel state and renders the matching Reset call so the client and session
-    /// agree.
+    /// agree. Its key differs from Page_Load's, so it is not dropped and runs after Page_Load's.
     /// </summary>
     protected void aOpenClose_Click(object sender, System.EventArgs e) {
         if (Session["ShowPanel"] == null)
@@ -194,12 +193,12 @@ public class MasterPage : System.Web.UI.MasterPage {
         if (isShow == 1)
         {
             Session["ShowPanel"] = "0";
-            ScriptManager.RegisterStartupScript(this, this.GetType(), "", "Reset(0);", true);
+            ScriptManager.RegisterStartupScript(this, this.GetType(), "Toggle", "Reset(0);", true);
         }
         else
         {
             Session["ShowPanel"] = "1";
-            ScriptManager.RegisterStartupScript(this, this.GetType(), "", "Reset(1);", true);
+            ScriptManager.RegisterStartupScript(this, this.GetType(), "Toggle", "Reset(1);", true);
         }
     }
 }
