@@ -22,6 +22,8 @@ public partial class CMS_Company_frmAddCompany : System.Web.UI.Page
     }
     protected void btnInsert_Click(object sender, EventArgs e)
     {
+        // A failure after an earlier success is shown red again.
+        lblMessage.ForeColor = System.Drawing.Color.Red;
         // Checks run in a fixed order and only the first failing one sets the message, so fixing
         // one field can reveal the next error on the following save.
         if (!objGeneralValidation.ValidateWord(txtCompanyName.Text.Trim()) || !objGeneralValidation.ValidateWord(txtCompanyId.Text.Trim()))
@@ -59,8 +61,8 @@ public partial class CMS_Company_frmAddCompany : System.Web.UI.Page
                
                 ClearText();
                 txtCompanyName.Focus();
-                // This color is set only on success, and the markup starts the label red as well.
-                lblMessage.ForeColor = System.Drawing.Color.Red;
+                // Success is shown in green; the markup starts the label red for the failures.
+                lblMessage.ForeColor = System.Drawing.Color.Green;
             }
             else if (drop == -1)
             {
@@ -97,34 +99,43 @@ public partial class CMS_Company_frmAddCompany : System.Web.UI.Page
         SqlCommand cmd;
         SqlCommand cmdcity;
         bllconn.OpenConnection();
-        cmd = new SqlCommand("select * from Master_State_city where Log_State=@state", bllconn.Conn);
-        cmdcity = new SqlCommand("select * from Master_City where Log_State=@state", bllconn.Conn);
-        SqlParameter State = new SqlParameter("@state", SqlDbType.VarChar, 200);
-        State.Value = ddlState.SelectedItem.Value;
-        cmd.Parameters.Add(State);
-        // The @state value comes from the selected item's Value, while the saved record holds the
-        // state's Text.
-        cmd.ExecuteNonQuery();
-        SqlParameter CityState = new SqlParameter("@state", SqlDbType.VarChar, 200);
-        CityState.Value = ddlState.SelectedItem.Value;
-        cmdcity.Parameters.Add(CityState);
-        cmdcity.ExecuteNonQuery();
-        SqlDataReader read;
-        SqlDataReader readcity;
-        read = cmd.ExecuteReader();
-        readcity = cmdcity.ExecuteReader();
+        try
+        {
+            cmd = new SqlCommand("select * from Master_State_city where Log_State=@state", bllconn.Conn);
+            cmdcity = new SqlCommand("select * from Master_City where Log_State=@state", bllconn.Conn);
+            SqlParameter State = new SqlParameter("@state", SqlDbType.VarChar, 200);
+            State.Value = ddlState.SelectedItem.Value;
+            cmd.Parameters.Add(State);
+            // The @state value comes from the selected item's Value, while the saved record holds the
+            // state's Text.
+            cmd.ExecuteNonQuery();
+            SqlParameter CityState = new SqlParameter("@state", SqlDbType.VarChar, 200);
+            CityState.Value = ddlState.SelectedItem.Value;
+            cmdcity.Parameters.Add(CityState);
+            cmdcity.ExecuteNonQuery();
+            SqlDataReader read;
+            SqlDataReader readcity;
+            read = cmd.ExecuteReader();
+            // A connection holds one open reader at a time, so this one is closed before the next.
+            read.Close();
+            readcity = cmdcity.ExecuteReader();
 
-        DataTable dt = new DataTable();
-        dt.Load(readcity);
-        ddlCity.DataSource = dt;
-        ddlCity.DataValueField = "Log_CityID";
-        ddlCity.DataTextField = "Log_City";
-        ddlCity.DataBind();
-        // The placeholder goes in after DataBind because binding replaces the item list; its value
-        // is "0", and btnsave_Click stores the selected item's text, not its value.
-        ddlCity.Items.Insert(0, new ListItem("Select City", "0"));
+            DataTable dt = new DataTable();
+            dt.Load(readcity);
+            ddlCity.DataSource = dt;
+            ddlCity.DataValueField = "Log_CityID";
+            ddlCity.DataTextField = "Log_City";
+            ddlCity.DataBind();
+            // The placeholder goes in after DataBind because binding replaces the item list; its value
+            // is "0", and btnsave_Click stores the selected item's text, not its value.
+            ddlCity.Items.Insert(0, new ListItem("Select City", "0"));
 
-        read.Close();
-        readcity.Close();
+            readcity.Close();
+        }
+        finally
+        {
+            // Closing the connection also closes a reader left open by an exception.
+            bllconn.Conn.Close();
+        }
     }
 }
