@@ -162,6 +162,22 @@ public class ImportTests
     }
 
     [Fact]
+    public void GridLocksThePreviousYearOnlyOfARowOfTheCurrentYear()
+    {
+        Site.Query("INSERT INTO tblSYFormsDetail (FormNumber, nOrder, DataType, Label, TagName, ApplyYear) VALUES ('100100', 7, 'monetary', 'Calls unpaid', 'CallsUnpaid', 'C')");
+        try
+        {
+            string html = Site.SignedIn().Get("Forms/grid.aspx");
+            Assert.Contains("<span id=\"ctl00_ContentPlaceHolder1_FpSpread1_6_2\">", html);
+            Assert.Contains("name=\"ctl00$ContentPlaceHolder1$FpSpread1$c2_2\"", html);
+        }
+        finally
+        {
+            Site.Query("DELETE FROM tblSYFormsDetail WHERE FormNumber = '100100' AND nOrder = 7");
+        }
+    }
+
+    [Fact]
     public void DownloadSendsTheInstallerAndRecordsIt()
     {
         var browser = Site.SignedIn();

@@ -89,8 +89,8 @@ public class Forms_grid : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         Button2.ApplyStyleSheetSkin(this);
         Button2.ID = "Button2";
         Button2.Text = "Cancel";
-        // Cancel is wired to the same handler as Save, so either button runs the value collection.
-        Button2.Click += new EventHandler(Button1_Click);
+        // Cancel leaves the grid for the home page without saving.
+        Button2.Click += new EventHandler(Button2_Click);
         content.Controls.Add(Button2);
 
         content.Controls.Add(new LiteralControl("\r\n                </td>\r\n            </tr>\r\n        </table>\r\n    </div>\r\n"));
@@ -206,9 +206,8 @@ public class Forms_grid : System.Web.UI.Page, System.Web.SessionState.IRequiresS
                             }
                             else
                             {
-                                // This locks the whole previous-year column through the cell's
-                                // column, not just this row's cell.
-                                FpSpread1.Sheets[0].Cells[i, 2].Column.Locked = true;
+                                // Only this row's previous-year cell is locked.
+                                FpSpread1.Sheets[0].Cells[i, 2].Locked = true;
                             }
                             break;
 
@@ -236,5 +235,9 @@ public class Forms_grid : System.Web.UI.Page, System.Web.SessionState.IRequiresS
                 sSaveValue = sSaveValue + "," + FpSpread1.ActiveSheetView.Cells[i, 1].Text;
             }
         }
+    }
+    protected void Button2_Click(object sender, EventArgs e)
+    {
+        Response.Redirect("Home.aspx");
     }
 }
