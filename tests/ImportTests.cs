@@ -116,6 +116,19 @@ public class ImportTests
     }
 
     [Fact]
+    public void XmlImportTakesAnInstanceWithoutAnAddressAndWithoutFactIds()
+    {
+        string code = Unique("XA");
+        string instance = Encoding.UTF8.GetString(Instance("U72200MH2011PTC" + code.Substring(2, 6), "Plain Limited"));
+        instance = instance.Replace(" id=\"f2\"", "").Replace("<in-gaap:AddressOfRegisteredOfficeOfCompany contextRef=\"I2011\" id=\"f3\">4 Hill Road, Pune</in-gaap:AddressOfRegisteredOfficeOfCompany>", "");
+        var browser = Site.SignedIn();
+        browser.Get("Forms/XMLImport.aspx");
+        browser.PostFile(new Dictionary<string, string> { { Site.Form + "txtClientCode", code }, { Site.Form + "btnImport", "Import" } }, Site.Form + "ofdAttachment1", code + ".xml", Encoding.UTF8.GetBytes(instance));
+        Assert.Contains("alert('XML Imported successfully !');", browser.Html);
+        Assert.Equal("Plain Limited ", Rows("SELECT sCompanyName, sAddress1 FROM tblClientMaster WHERE sClientCode = '" + code + "'"));
+    }
+
+    [Fact]
     public void XmlImportAcceptsACodeUsedOnlyByAnotherCompany()
     {
         string code = Unique("XO");

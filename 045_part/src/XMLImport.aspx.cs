@@ -29,7 +29,9 @@ public partial class Forms_XMLImport : System.Web.UI.Page, System.Web.SessionSta
             {
                 PathToSave = Path.GetFileName(ofdAttachment1.PostedFile.FileName);
 
-                PathToSave = "../attachments/" + PathToSave;
+                // Each upload gets a name of its own, so two uploads of the same file name at the
+                // same time do not overwrite each other.
+                PathToSave = "../attachments/" + Guid.NewGuid().ToString() + Path.GetExtension(PathToSave);
                 ofdAttachment1.PostedFile.SaveAs(Server.MapPath(PathToSave));
                 if (BllXML.IsExistClientCode(txtClientCode.Text))
                 {
@@ -49,11 +51,11 @@ public partial class Forms_XMLImport : System.Web.UI.Page, System.Web.SessionSta
                 tblClientMaster tblClient = new tblClientMaster();
                 tblClient.uCompID = new Guid(Session["CompId"].ToString());
                 tblClient.sClientCode = txtClientCode.Text.Trim();
-                tblClient.sCIN = ds.Tables["CorporateIdentityNumber"].Rows[0][2]==null?"": ds.Tables["CorporateIdentityNumber"].Rows[0][2].ToString();
+                tblClient.sCIN = ds.Tables["CorporateIdentityNumber"]==null?"": ds.Tables["CorporateIdentityNumber"].Rows[0]["CorporateIdentityNumber_Text"].ToString();
                 
-                tblClient.sCompanyName = ds.Tables["NameOfCompany"].Rows[0][2] == null ? "" : ds.Tables["NameOfCompany"].Rows[0][2].ToString();
-                tblClient.sAddress1 = ds.Tables["AddressOfRegisteredOfficeOfCompany"].Rows[0][2] == null ? "" : ds.Tables["AddressOfRegisteredOfficeOfCompany"].Rows[0][2].ToString();
-                tblClient.sPermanentAccountNo = ds.Tables["PermanentAccountNumberOfEntity"].Rows[0][2] == null ? "" : ds.Tables["PermanentAccountNumberOfEntity"].Rows[0][2].ToString();
+                tblClient.sCompanyName = ds.Tables["NameOfCompany"] == null ? "" : ds.Tables["NameOfCompany"].Rows[0]["NameOfCompany_Text"].ToString();
+                tblClient.sAddress1 = ds.Tables["AddressOfRegisteredOfficeOfCompany"] == null ? "" : ds.Tables["AddressOfRegisteredOfficeOfCompany"].Rows[0]["AddressOfRegisteredOfficeOfCompany_Text"].ToString();
+                tblClient.sPermanentAccountNo = ds.Tables["PermanentAccountNumberOfEntity"] == null ? "" : ds.Tables["PermanentAccountNumberOfEntity"].Rows[0]["PermanentAccountNumberOfEntity_Text"].ToString();
                tblClient.nTaxonomyId = 1;
                 tblClient.nStatus = 1;
                 tblClient.dInsertDate = DateTime.Now;
