@@ -129,6 +129,19 @@ public class ImportTests
     }
 
     [Fact]
+    public void XmlImportTakesAnInstanceWithoutAnAddressAndWithoutFactIds()
+    {
+        string code = Unique("XA");
+        string instance = Encoding.UTF8.GetString(Instance("U72200MH2011PTC" + code.Substring(2, 6), "Plain Limited"));
+        instance = instance.Replace(" id=\"f2\"", "").Replace("<in-gaap:AddressOfRegisteredOfficeOfCompany contextRef=\"I2011\" id=\"f3\">4 Hill Road, Pune</in-gaap:AddressOfRegisteredOfficeOfCompany>", "");
+        var browser = Site.SignedIn();
+        browser.Get("Forms/XMLImport.aspx");
+        browser.PostFile(new Dictionary<string, string> { { Site.Form + "txtClientCode", code }, { Site.Form + "btnImport", "Import" } }, Site.Form + "ofdAttachment1", code + ".xml", Encoding.UTF8.GetBytes(instance));
+        Assert.Contains("alert('XML Imported successfully !');", browser.Html);
+        Assert.Equal("Plain Limited ", Rows("SELECT sCompanyName, sAddress1 FROM tblClientMaster WHERE sClientCode = '" + code + "'"));
+    }
+
+    [Fact]
     public void XmlImportAcceptsACodeUsedOnlyByAnotherCompany()
     {
         string code = Unique("XO");
@@ -146,8 +159,11 @@ public class ImportTests
         var browser = Site.SignedIn();
         browser.Get("Forms/FrmXmlViewer.aspx");
         var view = new Dictionary<string, string> { { Site.Form + "BtnView", "View" } };
-        browser.PostFile(view, Site.Form + "ofdAttachment1", "viewer13.xml", Instance("U72200MH2011PTC131313", "Viewer &amp; Sons"));
+        browser.PostFile(view, Site.Form + "ofdAttachment1", "viewer13.xml", Instance("U72200MH2011PTC131313", "Viewer &amp; Sons",
+            "  <in-gaap:NatureOfReport contextRef=\"I2011\">Standalone</in-gaap:NatureOfReport>\n"));
         Assert.Contains("<td>I2011</td><td>NameOfCompany</td><td>Viewer &amp; Sons</td>", browser.Html.Replace("\r", "").Replace("\n", "").Replace("\t", ""));
+        // A fact whose only attribute is its context.
+        Assert.Contains("<td>I2011</td><td>NatureOfReport</td><td>Standalone</td>", browser.Html.Replace("\r", "").Replace("\n", "").Replace("\t", ""));
         Assert.Contains("<td>I2011</td><td>PermanentAccountNumberOfEntity</td><td>AAACL1234K</td>", browser.Html.Replace("\r", "").Replace("\n", "").Replace("\t", ""));
 
         browser.PostBack(view);
@@ -169,6 +185,22 @@ public class ImportTests
         html = browser.PostBack(new Dictionary<string, string> { { Site.Form + "FpSpread1$c3_1", "100" }, { Site.Form + "FpSpread1$c4_1", "25" }, { Site.Form + "Button1", "Save" } });
         Assert.Contains("value=\"100\"", html);
         Assert.Contains("id=\"ctl00_ContentPlaceHolder1_FpSpread1_5_1\" value=\"125\"", html);
+    }
+
+    [Fact]
+    public void GridLocksThePreviousYearOnlyOfARowOfTheCurrentYear()
+    {
+        Site.Query("INSERT INTO tblSYFormsDetail (FormNumber, nOrder, DataType, Label, TagName, ApplyYear) VALUES ('100100', 7, 'monetary', 'Calls unpaid', 'CallsUnpaid', 'C')");
+        try
+        {
+            string html = Site.SignedIn().Get("Forms/grid.aspx");
+            Assert.Contains("<span id=\"ctl00_ContentPlaceHolder1_FpSpread1_6_2\">", html);
+            Assert.Contains("name=\"ctl00$ContentPlaceHolder1$FpSpread1$c2_2\"", html);
+        }
+        finally
+        {
+            Site.Query("DELETE FROM tblSYFormsDetail WHERE FormNumber = '100100' AND nOrder = 7");
+        }
     }
 
     [Fact]
