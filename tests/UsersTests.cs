@@ -76,6 +76,29 @@ public class UsersTests
     }
 
     [Fact]
+    public void EditPageHidesThePasswordAndAnEmptyOneKeepsIt()
+    {
+        var browser = Site.SignedIn();
+        try
+        {
+            browser.Get("Forms/frmAddNewUser.aspx?Action=Insert");
+            browser.PostBack(User("ravi9", "ravi", "btnSave"));
+            string user = Site.Query("SELECT nUserId FROM tblUser WHERE sLoginId = 'ravi9'").Rows[0][0].ToString();
+            browser.Get("Forms/frmAddNewUser.aspx?ID=" + user + "&Action=Edit");
+            Assert.DoesNotContain("Pass#9", browser.Html);
+
+            var update = User("ravi9", "ravindra", "btnSave");
+            update[Field + "txtPassword"] = update[Field + "txtConfirmPass"] = "";
+            browser.PostBack(update);
+            Assert.Equal("ravindra Pass#9", Site.Query("SELECT CONCAT(sUserFirstName, ' ', sPassword) FROM tblUser WHERE sLoginId = 'ravi9'").Rows[0][0]);
+        }
+        finally
+        {
+            Remove("ravi9");
+        }
+    }
+
+    [Fact]
     public void TakenLoginIsRefused()
     {
         var browser = Site.SignedIn();

@@ -83,6 +83,10 @@ public partial class Forms_frmAddNewUser : System.Web.UI.Page
                 }
             }
             setProperty();
+            if (txtPassword.Text == "")
+            {
+                Prop.sPassword = olduser.sPassword;
+            }
 
             frmNewUser.Save(Prop, FillPermission(), Request.QueryString["ID"].ToString(), new Guid(Session["CompID"].ToString()));
 
@@ -243,8 +247,8 @@ public partial class Forms_frmAddNewUser : System.Web.UI.Page
         txtUserId.Text = Prop.sLoginId;
         txtFirstName.Text = Prop.sUserFirstName;
         txtLastName.Text = Prop.sUserLastName;
-        txtPassword.Attributes["value"] = Prop.sPassword;
-        txtConfirmPass.Attributes["value"] = Prop.sPassword;
+        // The stored password is not shown; left empty, the update keeps it.
+        RequiredFieldValidator16.Enabled = RequiredFieldValidator17.Enabled = false;
     }
     private ArrayList FillPermission()
     {
