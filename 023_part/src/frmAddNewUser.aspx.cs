@@ -44,6 +44,10 @@ public partial class Forms_frmAddNewUser : System.Web.UI.Page
             }
             else
             {
+                if (Request.QueryString["Action"] != "Select" && Permission.UserRights(Convert.ToInt32(Session["UserID"].ToString()), "Modify User", !clsVersion.GetRegURM(Session["RegProduct"].ToString(), Session["RegValue"].ToString())) != 1)
+                {
+                    Response.Redirect("~/forms/Mesage.aspx?MessageId=Edit");
+                }
                 fillForm();
                 fillControls();
                 if (Request.QueryString["Action"] == "Edit")
@@ -72,6 +76,10 @@ public partial class Forms_frmAddNewUser : System.Web.UI.Page
         }
         else
         {
+            if (Permission.UserRights(Convert.ToInt32(Session["UserID"].ToString()), "Modify User", !clsVersion.GetRegURM(Session["RegProduct"].ToString(), Session["RegValue"].ToString())) != 1)
+            {
+                Response.Redirect("~/forms/Mesage.aspx?MessageId=Edit");
+            }
             clsCPfrmNewUser olduser = frmNewUser.fillForm(Request.QueryString["ID"].ToString(), Session["CompID"].ToString());
             if (txtUserId.Text != olduser.sLoginId)
             {

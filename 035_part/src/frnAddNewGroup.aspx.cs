@@ -51,6 +51,11 @@ public partial class Forms_frnAddNewGroup : System.Web.UI.Page
                }
             else
             {
+                if (frmGroup.UserRights(Convert.ToInt32(Session["UserID"].ToString()), "Create Group", !clsVersion.GetRegURM(Session["RegProduct"].ToString(), Session["RegValue"].ToString())) != 1)
+                {
+                    Response.Redirect("~/forms/Mesage.aspx?MessageId=Edit");
+                    return;
+                }
                 if (!clsVersion.GetRegURM(Session["RegProduct"].ToString(), Session["RegValue"].ToString()))
                 {
                     Response.Redirect("~/forms/Mesage.aspx?MessageId=Registration");
@@ -87,6 +92,11 @@ public partial class Forms_frnAddNewGroup : System.Web.UI.Page
             }
             else
             {
+                if (frmGroup.UserRights(Convert.ToInt32(Session["UserID"].ToString()), "Create Group", !clsVersion.GetRegURM(Session["RegProduct"].ToString(), Session["RegValue"].ToString())) != 1)
+                {
+                    Response.Redirect("~/forms/Mesage.aspx?MessageId=Edit");
+                    return;
+                }
                 if (!frmGroup.CheckOtherGroupExist(txtGroupName.Text, Session["CompID"].ToString(), Request.QueryString["ID"].ToString()))
                 {
                     setProperty();
