@@ -267,15 +267,19 @@ public partial class Login : System.Web.UI.Page, IRequiresSessionState, ICallbac
                 {
                     //Run the .sql file against the server
                     string serverName = DCDC.Connection.DataSource;
-                    string cmdArguments = " -S " + serverName + " -U sa -P " + passwordStrings + " -d MASTER -I -i " + Convert.ToString('"') + sDir.FullName + Convert.ToString('"');
+                    string cmdArguments = " -S " + serverName + " -U sa -d MASTER -I -i " + Convert.ToString('"') + sDir.FullName + Convert.ToString('"');
                     System.Diagnostics.Process sqlProcess = new System.Diagnostics.Process();
                     sqlProcess.StartInfo.FileName = "SQLCMD.exe";
                     sqlProcess.StartInfo.Arguments = cmdArguments;
+                    // sqlcmd reads the password from SQLCMDPASSWORD, which keeps it off the command line.
+                    sqlProcess.StartInfo.UseShellExecute = false;
+                    sqlProcess.StartInfo.EnvironmentVariables["SQLCMDPASSWORD"] = passwordStrings;
                     sqlProcess.Start();
 
                     do
                     {
                     } while (!sqlProcess.HasExited);
+                    sqlProcess.Close();
                 }
                 else
                 {
