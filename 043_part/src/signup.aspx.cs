@@ -102,7 +102,7 @@ public partial class frmSign_Up : System.Web.UI.Page
                     if (Request.QueryString["Action"] != "Edit")
                     {
                         bool IsID = false;
-                        if (clsVersion.SAAStype() == "icai")
+                        if (clsVersion.SAAStype().ToLower() == "icai")
                         {
                             IsID = frmSignUp.CheckAvailabilityForICAI(sFn, sdr);
                         }
@@ -121,7 +121,7 @@ public partial class frmSign_Up : System.Web.UI.Page
 
 
                     string sBody = "";
-                    if (clsVersion.SAAStype() == "icai")
+                    if (clsVersion.SAAStype().ToLower() == "icai")
                     {
                         sBody = "<table width=\"600\" border=\"0\" cellspacing=\"0\" cellpadding=\"0\" style=\"background-color:#006baf; height:530px; padding:9px;\">   <tr>     <td><table width=\"583\" border=\"0\" align=\"center\" cellpadding=\"0\" cellspacing=\"0\"  style=\"background-color:#fff; height:534px; padding-left:18px; padding-right:25px; padding-top:29px; padding-bottom:15px;\">   <tr>     <td valign=\"top\"><table width=\"541\" border=\"0\" align=\"center\" cellpadding=\"0\" cellspacing=\"0\">   <tr>    <td style=\"height:34px; border-bottom:#d1d1d1 1px solid;\"><span style=\"font-family:Arial, Helvetica, sans-serif; color:#F90; font-size:30px; font-weight:bold;\"><em>ICAI-</em></span><span style=\" font-family:'Arial Black', Gadget, sans-serif; color:#006baf; font-size:30px; font-weight:bold;\">XB</span><span style=\"font-family:Arial, Helvetica, sans-serif; color:#00; font-size:30px; font-weight:bold;\">RL</span></td>   </tr>  <tr>     <td style=\"font-family:Arial, Helvetica, sans-serif; color:#333; font-size:13px;\"><p><br />         <br />         Dear <span>#UserName#</span> (<span>#ComapnyName#</span>),<br />     </p>      <p>Thank you for signing up with us. Your new account has been setup and you can now login to our client area using the details below.<br />         <br />       </p>       <p style=\"border:dashed 1px #999; padding:5px; background-color:#EEE; width:356px;\"><strong>Company ID  :</strong> #CompanyID# <br />          <strong>User ID          :</strong> #UserID#<br />          <strong>Password      :</strong> #Password#</p>       <p><br />         To login, visit : <a href=\"#URL#\" target=\"_blank\">#URL#</a><br />         <br />         <br /> <br />         If you have any comments/questions/queries or required any help related with eXBace, please contact our support team in the below given details.</p>                   <p><strong>Phone  :</strong> +00-000-0000000 (Multi Lines)<br />         <strong>Email   :</strong> support@vendor.example</p>       <p>        <br />       </p></td>   </tr>   <tr>     <td style=\"height:34px; border-top:#d1d1d1 1px solid; padding-top:15px;\"><table width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"0\">       <tr>         <td width=\"12%\" align=\"center\" style=\"font-family:Arial, Helvetica, sans-serif; color:#000; font-size:11px;\"><img src=\"http://www.vendor.example/images/logosml.jpg\" alt=\"\" width=\"55\" height=\"56\" /></td>         <td width=\"57%\" style=\"font-family:Arial, Helvetica, sans-serif; color:#000; font-size:11px;\">Developed and Promoted by<br />           <span style=\"font-family:Arial, Helvetica, sans-serif; color:#065c93; font-size:15px;\"><strong>Example Vendor Pvt. Ltd.</strong></span><br /> (An ISO 9001:2000 Certified IT Company)</td>         <td width=\"31%\" align=\"center\" style=\"font-family:Arial, Helvetica, sans-serif; color:#000; font-size:12px;\"><a href=\"http://www.vendor.example/\" target=\"_blank\">www.vendor.example</a></td>       </tr>     </table></td>   </tr> </table> &nbsp;</td>   </tr> </table> </td>   </tr> </table> ";
 
@@ -156,9 +156,10 @@ public partial class frmSign_Up : System.Web.UI.Page
                     }
 
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     btnsave.Enabled = true;
+                    lblMessage.Text = ex.Message;
                     ScriptManager.RegisterStartupScript(this, this.GetType(), "", "Reset();", true);
                 }
             }
