@@ -44,6 +44,10 @@ public partial class Forms_frmAddNewUser : System.Web.UI.Page
             }
             else
             {
+                if (Request.QueryString["Action"] != "Select" && Permission.UserRights(Convert.ToInt32(Session["UserID"].ToString()), "Modify User", !clsVersion.GetRegURM(Session["RegProduct"].ToString(), Session["RegValue"].ToString())) != 1)
+                {
+                    Response.Redirect("~/forms/Mesage.aspx?MessageId=Edit");
+                }
                 fillForm();
                 fillControls();
                 if (Request.QueryString["Action"] == "Edit")
@@ -72,6 +76,10 @@ public partial class Forms_frmAddNewUser : System.Web.UI.Page
         }
         else
         {
+            if (Permission.UserRights(Convert.ToInt32(Session["UserID"].ToString()), "Modify User", !clsVersion.GetRegURM(Session["RegProduct"].ToString(), Session["RegValue"].ToString())) != 1)
+            {
+                Response.Redirect("~/forms/Mesage.aspx?MessageId=Edit");
+            }
             clsCPfrmNewUser olduser = frmNewUser.fillForm(Request.QueryString["ID"].ToString(), Session["CompID"].ToString());
             if (txtUserId.Text != olduser.sLoginId)
             {
@@ -83,6 +91,10 @@ public partial class Forms_frmAddNewUser : System.Web.UI.Page
                 }
             }
             setProperty();
+            if (txtPassword.Text == "")
+            {
+                Prop.sPassword = olduser.sPassword;
+            }
 
             frmNewUser.Save(Prop, FillPermission(), Request.QueryString["ID"].ToString(), new Guid(Session["CompID"].ToString()));
 
@@ -243,8 +255,8 @@ public partial class Forms_frmAddNewUser : System.Web.UI.Page
         txtUserId.Text = Prop.sLoginId;
         txtFirstName.Text = Prop.sUserFirstName;
         txtLastName.Text = Prop.sUserLastName;
-        txtPassword.Attributes["value"] = Prop.sPassword;
-        txtConfirmPass.Attributes["value"] = Prop.sPassword;
+        // The stored password is not shown; left empty, the update keeps it.
+        RequiredFieldValidator16.Enabled = RequiredFieldValidator17.Enabled = false;
     }
     private ArrayList FillPermission()
     {
