@@ -232,6 +232,38 @@ public class FinancialStatementsTests
             .OrderBy(f => f.LastWriteTimeUtc).Last().FullName;
     }
 
+    /// <summary>The text drawn by the client's newest PDF report: its content streams, inflated.</summary>
+    static string PdfText(string client)
+    {
+        string text = "";
+        byte[] pdf = File.ReadAllBytes(Report("PD_", client, ".pdf"));
+        foreach (Match stream in Regex.Matches(Encoding.GetEncoding(28591).GetString(pdf), "stream\r?\n(.*?)endstream", RegexOptions.Singleline))
+        {
+            var deflated = new DeflateStream(new MemoryStream(Encoding.GetEncoding(28591).GetBytes(stream.Groups[1].Value), 2, stream.Groups[1].Value.Length - 2), CompressionMode.Decompress);
+            text += new StreamReader(deflated, Encoding.GetEncoding(28591)).ReadToEnd();
+        }
+        return text;
+    }
+
+    /// <summary>Makes a report of the selected client and year with a button of the example page.</summary>
+    static void Export(Browser browser, string button, string text)
+    {
+        browser.Get("Forms/frmExportExample.aspx");
+        browser.PostBack(new Dictionary<string, string> { { Site.Form + button, text } });
+        Assert.StartsWith(button.StartsWith("btnPdf") ? "%PDF-" : "PK", browser.Html);
+    }
+
+    /// <summary>The nodes of the client's newest Word report's document part that the XPath (prefix w) selects.</summary>
+    static XmlNodeList Word(string client, string xpath)
+    {
+        var document = new XmlDocument();
+        using (var docx = ZipFile.OpenRead(Report("WD_", client, ".docx")))
+            document.Load(docx.GetEntry("word/document.xml").Open());
+        var names = new XmlNamespaceManager(document.NameTable);
+        names.AddNamespace("w", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
+        return document.SelectNodes(xpath, names);
+    }
+
     [Fact]
     public void PdfAndWordReportsAreMadeFromTheSavedFigures()
     {
@@ -245,13 +277,7 @@ public class FinancialStatementsTests
         browser.Get("Forms/frmExportExample.aspx");
         browser.PostBack(new Dictionary<string, string> { { Site.Form + "btnPdfBS", "Balance Sheet (PDF)" } });
         Assert.StartsWith("%PDF-", browser.Html);
-        string text = "";
-        byte[] pdf = File.ReadAllBytes(Report("PD_", client, ".pdf"));
-        foreach (Match stream in Regex.Matches(Encoding.GetEncoding(28591).GetString(pdf), "stream\r?\n(.*?)endstream", RegexOptions.Singleline))
-        {
-            var deflated = new DeflateStream(new MemoryStream(Encoding.GetEncoding(28591).GetBytes(stream.Groups[1].Value), 2, stream.Groups[1].Value.Length - 2), CompressionMode.Decompress);
-            text += new StreamReader(deflated, Encoding.GetEncoding(28591)).ReadToEnd();
-        }
+        string text = PdfText(client);
         Assert.Contains("(Standalone Balance Sheet for period 01/04/2011 to 31/03/2012)", text);
         Assert.Contains("(Balance sheet [Abstract])", text);
         Assert.Contains("(150.00)", text);
@@ -268,5 +294,22 @@ public class FinancialStatementsTests
             Assert.Contains("Standalone Balance Sheet for period 01/04/2011 to 31/03/2012", document.InnerText);
             Assert.Contains("Total sources of funds150.00", document.InnerText.Replace("  ", ""));
         }
+    }
+
+    [Fact]
+    public void ReportOfAnEarlierYearShowsThatYearsPeriodAndRounding()
+    {
+        string client;
+        var browser = Selected(out client);
+        BalanceSheet("120");
+        // The general information of the year after, with its own period and rounding.
+        Site.Query("INSERT INTO tblMCA610000 (uCompID, nClientId, sFinYear, DateOfStartOfReportingPeriod, DateOfEndOfReportingPeriod, LevelOfRoundingUsedInFinancialStatements) "
+            + "SELECT uCompID, nClientId, '2012-2013', '2012-04-01', '2013-03-31', 'Thousands' FROM tblMCA610000 WHERE nClientId = " + client);
+        Export(browser, "btnPdfBS", "Balance Sheet (PDF)");
+        Assert.Contains("(Standalone Balance Sheet for period 01/04/2011 to 31/03/2012)", PdfText(client));
+        Assert.Contains("(Unless otherwise specified, all Amount values are in Actual of INR)", PdfText(client));
+        Export(browser, "btnDocxBS", "Balance Sheet (Word)");
+        Assert.Equal(1, Word(client, "//w:p[.='Standalone Balance Sheet for period 01/04/2011 to 31/03/2012']").Count);
+        Assert.Equal(0, Word(client, "//w:p[contains(., 'Thousands of INR')]").Count);
     }
 }

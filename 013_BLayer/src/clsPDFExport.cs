@@ -26,7 +26,9 @@ public class clsPDFExport
     {
         string FileName = "";
 
-        System.Data.DataSet Dsmast = objMain.GetDataSet("select * from dbo.vwclientmaster CM LEFT join dbo.tblMCA610000 GM on CM.nClientId =GM.nClientId AND CM.uCompID=GM.uCompID  WHERE CM.nClientId='" + SqlText(ClientId) + "' AND CM.uCompID='" + SqlText(CompID) + "' ORDER BY sFinYear desc ");
+        Hashtable Year = new Hashtable();
+        Year.Add("FinYear", FinYear);
+        System.Data.DataSet Dsmast = objMain.GetDataSet("select * from dbo.vwclientmaster CM LEFT join dbo.tblMCA610000 GM on CM.nClientId =GM.nClientId AND CM.uCompID=GM.uCompID AND GM.sFinYear=@FinYear WHERE CM.nClientId='" + SqlText(ClientId) + "' AND CM.uCompID='" + SqlText(CompID) + "' ORDER BY sFinYear desc ", System.Data.CommandType.Text, Year);
         if (Dsmast.Tables[0].Rows.Count == 0)
         {
             return "";

@@ -823,9 +823,11 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
         string Attachmentpath = HttpContext.Current.Server.MapPath("~/attachments");
         string FileName = "";
         DataSet dsm;
-        // Sorting by year descending makes row 0 the latest year. The LEFT join keeps a client
-        // with no 610000 data, but then those fields come back empty.
-        dsm = objMain.GetDataSet("select * from dbo.vwclientmaster CM LEFT join dbo.tblMCA610000 GM on CM.nClientId =GM.nClientId AND CM.uCompID=GM.uCompID  WHERE CM.nClientId='" + SqlText(ClientId) + "' AND CM.uCompID='" + SqlText(CompID) + "' ORDER BY sFinYear desc ");
+        // The general data is joined for the requested year only. The LEFT join keeps a client
+        // with no 610000 data for that year, but then those fields come back empty.
+        Hashtable year = new Hashtable();
+        year.Add("FinYear", FinYear);
+        dsm = objMain.GetDataSet("select * from dbo.vwclientmaster CM LEFT join dbo.tblMCA610000 GM on CM.nClientId =GM.nClientId AND CM.uCompID=GM.uCompID AND GM.sFinYear=@FinYear WHERE CM.nClientId='" + SqlText(ClientId) + "' AND CM.uCompID='" + SqlText(CompID) + "' ORDER BY sFinYear desc ", CommandType.Text, year);
         if (dsm.Tables[0].Rows.Count == 0)
         {
             return "";
