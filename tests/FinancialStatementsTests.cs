@@ -312,4 +312,32 @@ public class FinancialStatementsTests
         Assert.Equal(1, Word(client, "//w:p[.='Standalone Balance Sheet for period 01/04/2011 to 31/03/2012']").Count);
         Assert.Equal(0, Word(client, "//w:p[contains(., 'Thousands of INR')]").Count);
     }
+
+    [Fact]
+    public void DecimalFiguresAndEveryTableOfAFormOfManyRowsAreInTheReports()
+    {
+        string client;
+        var browser = Selected(out client);
+        GeneralInformation("Sources and application of funds [vertical format]");
+        Save("<Forms><s100000><CurrentYear><ShareCapital>100</ShareCapital><ReservesAndSurplus>50</ReservesAndSurplus><LoanFunds FootNote=\"none taken\">0</LoanFunds>"
+            + "<FixedAssets>120</FixedAssets><NetCurrentAssets>30</NetCurrentAssets></CurrentYear></s100000></Forms>");
+        Save("<Forms><s100100_DetailsOfEveryClassOfShareCapital>" + string.Concat(Enumerable.Range(1, 7).Select(n => "<CurrentYear><ClassOfShareCapital>Class " + n
+            + "</ClassOfShareCapital><ValueOfSharesIssued>" + n + "0</ValueOfSharesIssued></CurrentYear>")) + "</s100100_DetailsOfEveryClassOfShareCapital></Forms>");
+        // Two of the figures are shown as Decimal, whose labels have no unit of their own.
+        Site.Query("UPDATE tblMCAStracture SET DataType = 'Decimal' WHERE FieldName IN ('LoanFunds', 'ValueOfSharesIssued')");
+        try
+        {
+            Export(browser, "btnPdfBS", "Balance Sheet (PDF)");
+            // Seven rows make three tables of the form, each under the form's title.
+            Assert.Equal(3, Regex.Matches(PdfText(client), Regex.Escape("(Details of every class of share capital [Abstract])")).Count);
+            Export(browser, "btnDocxBS", "Balance Sheet (Word)");
+            Assert.Equal(3, Word(client, "//w:p[.='Details of every class of share capital [Abstract]']").Count);
+            Assert.Equal(0, Word(client, "//w:tc[not(w:p)]").Count);
+            Assert.Equal(1, Word(client, "//w:p[.='[F-1]  0.00']").Count);
+        }
+        finally
+        {
+            Site.Query("UPDATE tblMCAStracture SET DataType = 'Monetary' WHERE FieldName IN ('LoanFunds', 'ValueOfSharesIssued')");
+        }
+    }
 }

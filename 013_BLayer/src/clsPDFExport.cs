@@ -491,10 +491,13 @@ public class clsPDFExport
             }
             for (int t = 0; t < cnt; t++)
             {
-                if (t == cnt - 1)
+                if (t > 0)
                 {
                     document.Add(FormatParagraph(dt.Rows[0][0].ToString(), true, Element.ALIGN_CENTER, 8f, 2f));
                     document.Add(FormatParagraph("Unless otherwise specified, all Amount values are in " + LR + " of INR", false, Element.ALIGN_RIGHT, 8f, 2f));
+                }
+                if (t == cnt - 1)
+                {
                     if (Recount % 3 == 0)
                     {
                         CreateTableTupple(document, dt, HeaderFirstRow, SkipFirstRowinTable, 3, t * 3);

@@ -393,8 +393,7 @@ public class clsWordExport
                     else if (dt.Rows[j][dt.Columns.Count - 2].ToString() == "Decimal")
                     {
                         // For Decimal values the unit is chosen by the exact trimmed label. A
-                        // label outside these lists writes no paragraph, which leaves the cell
-                        // without one.
+                        // label outside these lists gets the value with no unit.
                         string FieldName = dt .Rows [j][0].ToString ().Trim () ;
                         if (FieldName == "Nominal value per debenture" ||
 FieldName == "Book value of debentures held by nominee or trustee of company" || FieldName == "Nominal amount of debentures held by nominee or trustee of company" || FieldName == "Face value units purchased"
@@ -410,6 +409,10 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
                         else if (FieldName == "Quantity of principal product or services (in UoM)" || FieldName == "Quantity of goods purchased or produced" || FieldName == "Quantity of goods sold" || FieldName == "Quantity of raw materials consumed" || FieldName == "Quantity of stock of goods")
                         {
                             CreateParagraphSubSuper(ref writer, "right", "23", "", "[F-" + fn + "] @ " + (dt.Rows[j][i].ToString().Trim() == "" ? "" : "[Qty] " + dt.Rows[j][i].ToString()), HeaderBold, "0", "1");
+                        }
+                        else
+                        {
+                            CreateParagraphSubSuper(ref writer, "right", "23", "", "[F-" + fn + "] @ " + dt.Rows[j][i].ToString(), HeaderBold, "0", "1");
                         }
 
                     }
@@ -462,6 +465,10 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
                     else if (FieldName == "Quantity of principal product or services (in UoM)" || FieldName == "Quantity of goods purchased or produced" || FieldName == "Quantity of goods sold" || FieldName == "Quantity of raw materials consumed" || FieldName == "Quantity of stock of goods")
                     {
                         CreateParagraph(ref writer, "right", "23", "", dt.Rows[j][i].ToString().Trim() == "" ? "" : "[Qty] " + dt.Rows[j][i].ToString(), HeaderBold, "0", "1");
+                    }
+                    else
+                    {
+                        CreateParagraph(ref writer, "right", "23", "", dt.Rows[j][i].ToString(), HeaderBold, "0", "1");
                     }
 
                 }
@@ -562,12 +569,15 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
             }
             for (int j = 0; j < TotalTable; j++)
             {
-                // The title and rounding line are written here only before the last chunk. The
-                // caller has already written them for the first table.
-                if (j == TotalTable - 1)
+                // The title and rounding line are written here before every chunk but the first.
+                // The caller has already written them for the first table.
+                if (j > 0)
                 {
                     CreateParagraph(ref writer, "center", "23", "Times New Roman", dt.Rows[0][0].ToString(), true, "0", "0");
                     CreateParagraph(ref writer, "right", "18", "Times New Roman", "Unless otherwise specified, all Amount values are in " +  LR  + " of INR", false, "0", "1");
+                }
+                if (j == TotalTable - 1)
+                {
                     if (Recount % 3 == 0)
                     {
                         // The last argument is an int, so this calls the chunk overload and not
@@ -737,6 +747,10 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
                         else if (FieldName == "Quantity of principal product or services (in UoM)" || FieldName == "Quantity of goods purchased or produced" || FieldName == "Quantity of goods sold" || FieldName == "Quantity of raw materials consumed" || FieldName == "Quantity of stock of goods")
                         {
                             CreateParagraph(ref writer, "right", "23", "", dt.Rows[j][(i + StratCol).ToString()].ToString().Trim() == "" ? "" : "[Qty] " + dt.Rows[j][(i + StratCol).ToString()].ToString(), HeaderBold, "0", "1");
+                        }
+                        else
+                        {
+                            CreateParagraph(ref writer, "right", "23", "", dt.Rows[j][(i + StratCol).ToString()].ToString(), HeaderBold, "0", "1");
                         }
 
                     }
