@@ -340,4 +340,22 @@ public class FinancialStatementsTests
             Site.Query("UPDATE tblMCAStracture SET DataType = 'Monetary' WHERE FieldName IN ('LoanFunds', 'ValueOfSharesIssued')");
         }
     }
+
+    [Fact]
+    public void FootnotesAfterATextualInformationKeepTheirNumbers()
+    {
+        string client;
+        var browser = Selected(out client);
+        GeneralInformation("Sources and application of funds [vertical format]");
+        Save("<Forms><s100000><CurrentYear><ShareCapital FootNote=\"issued at par\">100</ShareCapital><ReservesAndSurplus>50</ReservesAndSurplus>"
+            + "<FixedAssets FootNote=\"at cost\">120</FixedAssets><NetCurrentAssets>30</NetCurrentAssets></CurrentYear></s100000></Forms>");
+        Call("SetTextBlock", Signed() + "<sXMLData>" + SecurityElement.Escape("<Forms><s100000><CurrentYear><ShareCapital>Issued and paid up</ShareCapital></CurrentYear></s100000></Forms>") + "</sXMLData>");
+        Export(browser, "btnPdfBS", "Balance Sheet (PDF)");
+        Assert.Contains("([F-1] 120.00)", PdfText(client));
+        Assert.Contains("(1. at cost)", PdfText(client));
+        Export(browser, "btnDocxBS", "Balance Sheet (Word)");
+        Assert.Equal(1, Word(client, "//w:p[.='1. at cost']").Count);
+        // The label under the textual information's heading is double spaced, as asked.
+        Assert.Equal("480", Word(client, "//w:p[w:pPr/w:jc/@w:val='center'][normalize-space(.)='Share capital']/w:pPr/w:spacing/@w:line")[0].Value);
+    }
 }

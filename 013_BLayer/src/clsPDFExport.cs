@@ -444,12 +444,12 @@ public class clsPDFExport
             document.Add(FormatParagraph("Footnotes", true, Element.ALIGN_JUSTIFIED, 8f, 2f));
             for (int i = (SkipFirstRowinTable ? 1 : 0); i < table.Rows.Count; i++)
             {
-                if (table.Rows[i][3].ToString() != "")
+                if (table.Rows[i][3].ToString() != "" && table.Rows[i][5].ToString() == "")
                 {
                     FootNotesFn++;
                     document.Add(FormatParagraph(FootNotesFn + ". " + table.Rows[i][3].ToString(), false, Element.ALIGN_JUSTIFIED, 8f, 2f));
                 }
-                if (table.Rows[i][4].ToString() != "")
+                if (table.Rows[i][4].ToString() != "" && table.Rows[i][6].ToString() == "")
                 {
                     FootNotesFn++;
                     document.Add(FormatParagraph(FootNotesFn + ". " + table.Rows[i][4].ToString(), false, Element.ALIGN_JUSTIFIED, 8f, 2f));

@@ -90,17 +90,17 @@ public class clsWordExport
             writer.WriteAttributeString("w:after", PrAfterSpace);
         }
 
-        // The line height is chosen from the after-space value: "0" or "1" gives single spacing at
+        // The line height is chosen from the line-spacing value: "0" or "1" gives single spacing at
         // 240, "1.5" gives 360 and "2" gives 480. Any other value writes no line attribute.
-        if (PrAfterSpace == "0" || PrAfterSpace == "1")
+        if (PrLineSpace == "0" || PrLineSpace == "1")
         {
             writer.WriteAttributeString("w:line", "240");
         }
-        else if (PrAfterSpace == "1.5")
+        else if (PrLineSpace == "1.5")
         {
             writer.WriteAttributeString("w:line", "360");
         }
-        else if (PrAfterSpace == "2")
+        else if (PrLineSpace == "2")
         {
             writer.WriteAttributeString("w:line", "480");
         }
@@ -171,15 +171,15 @@ public class clsWordExport
             writer.WriteAttributeString("w:after", PrAfterSpace);
         }
 
-        if (PrAfterSpace == "0" || PrAfterSpace == "1")
+        if (PrLineSpace == "0" || PrLineSpace == "1")
         {
             writer.WriteAttributeString("w:line", "240");
         }
-        else if (PrAfterSpace == "1.5")
+        else if (PrLineSpace == "1.5")
         {
             writer.WriteAttributeString("w:line", "360");
         }
-        else if (PrAfterSpace == "2")
+        else if (PrLineSpace == "2")
         {
             writer.WriteAttributeString("w:line", "480");
         }
@@ -508,15 +508,16 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
             CreateParagraph(ref writer, "both", "24", "", "Footnotes", true, "2" , "2" );
             // This walk goes row by row, current year before previous year, in the same order the
             // markers were numbered in the table above. That is how "[F-n]" lines up with item n
-            // here.
+            // here. A cell showing textual information has no marker, so its footnote is left
+            // out.
             for (int j = SkipFirstRowinTable == true ? 1 : 0  ; j < dt.Rows.Count ; j++)
             {
-                if (dt.Rows[j][3].ToString() != "")
+                if (dt.Rows[j][3].ToString() != "" && dt.Rows[j][5].ToString() == "")
                 {
                     fn = fn + 1;
                     CreateParagraph(ref writer, "both", "23", "", fn + ". " + dt.Rows[j][3].ToString(), false, "0", "1");
                 }
-                if (dt.Rows[j][4].ToString() != "")
+                if (dt.Rows[j][4].ToString() != "" && dt.Rows[j][6].ToString() == "")
                 {
                     fn = fn + 1;
                     CreateParagraph(ref writer, "both", "23", "", fn + ". " + dt.Rows[j][4].ToString(), false, "0", "1");
