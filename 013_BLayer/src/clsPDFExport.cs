@@ -813,7 +813,7 @@ public class clsPDFExport
                 {
                     if (cells[j].CompositeElements == null)
                     {
-                        continue;
+                        // An empty cell has nothing to write; it is closed below like the others.
                     }
                     else
                     {

@@ -923,8 +923,8 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
         CreateParagraph(ref writer, "center", "26", "Times New Roman", CompanyName, true, "0", "1");
         CreateParagraph(ref writer, "center", "24", "Times New Roman", CINNo, false, "0", "1");
         CreateParagraph(ref writer, "center", "23", "Times New Roman", (IsConsolidated == "0" ? "Standalone" : "Consolidate") + (RepType == "BS" ? " Balance Sheet" : " Profit and Loss Statement") + " for period " + StartDate + " to " + EndDate, false, "-1", "1");
-       
-
+        try
+        {
             para.Clear();
             para.Add("ReportType", RepType);
             para.Add("CompId", new System.Guid (CompID));
@@ -1041,9 +1041,13 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
             // The section properties must be the last child of the body, after all content.
             CreatePageSetting(ref writer);
             writer.WriteEndElement();
-
-         
-
+        }
+        catch
+        {
+            // A report that fails on the way still releases its file before the error goes on.
+            writer.Close();
+            throw;
+        }
 
         writer.WriteEndElement();
 
@@ -1399,8 +1403,8 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
 
                 writer.WriteEndElement();
                 // A Word table cell must contain at least one paragraph, so an empty cell still
-                // gets an empty one.
-                if (cell[j].CompositeElements == null)
+                // gets an empty one, as does the place of a cell that a spanning cell covers.
+                if (cell[j] == null || cell[j].CompositeElements == null)
                 {
                     
                     CreateParagraph(ref writer, "both", "23", "", "", false, "0", "1");
