@@ -232,6 +232,38 @@ public class FinancialStatementsTests
             .OrderBy(f => f.LastWriteTimeUtc).Last().FullName;
     }
 
+    /// <summary>The text drawn by the client's newest PDF report: its content streams, inflated.</summary>
+    static string PdfText(string client)
+    {
+        string text = "";
+        byte[] pdf = File.ReadAllBytes(Report("PD_", client, ".pdf"));
+        foreach (Match stream in Regex.Matches(Encoding.GetEncoding(28591).GetString(pdf), "stream\r?\n(.*?)endstream", RegexOptions.Singleline))
+        {
+            var deflated = new DeflateStream(new MemoryStream(Encoding.GetEncoding(28591).GetBytes(stream.Groups[1].Value), 2, stream.Groups[1].Value.Length - 2), CompressionMode.Decompress);
+            text += new StreamReader(deflated, Encoding.GetEncoding(28591)).ReadToEnd();
+        }
+        return text;
+    }
+
+    /// <summary>Makes a report of the selected client and year with a button of the example page.</summary>
+    static void Export(Browser browser, string button, string text)
+    {
+        browser.Get("Forms/frmExportExample.aspx");
+        browser.PostBack(new Dictionary<string, string> { { Site.Form + button, text } });
+        Assert.StartsWith(button.StartsWith("btnPdf") ? "%PDF-" : "PK", browser.Html);
+    }
+
+    /// <summary>The nodes of the client's newest Word report's document part that the XPath (prefix w) selects.</summary>
+    static XmlNodeList Word(string client, string xpath)
+    {
+        var document = new XmlDocument();
+        using (var docx = ZipFile.OpenRead(Report("WD_", client, ".docx")))
+            document.Load(docx.GetEntry("word/document.xml").Open());
+        var names = new XmlNamespaceManager(document.NameTable);
+        names.AddNamespace("w", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
+        return document.SelectNodes(xpath, names);
+    }
+
     [Fact]
     public void PdfAndWordReportsAreMadeFromTheSavedFigures()
     {
@@ -245,13 +277,7 @@ public class FinancialStatementsTests
         browser.Get("Forms/frmExportExample.aspx");
         browser.PostBack(new Dictionary<string, string> { { Site.Form + "btnPdfBS", "Balance Sheet (PDF)" } });
         Assert.StartsWith("%PDF-", browser.Html);
-        string text = "";
-        byte[] pdf = File.ReadAllBytes(Report("PD_", client, ".pdf"));
-        foreach (Match stream in Regex.Matches(Encoding.GetEncoding(28591).GetString(pdf), "stream\r?\n(.*?)endstream", RegexOptions.Singleline))
-        {
-            var deflated = new DeflateStream(new MemoryStream(Encoding.GetEncoding(28591).GetBytes(stream.Groups[1].Value), 2, stream.Groups[1].Value.Length - 2), CompressionMode.Decompress);
-            text += new StreamReader(deflated, Encoding.GetEncoding(28591)).ReadToEnd();
-        }
+        string text = PdfText(client);
         Assert.Contains("(Standalone Balance Sheet for period 01/04/2011 to 31/03/2012)", text);
         Assert.Contains("(Balance sheet [Abstract])", text);
         Assert.Contains("(150.00)", text);
@@ -268,5 +294,68 @@ public class FinancialStatementsTests
             Assert.Contains("Standalone Balance Sheet for period 01/04/2011 to 31/03/2012", document.InnerText);
             Assert.Contains("Total sources of funds150.00", document.InnerText.Replace("  ", ""));
         }
+    }
+
+    [Fact]
+    public void ReportOfAnEarlierYearShowsThatYearsPeriodAndRounding()
+    {
+        string client;
+        var browser = Selected(out client);
+        BalanceSheet("120");
+        // The general information of the year after, with its own period and rounding.
+        Site.Query("INSERT INTO tblMCA610000 (uCompID, nClientId, sFinYear, DateOfStartOfReportingPeriod, DateOfEndOfReportingPeriod, LevelOfRoundingUsedInFinancialStatements) "
+            + "SELECT uCompID, nClientId, '2012-2013', '2012-04-01', '2013-03-31', 'Thousands' FROM tblMCA610000 WHERE nClientId = " + client);
+        Export(browser, "btnPdfBS", "Balance Sheet (PDF)");
+        Assert.Contains("(Standalone Balance Sheet for period 01/04/2011 to 31/03/2012)", PdfText(client));
+        Assert.Contains("(Unless otherwise specified, all Amount values are in Actual of INR)", PdfText(client));
+        Export(browser, "btnDocxBS", "Balance Sheet (Word)");
+        Assert.Equal(1, Word(client, "//w:p[.='Standalone Balance Sheet for period 01/04/2011 to 31/03/2012']").Count);
+        Assert.Equal(0, Word(client, "//w:p[contains(., 'Thousands of INR')]").Count);
+    }
+
+    [Fact]
+    public void DecimalFiguresAndEveryTableOfAFormOfManyRowsAreInTheReports()
+    {
+        string client;
+        var browser = Selected(out client);
+        GeneralInformation("Sources and application of funds [vertical format]");
+        Save("<Forms><s100000><CurrentYear><ShareCapital>100</ShareCapital><ReservesAndSurplus>50</ReservesAndSurplus><LoanFunds FootNote=\"none taken\">0</LoanFunds>"
+            + "<FixedAssets>120</FixedAssets><NetCurrentAssets>30</NetCurrentAssets></CurrentYear></s100000></Forms>");
+        Save("<Forms><s100100_DetailsOfEveryClassOfShareCapital>" + string.Concat(Enumerable.Range(1, 7).Select(n => "<CurrentYear><ClassOfShareCapital>Class " + n
+            + "</ClassOfShareCapital><ValueOfSharesIssued>" + n + "0</ValueOfSharesIssued></CurrentYear>")) + "</s100100_DetailsOfEveryClassOfShareCapital></Forms>");
+        // Two of the figures are shown as Decimal, whose labels have no unit of their own.
+        Site.Query("UPDATE tblMCAStracture SET DataType = 'Decimal' WHERE FieldName IN ('LoanFunds', 'ValueOfSharesIssued')");
+        try
+        {
+            Export(browser, "btnPdfBS", "Balance Sheet (PDF)");
+            // Seven rows make three tables of the form, each under the form's title.
+            Assert.Equal(3, Regex.Matches(PdfText(client), Regex.Escape("(Details of every class of share capital [Abstract])")).Count);
+            Export(browser, "btnDocxBS", "Balance Sheet (Word)");
+            Assert.Equal(3, Word(client, "//w:p[.='Details of every class of share capital [Abstract]']").Count);
+            Assert.Equal(0, Word(client, "//w:tc[not(w:p)]").Count);
+            Assert.Equal(1, Word(client, "//w:p[.='[F-1]  0.00']").Count);
+        }
+        finally
+        {
+            Site.Query("UPDATE tblMCAStracture SET DataType = 'Monetary' WHERE FieldName IN ('LoanFunds', 'ValueOfSharesIssued')");
+        }
+    }
+
+    [Fact]
+    public void FootnotesAfterATextualInformationKeepTheirNumbers()
+    {
+        string client;
+        var browser = Selected(out client);
+        GeneralInformation("Sources and application of funds [vertical format]");
+        Save("<Forms><s100000><CurrentYear><ShareCapital FootNote=\"issued at par\">100</ShareCapital><ReservesAndSurplus>50</ReservesAndSurplus>"
+            + "<FixedAssets FootNote=\"at cost\">120</FixedAssets><NetCurrentAssets>30</NetCurrentAssets></CurrentYear></s100000></Forms>");
+        Call("SetTextBlock", Signed() + "<sXMLData>" + SecurityElement.Escape("<Forms><s100000><CurrentYear><ShareCapital>Issued and paid up</ShareCapital></CurrentYear></s100000></Forms>") + "</sXMLData>");
+        Export(browser, "btnPdfBS", "Balance Sheet (PDF)");
+        Assert.Contains("([F-1] 120.00)", PdfText(client));
+        Assert.Contains("(1. at cost)", PdfText(client));
+        Export(browser, "btnDocxBS", "Balance Sheet (Word)");
+        Assert.Equal(1, Word(client, "//w:p[.='1. at cost']").Count);
+        // The label under the textual information's heading is double spaced, as asked.
+        Assert.Equal("480", Word(client, "//w:p[w:pPr/w:jc/@w:val='center'][normalize-space(.)='Share capital']/w:pPr/w:spacing/@w:line")[0].Value);
     }
 }

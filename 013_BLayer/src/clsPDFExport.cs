@@ -26,7 +26,9 @@ public class clsPDFExport
     {
         string FileName = "";
 
-        System.Data.DataSet Dsmast = objMain.GetDataSet("select * from dbo.vwclientmaster CM LEFT join dbo.tblMCA610000 GM on CM.nClientId =GM.nClientId AND CM.uCompID=GM.uCompID  WHERE CM.nClientId='" + SqlText(ClientId) + "' AND CM.uCompID='" + SqlText(CompID) + "' ORDER BY sFinYear desc ");
+        Hashtable Year = new Hashtable();
+        Year.Add("FinYear", FinYear);
+        System.Data.DataSet Dsmast = objMain.GetDataSet("select * from dbo.vwclientmaster CM LEFT join dbo.tblMCA610000 GM on CM.nClientId =GM.nClientId AND CM.uCompID=GM.uCompID AND GM.sFinYear=@FinYear WHERE CM.nClientId='" + SqlText(ClientId) + "' AND CM.uCompID='" + SqlText(CompID) + "' ORDER BY sFinYear desc ", System.Data.CommandType.Text, Year);
         if (Dsmast.Tables[0].Rows.Count == 0)
         {
             return "";
@@ -442,12 +444,12 @@ public class clsPDFExport
             document.Add(FormatParagraph("Footnotes", true, Element.ALIGN_JUSTIFIED, 8f, 2f));
             for (int i = (SkipFirstRowinTable ? 1 : 0); i < table.Rows.Count; i++)
             {
-                if (table.Rows[i][3].ToString() != "")
+                if (table.Rows[i][3].ToString() != "" && table.Rows[i][5].ToString() == "")
                 {
                     FootNotesFn++;
                     document.Add(FormatParagraph(FootNotesFn + ". " + table.Rows[i][3].ToString(), false, Element.ALIGN_JUSTIFIED, 8f, 2f));
                 }
-                if (table.Rows[i][4].ToString() != "")
+                if (table.Rows[i][4].ToString() != "" && table.Rows[i][6].ToString() == "")
                 {
                     FootNotesFn++;
                     document.Add(FormatParagraph(FootNotesFn + ". " + table.Rows[i][4].ToString(), false, Element.ALIGN_JUSTIFIED, 8f, 2f));
@@ -489,10 +491,13 @@ public class clsPDFExport
             }
             for (int t = 0; t < cnt; t++)
             {
-                if (t == cnt - 1)
+                if (t > 0)
                 {
                     document.Add(FormatParagraph(dt.Rows[0][0].ToString(), true, Element.ALIGN_CENTER, 8f, 2f));
                     document.Add(FormatParagraph("Unless otherwise specified, all Amount values are in " + LR + " of INR", false, Element.ALIGN_RIGHT, 8f, 2f));
+                }
+                if (t == cnt - 1)
+                {
                     if (Recount % 3 == 0)
                     {
                         CreateTableTupple(document, dt, HeaderFirstRow, SkipFirstRowinTable, 3, t * 3);
@@ -808,7 +813,7 @@ public class clsPDFExport
                 {
                     if (cells[j].CompositeElements == null)
                     {
-                        continue;
+                        // An empty cell has nothing to write; it is closed below like the others.
                     }
                     else
                     {

@@ -90,17 +90,17 @@ public class clsWordExport
             writer.WriteAttributeString("w:after", PrAfterSpace);
         }
 
-        // The line height is chosen from the after-space value: "0" or "1" gives single spacing at
+        // The line height is chosen from the line-spacing value: "0" or "1" gives single spacing at
         // 240, "1.5" gives 360 and "2" gives 480. Any other value writes no line attribute.
-        if (PrAfterSpace == "0" || PrAfterSpace == "1")
+        if (PrLineSpace == "0" || PrLineSpace == "1")
         {
             writer.WriteAttributeString("w:line", "240");
         }
-        else if (PrAfterSpace == "1.5")
+        else if (PrLineSpace == "1.5")
         {
             writer.WriteAttributeString("w:line", "360");
         }
-        else if (PrAfterSpace == "2")
+        else if (PrLineSpace == "2")
         {
             writer.WriteAttributeString("w:line", "480");
         }
@@ -171,15 +171,15 @@ public class clsWordExport
             writer.WriteAttributeString("w:after", PrAfterSpace);
         }
 
-        if (PrAfterSpace == "0" || PrAfterSpace == "1")
+        if (PrLineSpace == "0" || PrLineSpace == "1")
         {
             writer.WriteAttributeString("w:line", "240");
         }
-        else if (PrAfterSpace == "1.5")
+        else if (PrLineSpace == "1.5")
         {
             writer.WriteAttributeString("w:line", "360");
         }
-        else if (PrAfterSpace == "2")
+        else if (PrLineSpace == "2")
         {
             writer.WriteAttributeString("w:line", "480");
         }
@@ -393,8 +393,7 @@ public class clsWordExport
                     else if (dt.Rows[j][dt.Columns.Count - 2].ToString() == "Decimal")
                     {
                         // For Decimal values the unit is chosen by the exact trimmed label. A
-                        // label outside these lists writes no paragraph, which leaves the cell
-                        // without one.
+                        // label outside these lists gets the value with no unit.
                         string FieldName = dt .Rows [j][0].ToString ().Trim () ;
                         if (FieldName == "Nominal value per debenture" ||
 FieldName == "Book value of debentures held by nominee or trustee of company" || FieldName == "Nominal amount of debentures held by nominee or trustee of company" || FieldName == "Face value units purchased"
@@ -410,6 +409,10 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
                         else if (FieldName == "Quantity of principal product or services (in UoM)" || FieldName == "Quantity of goods purchased or produced" || FieldName == "Quantity of goods sold" || FieldName == "Quantity of raw materials consumed" || FieldName == "Quantity of stock of goods")
                         {
                             CreateParagraphSubSuper(ref writer, "right", "23", "", "[F-" + fn + "] @ " + (dt.Rows[j][i].ToString().Trim() == "" ? "" : "[Qty] " + dt.Rows[j][i].ToString()), HeaderBold, "0", "1");
+                        }
+                        else
+                        {
+                            CreateParagraphSubSuper(ref writer, "right", "23", "", "[F-" + fn + "] @ " + dt.Rows[j][i].ToString(), HeaderBold, "0", "1");
                         }
 
                     }
@@ -463,6 +466,10 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
                     {
                         CreateParagraph(ref writer, "right", "23", "", dt.Rows[j][i].ToString().Trim() == "" ? "" : "[Qty] " + dt.Rows[j][i].ToString(), HeaderBold, "0", "1");
                     }
+                    else
+                    {
+                        CreateParagraph(ref writer, "right", "23", "", dt.Rows[j][i].ToString(), HeaderBold, "0", "1");
+                    }
 
                 }
                 else if (dt.Rows[j][dt.Columns.Count - 2].ToString() == "Pure")
@@ -501,15 +508,16 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
             CreateParagraph(ref writer, "both", "24", "", "Footnotes", true, "2" , "2" );
             // This walk goes row by row, current year before previous year, in the same order the
             // markers were numbered in the table above. That is how "[F-n]" lines up with item n
-            // here.
+            // here. A cell showing textual information has no marker, so its footnote is left
+            // out.
             for (int j = SkipFirstRowinTable == true ? 1 : 0  ; j < dt.Rows.Count ; j++)
             {
-                if (dt.Rows[j][3].ToString() != "")
+                if (dt.Rows[j][3].ToString() != "" && dt.Rows[j][5].ToString() == "")
                 {
                     fn = fn + 1;
                     CreateParagraph(ref writer, "both", "23", "", fn + ". " + dt.Rows[j][3].ToString(), false, "0", "1");
                 }
-                if (dt.Rows[j][4].ToString() != "")
+                if (dt.Rows[j][4].ToString() != "" && dt.Rows[j][6].ToString() == "")
                 {
                     fn = fn + 1;
                     CreateParagraph(ref writer, "both", "23", "", fn + ". " + dt.Rows[j][4].ToString(), false, "0", "1");
@@ -562,12 +570,15 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
             }
             for (int j = 0; j < TotalTable; j++)
             {
-                // The title and rounding line are written here only before the last chunk. The
-                // caller has already written them for the first table.
-                if (j == TotalTable - 1)
+                // The title and rounding line are written here before every chunk but the first.
+                // The caller has already written them for the first table.
+                if (j > 0)
                 {
                     CreateParagraph(ref writer, "center", "23", "Times New Roman", dt.Rows[0][0].ToString(), true, "0", "0");
                     CreateParagraph(ref writer, "right", "18", "Times New Roman", "Unless otherwise specified, all Amount values are in " +  LR  + " of INR", false, "0", "1");
+                }
+                if (j == TotalTable - 1)
+                {
                     if (Recount % 3 == 0)
                     {
                         // The last argument is an int, so this calls the chunk overload and not
@@ -738,6 +749,10 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
                         {
                             CreateParagraph(ref writer, "right", "23", "", dt.Rows[j][(i + StratCol).ToString()].ToString().Trim() == "" ? "" : "[Qty] " + dt.Rows[j][(i + StratCol).ToString()].ToString(), HeaderBold, "0", "1");
                         }
+                        else
+                        {
+                            CreateParagraph(ref writer, "right", "23", "", dt.Rows[j][(i + StratCol).ToString()].ToString(), HeaderBold, "0", "1");
+                        }
 
                     }
                     else if (dt.Rows[j]["Datatype"].ToString() == "Pure")
@@ -823,9 +838,11 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
         string Attachmentpath = HttpContext.Current.Server.MapPath("~/attachments");
         string FileName = "";
         DataSet dsm;
-        // Sorting by year descending makes row 0 the latest year. The LEFT join keeps a client
-        // with no 610000 data, but then those fields come back empty.
-        dsm = objMain.GetDataSet("select * from dbo.vwclientmaster CM LEFT join dbo.tblMCA610000 GM on CM.nClientId =GM.nClientId AND CM.uCompID=GM.uCompID  WHERE CM.nClientId='" + SqlText(ClientId) + "' AND CM.uCompID='" + SqlText(CompID) + "' ORDER BY sFinYear desc ");
+        // The general data is joined for the requested year only. The LEFT join keeps a client
+        // with no 610000 data for that year, but then those fields come back empty.
+        Hashtable year = new Hashtable();
+        year.Add("FinYear", FinYear);
+        dsm = objMain.GetDataSet("select * from dbo.vwclientmaster CM LEFT join dbo.tblMCA610000 GM on CM.nClientId =GM.nClientId AND CM.uCompID=GM.uCompID AND GM.sFinYear=@FinYear WHERE CM.nClientId='" + SqlText(ClientId) + "' AND CM.uCompID='" + SqlText(CompID) + "' ORDER BY sFinYear desc ", CommandType.Text, year);
         if (dsm.Tables[0].Rows.Count == 0)
         {
             return "";
@@ -906,8 +923,8 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
         CreateParagraph(ref writer, "center", "26", "Times New Roman", CompanyName, true, "0", "1");
         CreateParagraph(ref writer, "center", "24", "Times New Roman", CINNo, false, "0", "1");
         CreateParagraph(ref writer, "center", "23", "Times New Roman", (IsConsolidated == "0" ? "Standalone" : "Consolidate") + (RepType == "BS" ? " Balance Sheet" : " Profit and Loss Statement") + " for period " + StartDate + " to " + EndDate, false, "-1", "1");
-       
-
+        try
+        {
             para.Clear();
             para.Add("ReportType", RepType);
             para.Add("CompId", new System.Guid (CompID));
@@ -1024,9 +1041,13 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
             // The section properties must be the last child of the body, after all content.
             CreatePageSetting(ref writer);
             writer.WriteEndElement();
-
-         
-
+        }
+        catch
+        {
+            // A report that fails on the way still releases its file before the error goes on.
+            writer.Close();
+            throw;
+        }
 
         writer.WriteEndElement();
 
@@ -1382,8 +1403,8 @@ FieldName == "Book value of debentures held by nominee or trustee of company" ||
 
                 writer.WriteEndElement();
                 // A Word table cell must contain at least one paragraph, so an empty cell still
-                // gets an empty one.
-                if (cell[j].CompositeElements == null)
+                // gets an empty one, as does the place of a cell that a spanning cell covers.
+                if (cell[j] == null || cell[j].CompositeElements == null)
                 {
                     
                     CreateParagraph(ref writer, "both", "23", "", "", false, "0", "1");
