@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -96,10 +97,25 @@ public class FrameTests
         string attachments = Path.Combine(SiteFixture.Root, "web", "attachments");
         if (Directory.Exists(attachments))
             Directory.Delete(attachments, true);
+        string config = Path.Combine(SiteFixture.Root, "web", "web.config");
+        Process.Start("chmod", "o-w \"" + config + "\"").WaitForExit();
         browser.Get("forms/Mesage.aspx?MessageId=AccessPermission");
         browser.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", "ctl00$ContentPlaceHolder1$lnkPermission" } });
         Assert.Contains("window.open('../default.aspx?_action=_session_false','_parent');", browser.Html);
         Assert.True(Directory.Exists(attachments));
+        // The permission is given on the attachments folder only, not on the rest of the site
+        // (the page does not wait for cacls to end).
+        for (int i = 0; i < 50 && !EveryoneMayWrite(attachments); i++)
+            System.Threading.Thread.Sleep(100);
+        Assert.True(EveryoneMayWrite(attachments));
+        Assert.False(EveryoneMayWrite(config));
+    }
+
+    /// <summary>Whether everyone may write to the file or folder (its mode as `stat` shows it).</summary>
+    static bool EveryoneMayWrite(string path)
+    {
+        var stat = Process.Start(new ProcessStartInfo("stat", "-c %A \"" + path + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+        return stat.StandardOutput.ReadToEnd()[8] == 'w';
     }
 
     [Fact]

@@ -95,7 +95,12 @@ public class Forms_Mesage : System.Web.UI.Page, System.Web.SessionState.IRequire
 
         try
         {
-             string s= Server.MapPath("~");
+            if (!Directory.Exists(MapPath("~/attachments")))
+            {
+                Directory.CreateDirectory(MapPath("~/attachments"));
+            }
+
+             string s= Server.MapPath("~/attachments");
 
              string pathArg = s.EndsWith("\\") ? s + "\\" : s;
              ProcessStartInfo psi = new ProcessStartInfo("cacls.exe", "\"" + pathArg + "\" /t /c /g everyone:F");
@@ -106,11 +111,6 @@ public class Forms_Mesage : System.Web.UI.Page, System.Web.SessionState.IRequire
              {
                  p.StandardInput.WriteLine("y");
              }
-
-            if (!Directory.Exists(MapPath("~/attachments")))
-            {
-                Directory.CreateDirectory(MapPath("~/attachments"));
-            }
         }
         catch
         {
