@@ -114,6 +114,7 @@ public class Forms_Mesage : System.Web.UI.Page, System.Web.SessionState.IRequire
         }
         catch
         {
+            return;
         }
         
         Response.Write("<script>window.open('../default.aspx?_action=_session_false','_parent');</script>");
