@@ -44,16 +44,16 @@ public class Forms_Mesage : System.Web.UI.Page, System.Web.SessionState.IRequire
             if (!IsPostBack)
             {
                 lnkGoHome.Visible = false;
-                if (Request.QueryString["MessageId"].ToString() == "Registration")
+                if (Convert.ToString(Request.QueryString["MessageId"]) == "Registration")
                 {
                     lnkGoHome.Visible = true;
                 }
-                if (Request.QueryString["MessageId"].ToString() == "AccessPermission")
+                if (Convert.ToString(Request.QueryString["MessageId"]) == "AccessPermission")
                 {
                     lnkPermission.Visible = true;
                 }
 
-                Permission.CheckMessage(ltMessage, Request.QueryString["MessageId"].ToString());
+                Permission.CheckMessage(ltMessage, Convert.ToString(Request.QueryString["MessageId"]));
            }
     }
 
