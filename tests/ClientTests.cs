@@ -108,6 +108,29 @@ public class ClientTests
     }
 
     [Fact]
+    public void EditingLeavesAnotherCompanysClientAlone()
+    {
+        var browser = Site.SignedIn();
+        string code = "C8O" + Run;
+        Site.AddClient(browser, code, "U72900MH2011PTC5" + Run.Substring(1), "own " + code);
+        Site.Query("INSERT INTO tblClientMaster (uCompID, sClientCode, sCIN, sCompanyName) VALUES ('" + Guid.NewGuid() + "', 'X" + code + "', 'U72900MH2011PTC4" + Run.Substring(1) + "', 'other firm')");
+        string other = Id("X" + code);
+
+        // The edit form of the firm's own client, saved with the other company's client id.
+        ListButton(browser, code, "imgEdit");
+        browser.PostBack(new Dictionary<string, string>
+        {
+            { F + "hfId", other }, { F + "txtClientCode", code }, { F + "txtClientCompanyName", "own " + code }, { F + "txtAddress1", "1 mill road" },
+            { F + "ddlCountryList", "1" }, { F + "ddlState", "4" }, { F + "ddlDistrict", "8" }, { F + "txtCity", "Pune" }, { F + "txtPinCode", "411001" },
+            { F + "txtEmailId", "office@example.com" }, { F + "txtAccountNumber", "ABCDE1234F" }, { F + "ddlTaxonomyList", "1" },
+            { F + "ddlTypeofCompany", "1" }, { F + "ddlHavingShareCapital", "1" }, { F + "rbClassofCompany", "2" },
+            { F + "DateofIncorporation$TextBox1", "" }, { F + "ddlCompanyType", "1" }, { F + "btnSave", "Update" }
+        });
+        Assert.Contains("ShowMessage('InValid Client Id! Record Not Update','');", browser.Html);
+        Assert.Equal("other firm", Site.Query("SELECT sCompanyName FROM tblClientMaster WHERE nClientId = " + other).Rows[0][0]);
+    }
+
+    [Fact]
     public void DeletingAClientIsRefusedWhileItHoldsDataOrIsSelected()
     {
         var browser = Site.SignedIn();

@@ -50,9 +50,8 @@ namespace BLayer
         }
         public string UpdateClientMaster(int ClientId, clsCPfrmClientMaster CPCM)
         {
-            // The lookup ignores company, so any company's client id is found here; the duplicate
-            // checks below still use CPCM.uCompID.
-            tblClientMaster tbl = DCDC.tblClientMasters.SingleOrDefault(e => e.nClientId == ClientId);
+            // Only a client of the company being updated (CPCM.uCompID) is found here.
+            tblClientMaster tbl = DCDC.tblClientMasters.SingleOrDefault(e => e.nClientId == ClientId && e.uCompID == CPCM.uCompID);
             if (tbl != null)
             {
 
