@@ -36,15 +36,14 @@ namespace BLayer
             }
         }
         /// <summary>
-        /// Max over an empty sequence of non-nullable int throws, so a company with no clients
-        /// raises an exception here.
+        /// The highest client id of the company; 0 for a company with no clients.
         /// </summary>
         public int GetMaxClient(Guid CompId)
         {
             int ClientId;
             ClientId = (from CM in DCDC.tblClientMasters
                         where CM.uCompID == CompId
-                        select new { CM.nClientId }).Max(e => e.nClientId);
+                        select new { CM.nClientId }).Max(e => (int?)e.nClientId) ?? 0;
             
             return ClientId;
         }
