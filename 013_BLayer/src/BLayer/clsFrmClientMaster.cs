@@ -61,15 +61,12 @@ namespace BLayer
                     if (!IsExistClientFromCINNumber(CPCM.sCIN, CPCM.uCompID, ClientId))
                     {
                         // Detail rows are matched on nPId only; each one takes the new CIN and
-                        // company name before the master row is written.
+                        // company name, and is written with the master row in one submit.
                         var result = from tbl1 in DCDC.tblClientDetails where (tbl1.nPId == ClientId) select tbl1;
                         foreach (tblClientDetail tbl2 in result)
                         {
                             tbl2.sCinNumber = CPCM.sCIN;
                             tbl2.sCompName = CPCM.sCompanyName;
-                            // Submitting inside the loop writes each detail row separately, so a
-                            // failure midway leaves earlier rows already changed.
-                            DCDC.SubmitChanges();
                         }
                         tbl = clsProFunObj.getPropClientMaster(CPCM, tbl);
                         DCDC.SubmitChanges();
