@@ -87,6 +87,17 @@ public class FinancialStatementsTests
     }
 
     [Fact]
+    public void ExcelServiceSavesEverySheetOfOnePayload()
+    {
+        string client;
+        Selected(out client);
+        Assert.Equal("<msgbox>Save TableName : tblMCA100000 </msgbox><msgbox>Save TableName : tblMCA100100_DetailsOfEveryClassOfShareCapital </msgbox>",
+            Save("<Forms><s100000><CurrentYear><ShareCapital>100</ShareCapital></CurrentYear></s100000>"
+            + "<s100100_DetailsOfEveryClassOfShareCapital><CurrentYear><ClassOfShareCapital>Equity</ClassOfShareCapital></CurrentYear></s100100_DetailsOfEveryClassOfShareCapital></Forms>"));
+        Assert.Equal(1, Site.Query("SELECT * FROM tblMCA100100_DetailsOfEveryClassOfShareCapital WHERE nClientId = " + client).Rows.Count);
+    }
+
+    [Fact]
     public void ExcelServiceSavesTheDirectorMasterAndTheDirectorsSigningTheBoardReport()
     {
         string client;

@@ -60,6 +60,7 @@ public class wsExcelImport : System.Web.Services.WebService
                     DataTable DtForms = new DataTable();
                     DtForms = objMain.GetDataTable("spExcelImportServices", System.Data.CommandType.StoredProcedure, hst);
 
+                    string sss = "";
                     foreach (XmlNode x in xtr.ChildNodes[0].ChildNodes)
                     {
                         DataRow[] dr = DtForms.Select("ExcelSheetName='" + x.Name.Substring(1) + "'");
@@ -101,15 +102,14 @@ public class wsExcelImport : System.Web.Services.WebService
                                         ss = InsertRecord(sTablename, new Guid(uCompId), nClientId, sIsConsolidate, sFinyear, Uid, x, sIsTupple);
                                         break;
                                 }
-                                string sss;
-                                sss = "<msgbox>" + ss + " </msgbox>";
-                                return sss;
+                                sss += "<msgbox>" + ss + " </msgbox>";
                         }
                         else
                         {
-                            return "<msgbox>Forms Name Not Match in database  </msgbox>";
+                            sss += "<msgbox>Forms Name Not Match in database  </msgbox>";
                         }
                     }
+                    if (sss != "") return sss;
                     return "<msgbox>Get All Table Name </msgbox>";
                     
                 }
