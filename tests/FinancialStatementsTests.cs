@@ -98,6 +98,16 @@ public class FinancialStatementsTests
     }
 
     [Fact]
+    public void ExcelServiceSavesARelatedPartyWithoutAmounts()
+    {
+        string client;
+        Selected(out client);
+        Assert.StartsWith("<msgbox>Save Record", Save("<Forms><s401000_DetailsOfRelatedPartyTransactions><CurrentYear><NameOfRelatedParty>Rao Traders</NameOfRelatedParty>"
+            + "<NestedValue></NestedValue></CurrentYear></s401000_DetailsOfRelatedPartyTransactions></Forms>"));
+        Assert.Equal(1, Site.Query("SELECT * FROM tblMCA401000_DetailsOfRelatedPartyTransactions WHERE nClientId = " + client).Rows.Count);
+    }
+
+    [Fact]
     public void ExcelServiceSavesTheDirectorMasterAndTheDirectorsSigningTheBoardReport()
     {
         string client;

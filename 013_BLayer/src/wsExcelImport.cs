@@ -251,7 +251,7 @@ public class wsExcelImport : System.Web.Services.WebService
                     case "nestedvalue":
                         {
 
-                            string[] s = sValue.Trim().Split('!');
+                            string[] s = (sValue ?? "").Trim().Split('!');
                             sNestedVal += sValue;
                             foreach (string ss in s)
                             {
