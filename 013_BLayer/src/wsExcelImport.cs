@@ -152,6 +152,7 @@ public class wsExcelImport : System.Web.Services.WebService
         List<DbLayer.tblMCA401000_Detailsofamountandnatureofrelatedpartytransaction> objNestedList = new List<DbLayer.tblMCA401000_Detailsofamountandnatureofrelatedpartytransaction>();
         foreach (XmlNode xn in xmForms)
         {
+            objtbl = new DbLayer.tblMCA401000_DetailsOfRelatedPartyTransaction();
             objNestedList = new List<DbLayer.tblMCA401000_Detailsofamountandnatureofrelatedpartytransaction>();
             string sClientYear = "";
             if (xn.Name.ToLower() != "currentyear")
