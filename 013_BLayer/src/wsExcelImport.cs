@@ -690,7 +690,7 @@ public class wsExcelImport : System.Web.Services.WebService
         string uCompId = "";
         string nClientId;
         string rValue = "";
-        if (CheckuserAuthication(Compid, Username, Psw, out uCompId))
+        if (CheckuserAuthication(Compid, Username, Psw, out uCompId, out Uid))
         {
             nClientId = GetClientIdFromCIN(uCompId, sCIN);
             if (nClientId != "")
@@ -726,10 +726,10 @@ public class wsExcelImport : System.Web.Services.WebService
 
                                     BLayer.ClsCpTextBlock objtb = new BLayer.ClsCpTextBlock();
                                     objtb.uCompID = new Guid(uCompId);
-                                    objtb.nClientId = Convert.ToInt16(nClientId);
+                                    objtb.nClientId = Convert.ToInt32(nClientId);
                                     objtb.sFinYear = sFinYear;
                                     objtb.FormID = sformid;
-                                    objtb.uInsertBy = Convert.ToInt16(Uid);
+                                    objtb.uInsertBy = Convert.ToInt32(Uid);
                                     objtb.nIsConsolidate = Convert.ToInt16(sIsConsolidate);
 
                                     objtb.TagName = x2.Name;
