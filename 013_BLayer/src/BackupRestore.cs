@@ -49,12 +49,18 @@ public class BackupRestore
                 {
                     qry = "USE MASTER   Alter DATABASE " + QuoteName(DCDC.Connection.Database) + " Set Single_User With RollBack Immediate";
                     DCDC.ExecuteCommand(qry);
-                    KillProcesses(DCDC.Connection.Database);
-                    qry = "USE MASTER   RESTORE DATABASE " + QuoteName(DCDC.Connection.Database) + " FROM DISK={0} WITH  FILE = 1,  NOUNLOAD,  REPLACE,  STATS = 10";
-                    DCDC.CommandTimeout = 0;
-                    DCDC.ExecuteCommand(qry, loc);
-                    qry = "USE MASTER   Alter DATABASE " + QuoteName(DCDC.Connection.Database) + " Set Multi_User with RollBack Immediate";
-                    DCDC.ExecuteCommand(qry);
+                    try
+                    {
+                        KillProcesses(DCDC.Connection.Database);
+                        qry = "USE MASTER   RESTORE DATABASE " + QuoteName(DCDC.Connection.Database) + " FROM DISK={0} WITH  FILE = 1,  NOUNLOAD,  REPLACE,  STATS = 10";
+                        DCDC.CommandTimeout = 0;
+                        DCDC.ExecuteCommand(qry, loc);
+                    }
+                    finally
+                    {
+                        qry = "USE MASTER   Alter DATABASE " + QuoteName(DCDC.Connection.Database) + " Set Multi_User with RollBack Immediate";
+                        DCDC.ExecuteCommand(qry);
+                    }
                     System.IO.File.Delete(BackupLocation);
                 }
                 else
