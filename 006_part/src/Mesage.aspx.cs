@@ -44,16 +44,16 @@ public class Forms_Mesage : System.Web.UI.Page, System.Web.SessionState.IRequire
             if (!IsPostBack)
             {
                 lnkGoHome.Visible = false;
-                if (Request.QueryString["MessageId"].ToString() == "Registration")
+                if (Convert.ToString(Request.QueryString["MessageId"]) == "Registration")
                 {
                     lnkGoHome.Visible = true;
                 }
-                if (Request.QueryString["MessageId"].ToString() == "AccessPermission")
+                if (Convert.ToString(Request.QueryString["MessageId"]) == "AccessPermission")
                 {
                     lnkPermission.Visible = true;
                 }
 
-                Permission.CheckMessage(ltMessage, Request.QueryString["MessageId"].ToString());
+                Permission.CheckMessage(ltMessage, Convert.ToString(Request.QueryString["MessageId"]));
            }
     }
 
@@ -95,7 +95,12 @@ public class Forms_Mesage : System.Web.UI.Page, System.Web.SessionState.IRequire
 
         try
         {
-             string s= Server.MapPath("~");
+            if (!Directory.Exists(MapPath("~/attachments")))
+            {
+                Directory.CreateDirectory(MapPath("~/attachments"));
+            }
+
+             string s= Server.MapPath("~/attachments");
 
              string pathArg = s.EndsWith("\\") ? s + "\\" : s;
              ProcessStartInfo psi = new ProcessStartInfo("cacls.exe", "\"" + pathArg + "\" /t /c /g everyone:F");
@@ -106,14 +111,10 @@ public class Forms_Mesage : System.Web.UI.Page, System.Web.SessionState.IRequire
              {
                  p.StandardInput.WriteLine("y");
              }
-
-            if (!Directory.Exists(MapPath("~/attachments")))
-            {
-                Directory.CreateDirectory(MapPath("~/attachments"));
-            }
         }
         catch
         {
+            return;
         }
         
         Response.Write("<script>window.open('../default.aspx?_action=_session_false','_parent');</script>");

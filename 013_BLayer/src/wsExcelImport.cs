@@ -60,6 +60,7 @@ public class wsExcelImport : System.Web.Services.WebService
                     DataTable DtForms = new DataTable();
                     DtForms = objMain.GetDataTable("spExcelImportServices", System.Data.CommandType.StoredProcedure, hst);
 
+                    string sss = "";
                     foreach (XmlNode x in xtr.ChildNodes[0].ChildNodes)
                     {
                         DataRow[] dr = DtForms.Select("ExcelSheetName='" + x.Name.Substring(1) + "'");
@@ -101,15 +102,14 @@ public class wsExcelImport : System.Web.Services.WebService
                                         ss = InsertRecord(sTablename, new Guid(uCompId), nClientId, sIsConsolidate, sFinyear, Uid, x, sIsTupple);
                                         break;
                                 }
-                                string sss;
-                                sss = "<msgbox>" + ss + " </msgbox>";
-                                return sss;
+                                sss += "<msgbox>" + ss + " </msgbox>";
                         }
                         else
                         {
-                            return "<msgbox>Forms Name Not Match in database  </msgbox>";
+                            sss += "<msgbox>Forms Name Not Match in database  </msgbox>";
                         }
                     }
+                    if (sss != "") return sss;
                     return "<msgbox>Get All Table Name </msgbox>";
                     
                 }
@@ -152,6 +152,7 @@ public class wsExcelImport : System.Web.Services.WebService
         List<DbLayer.tblMCA401000_Detailsofamountandnatureofrelatedpartytransaction> objNestedList = new List<DbLayer.tblMCA401000_Detailsofamountandnatureofrelatedpartytransaction>();
         foreach (XmlNode xn in xmForms)
         {
+            objtbl = new DbLayer.tblMCA401000_DetailsOfRelatedPartyTransaction();
             objNestedList = new List<DbLayer.tblMCA401000_Detailsofamountandnatureofrelatedpartytransaction>();
             string sClientYear = "";
             if (xn.Name.ToLower() != "currentyear")
@@ -251,7 +252,7 @@ public class wsExcelImport : System.Web.Services.WebService
                     case "nestedvalue":
                         {
 
-                            string[] s = sValue.Trim().Split('!');
+                            string[] s = (sValue ?? "").Trim().Split('!');
                             sNestedVal += sValue;
                             foreach (string ss in s)
                             {
@@ -689,7 +690,7 @@ public class wsExcelImport : System.Web.Services.WebService
         string uCompId = "";
         string nClientId;
         string rValue = "";
-        if (CheckuserAuthication(Compid, Username, Psw, out uCompId))
+        if (CheckuserAuthication(Compid, Username, Psw, out uCompId, out Uid))
         {
             nClientId = GetClientIdFromCIN(uCompId, sCIN);
             if (nClientId != "")
@@ -725,10 +726,10 @@ public class wsExcelImport : System.Web.Services.WebService
 
                                     BLayer.ClsCpTextBlock objtb = new BLayer.ClsCpTextBlock();
                                     objtb.uCompID = new Guid(uCompId);
-                                    objtb.nClientId = Convert.ToInt16(nClientId);
+                                    objtb.nClientId = Convert.ToInt32(nClientId);
                                     objtb.sFinYear = sFinYear;
                                     objtb.FormID = sformid;
-                                    objtb.uInsertBy = Convert.ToInt16(Uid);
+                                    objtb.uInsertBy = Convert.ToInt32(Uid);
                                     objtb.nIsConsolidate = Convert.ToInt16(sIsConsolidate);
 
                                     objtb.TagName = x2.Name;

@@ -36,23 +36,21 @@ namespace BLayer
             }
         }
         /// <summary>
-        /// Max over an empty sequence of non-nullable int throws, so a company with no clients
-        /// raises an exception here.
+        /// The highest client id of the company; 0 for a company with no clients.
         /// </summary>
         public int GetMaxClient(Guid CompId)
         {
             int ClientId;
             ClientId = (from CM in DCDC.tblClientMasters
                         where CM.uCompID == CompId
-                        select new { CM.nClientId }).Max(e => e.nClientId);
+                        select new { CM.nClientId }).Max(e => (int?)e.nClientId) ?? 0;
             
             return ClientId;
         }
         public string UpdateClientMaster(int ClientId, clsCPfrmClientMaster CPCM)
         {
-            // The lookup ignores company, so any company's client id is found here; the duplicate
-            // checks below still use CPCM.uCompID.
-            tblClientMaster tbl = DCDC.tblClientMasters.SingleOrDefault(e => e.nClientId == ClientId);
+            // Only a client of the company being updated (CPCM.uCompID) is found here.
+            tblClientMaster tbl = DCDC.tblClientMasters.SingleOrDefault(e => e.nClientId == ClientId && e.uCompID == CPCM.uCompID);
             if (tbl != null)
             {
 
@@ -63,15 +61,12 @@ namespace BLayer
                     if (!IsExistClientFromCINNumber(CPCM.sCIN, CPCM.uCompID, ClientId))
                     {
                         // Detail rows are matched on nPId only; each one takes the new CIN and
-                        // company name before the master row is written.
+                        // company name, and is written with the master row in one submit.
                         var result = from tbl1 in DCDC.tblClientDetails where (tbl1.nPId == ClientId) select tbl1;
                         foreach (tblClientDetail tbl2 in result)
                         {
                             tbl2.sCinNumber = CPCM.sCIN;
                             tbl2.sCompName = CPCM.sCompanyName;
-                            // Submitting inside the loop writes each detail row separately, so a
-                            // failure midway leaves earlier rows already changed.
-                            DCDC.SubmitChanges();
                         }
                         tbl = clsProFunObj.getPropClientMaster(CPCM, tbl);
                         DCDC.SubmitChanges();
