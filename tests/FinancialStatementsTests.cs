@@ -241,9 +241,7 @@ public class FinancialStatementsTests
         // A consolidated report: the general information is kept once a year, as standalone.
         Site.Query("UPDATE tblMCA100010 SET nIsConsolidate = 1 WHERE nClientId = " + client);
         Site.SelectYear(browser, "2011-2012", "1");
-        browser.Get("Forms/frmExportExample.aspx");
-        browser.PostBack(new Dictionary<string, string> { { Site.Form + "btnPdfBS", "Balance Sheet (PDF)" } });
-        Assert.StartsWith("%PDF-", browser.Html);
+        Export(browser, "btnPdfBS", "Balance Sheet (PDF)");
     }
 
     /// <summary>The newest report of the client made in ~/attachments (PD_ or WD_), with the given extension.</summary>
@@ -295,17 +293,13 @@ public class FinancialStatementsTests
         browser.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", Site.Form + "lnkPermission" } });
         BalanceSheet("120");
 
-        browser.Get("Forms/frmExportExample.aspx");
-        browser.PostBack(new Dictionary<string, string> { { Site.Form + "btnPdfBS", "Balance Sheet (PDF)" } });
-        Assert.StartsWith("%PDF-", browser.Html);
+        Export(browser, "btnPdfBS", "Balance Sheet (PDF)");
         string text = PdfText(client);
         Assert.Contains("(Standalone Balance Sheet for period 01/04/2011 to 31/03/2012)", text);
         Assert.Contains("(Balance sheet [Abstract])", text);
         Assert.Contains("(150.00)", text);
 
-        browser.Get("Forms/frmExportExample.aspx");
-        browser.PostBack(new Dictionary<string, string> { { Site.Form + "btnDocxBS", "Balance Sheet (Word)" } });
-        Assert.StartsWith("PK", browser.Html);
+        Export(browser, "btnDocxBS", "Balance Sheet (Word)");
         using (var docx = ZipFile.OpenRead(Report("WD_", client, ".docx")))
         {
             Assert.NotNull(docx.GetEntry("[Content_Types].xml"));
