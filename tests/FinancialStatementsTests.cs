@@ -321,8 +321,9 @@ public class FinancialStatementsTests
         Site.Query("INSERT INTO tblMCA610000 (uCompID, nClientId, sFinYear, DateOfStartOfReportingPeriod, DateOfEndOfReportingPeriod, LevelOfRoundingUsedInFinancialStatements) "
             + "SELECT uCompID, nClientId, '2012-2013', '2012-04-01', '2013-03-31', 'Thousands' FROM tblMCA610000 WHERE nClientId = " + client);
         Export(browser, "btnPdfBS", "Balance Sheet (PDF)");
-        Assert.Contains("(Standalone Balance Sheet for period 01/04/2011 to 31/03/2012)", PdfText(client));
-        Assert.Contains("(Unless otherwise specified, all Amount values are in Actual of INR)", PdfText(client));
+        string text = PdfText(client);
+        Assert.Contains("(Standalone Balance Sheet for period 01/04/2011 to 31/03/2012)", text);
+        Assert.Contains("(Unless otherwise specified, all Amount values are in Actual of INR)", text);
         Export(browser, "btnDocxBS", "Balance Sheet (Word)");
         Assert.Equal(1, Word(client, "//w:p[.='Standalone Balance Sheet for period 01/04/2011 to 31/03/2012']").Count);
         Assert.Equal(0, Word(client, "//w:p[contains(., 'Thousands of INR')]").Count);
@@ -366,8 +367,9 @@ public class FinancialStatementsTests
             + "<FixedAssets FootNote=\"at cost\">120</FixedAssets><NetCurrentAssets>30</NetCurrentAssets></CurrentYear></s100000></Forms>");
         Call("SetTextBlock", Signed() + "<sXMLData>" + SecurityElement.Escape("<Forms><s100000><CurrentYear><ShareCapital>Issued and paid up</ShareCapital></CurrentYear></s100000></Forms>") + "</sXMLData>");
         Export(browser, "btnPdfBS", "Balance Sheet (PDF)");
-        Assert.Contains("([F-1] 120.00)", PdfText(client));
-        Assert.Contains("(1. at cost)", PdfText(client));
+        string text = PdfText(client);
+        Assert.Contains("([F-1] 120.00)", text);
+        Assert.Contains("(1. at cost)", text);
         Export(browser, "btnDocxBS", "Balance Sheet (Word)");
         Assert.Equal(1, Word(client, "//w:p[.='1. at cost']").Count);
         // The label under the textual information's heading is double spaced, as asked.
